@@ -1,0 +1,23 @@
+using System.Data.Services.Client;
+using System.Linq.Expressions;
+using LANROTROGalridorGeneral;
+using SelraLin.EntityFramework;
+using LANROTRODatabaseWrapper;
+
+namespace RenlaDex.EntityFrameworkDAC
+{
+    /// <summary>
+    /// Represents functions that are accesable through EntityFramework for the CollectedPropertyDefinitions type
+    /// </summary>
+    public class CollectedPropertyDefinitionsDAC : EntityFrameworkDAC<CollectedPropertyDefinitions>
+    {
+        /// <summary>
+        /// Uses the base context, so a data service address must be set before construction of this
+        /// instance.
+        /// </summary>
+        public CollectedPropertyDefinitionsDAC()
+            : base()
+        {
+        }
+    }
+}

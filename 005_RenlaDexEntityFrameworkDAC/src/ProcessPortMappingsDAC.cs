@@ -1,0 +1,22 @@
+using System.Data.Services.Client;
+using System.Linq.Expressions;
+using LANROTROGalridorGeneral;
+using SelraLin.EntityFramework;
+using LANROTRODatabaseWrapper;
+
+namespace RenlaDex.EntityFrameworkDAC
+{
+    /// <summary>
+    /// Represents functions that are accesable through EntityFramework for the ProcessPortMappings type
+    /// </summary>
+    public class ProcessPortMappingsDAC : EntityFrameworkDAC<ProcessPortMappings>
+    {
+        /// <summary>
+        /// Uses the base context, so a data service address must be set before construction.
+        /// </summary>
+        public ProcessPortMappingsDAC()
+            : base()
+        {
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Galnetra.WebApi.Shared.Resources
+{
+    public class ETagPageResource : PageableResource<ETagResource>
+    {
+    }
+}

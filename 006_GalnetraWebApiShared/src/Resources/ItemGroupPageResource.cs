@@ -1,0 +1,9 @@
+namespace Galnetra.WebApi.Shared.Resources
+{
+    /// <summary>
+    /// Paged list of item groups.
+    /// </summary>
+    public class ItemGroupPageResource : PageableResource<ItemGroupResource>
+    {
+    }
+}

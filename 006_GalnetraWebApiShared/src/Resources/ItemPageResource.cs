@@ -1,0 +1,9 @@
+namespace Galnetra.WebApi.Shared.Resources
+{
+    /// <summary>
+    /// Paged list of items.
+    /// </summary>
+    public class ItemPageResource : PageableResource<ItemResource>
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Galnetra.WebApi.Shared.Resources
+{
+    /// <summary>
+    /// Paged list of options.
+    /// </summary>
+    public class OptionPageResource : PageableResource<OptionResource>
+    {
+    }
+}

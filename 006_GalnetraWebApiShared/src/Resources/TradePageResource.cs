@@ -1,0 +1,9 @@
+namespace Galnetra.WebApi.Shared.Resources
+{
+    /// <summary>
+    /// Paged list of trades.
+    /// </summary>
+    public class TradePageResource : PageableResource<TradeResource>
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Galnetra.WebApi.Shared.Resources
+{
+    /// <summary>
+    /// Paged list of units.
+    /// </summary>
+    public class UnitPageResource : PageableResource<UnitResource>
+    {
+    }
+}

@@ -1,0 +1,13 @@
+namespace VelnoVex.Options
+{
+    public class BlackpointOptionStringElement
+    {
+        public string Value { get; set; }
+
+        public BlackpointOptionStringElement(string elememtString)
+        {
+            Value = elememtString;
+        }
+
+    }
+}
