@@ -1,0 +1,32 @@
+#!/usr/bin/env bash
+# Builds Enterprise.sln and runs the xunit tests under Mono (Xvfb when there is no display).
+# Installs Mono and Xvfb from Debian when they are missing. Prints "N passed, M failed" last.
+set -u
+cd "$(dirname "$0")"
+sudo=""; [ "$(id -u)" = 0 ] || sudo="sudo"
+need=""
+command -v mono >/dev/null || need="$need mono-complete"
+command -v Xvfb >/dev/null || need="$need xvfb"
+if [ -n "$need" ]; then
+  $sudo apt-get update -qq && DEBIAN_FRONTEND=noninteractive $sudo apt-get install -y -qq $need >/dev/null
+fi
+if ! dotnet build Enterprise.sln -c Release -nologo -v q; then
+  echo "0 passed, 1 failed"; exit 1
+fi
+if [ -z "${DISPLAY:-}" ]; then
+  Xvfb :97 -screen 0 1280x1024x24 >/dev/null 2>&1 & xvfb=$!
+  trap 'kill $xvfb' EXIT
+  export DISPLAY=:97
+fi
+export MONO_IOMAP=all
+packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
+mkdir -p test-output
+mono "$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
+  tests/Enterprise.Tests/bin/Release/net48/Enterprise.Tests.dll -noshadow -xml test-output/results.xml "$@"
+rc=$?
+passed=$(grep -o 'passed="[0-9]*"' test-output/results.xml 2>/dev/null | head -1 | tr -dc 0-9)
+failed=$(grep -o 'failed="[0-9]*"' test-output/results.xml 2>/dev/null | head -1 | tr -dc 0-9)
+errors=$(grep -o 'errors="[0-9]*"' test-output/results.xml 2>/dev/null | head -1 | tr -dc 0-9)
+failed=$(( ${failed:-1} + ${errors:-0} ))
+echo "${passed:-0} passed, $failed failed"
+[ "$rc" = 0 ] && [ "$failed" = 0 ]
