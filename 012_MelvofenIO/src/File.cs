@@ -66,9 +66,9 @@ namespace Melvofen.IO
             {
                 // The parent folder of the destination is created when missing, and only on the
                 // long-path branch, so the move does not fail for lack of a target folder.
-                if (!Directory.Exists(Directory.GetParentDirectory(destination)))
+                if (!Directory.Exists(Directory.GetParentPath(destination)))
                 {
-                    DirectoryInfo.CreateDirectoryStatic(Directory.GetParentDirectory(destination));
+                    Directory.CreateDirectory(Directory.GetParentPath(destination));
                 }
                 Alphaleonis.Win32.Filesystem.File.Move(ParseDoubleDirectorySeparatorCharsFromPath(source), ParseDoubleDirectorySeparatorCharsFromPath(destination));
             }
@@ -76,6 +76,16 @@ namespace Melvofen.IO
             {
                 System.IO.File.Move(source, destination);
             }
+        }
+
+        /// <summary>
+        /// A path and the AlphaFS or System.IO object chosen for it. A struct, so a field of this
+        /// type needs no construction before its members are set.
+        /// </summary>
+        public struct Atom
+        {
+            public string FullName;
+            public dynamic Value;
         }
 
         public static void WriteAllBytes(string path, byte[] bytes)
