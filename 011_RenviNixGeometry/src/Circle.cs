@@ -126,9 +126,9 @@ namespace RenviNix.Geometry
 			return NewCircle;
 		}
 		/// <summary>
-		/// The points are handed to the XY plane with the offset from the origin to p1 and solved
-		/// in 2D. The resulting centre and normal are then projected into the plane of the three
-		/// points with the opposite offset.
+		/// The points are moved into a frame of their own plane (origin p1, X towards p2, Z along
+		/// the plane normal), where they lie in the XY plane, and solved in 2D. The resulting
+		/// centre and normal are then moved back by the same frame.
 		/// </summary>
 		static public Circle CircleFrom3Points(Point3d p1, Point3d p2, Point3d p3)
 		{
@@ -138,19 +138,21 @@ namespace RenviNix.Geometry
 			// The plane through the three points is built first so the 2D result can be mapped
 			// back into it.
 			Plane CirclePlane = new Plane(p1, p2, p3);
-			Vector3d Vector = p1 - Point3d.Origin;
-			/// Project the points into the XYPlane
-			Point3d[] PointsToConvert = new Point3d[3]{p1, p2, p3};
-			Point3d[] NewPoints;
-			Plane.XYPlane.projectPoints(PointsToConvert, Vector, out NewPoints);
+			Vector3d XDir = (p2 - p1).Normal();
+			TransformationMatrix PlaneFrame = new TransformationMatrix(p1, XDir, CirclePlane.Normal.CrossProduct(XDir), CirclePlane.Normal);
+			TransformationMatrix ToPlaneFrame = PlaneFrame.Inverse();
+			/// Move the points into the XYPlane of the frame
+			Point3d[] NewPoints = new Point3d[3]{p1, p2, p3};
+			for (int i = 0; i < NewPoints.Length; i++)
+				NewPoints[i].TransformBy(ToPlaneFrame);
 
 			/// Create a new circle in the XYPlane
 			Circle Circle2d = Circle.CircleFrom3Points(new Point2d(NewPoints[0]), new Point2d(NewPoints[1]), new Point2d(NewPoints[2]));
-			Point3d[] NewPointsToConvert = new Point3d[2] { Circle2d.Centre, Circle2d.Normal };
+			Point3d[] NewPoints3d = new Point3d[2] { Circle2d.Centre, Circle2d.Normal };
 
-			/// Project the new points
-			Point3d[] NewPoints3d;
-			CirclePlane.projectPoints(NewPointsToConvert, -Vector, out NewPoints3d);
+			/// Move the new points back
+			for (int i = 0; i < NewPoints3d.Length; i++)
+				NewPoints3d[i].TransformBy(PlaneFrame);
 			Circle FinalCircle = new Circle(NewPoints3d[0], NewPoints3d[1], Circle2d.Radius);
 	
 			return FinalCircle;

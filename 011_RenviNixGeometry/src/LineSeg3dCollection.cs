@@ -104,10 +104,9 @@ namespace RenviNix.Geometry
             {
                 if (lineSeg3d == null)
                 {
-                    // The first segment's own Start and End are used as they are, even if
-                    // unordered, before the box is widened.
-                    lineSeg3d = new LineSeg3d(segment.Start, segment.End);
-                    continue;
+                    // The first segment's Start seeds a zero-size box, which its own ends then
+                    // widen like every other segment's.
+                    lineSeg3d = new LineSeg3d(segment.Start, segment.Start);
                 }
 
                 Point3d lowerLeft = lineSeg3d.Start;

@@ -13,6 +13,10 @@ namespace Enterprise.Examples
 			string verb = args.Length > 0 ? args[0].ToLowerInvariant() : "";
 			switch (verb)
 			{
+				case "geometry":
+					return GeometryExample.Run(args);
+				case "io":
+					return IOExample.Run(args);
 				default:
 					Console.WriteLine("usage: Enterprise.Examples <verb> [args]");
 					return 1;
