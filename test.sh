@@ -14,9 +14,10 @@ if ! dotnet build Enterprise.sln -c Release -nologo -v q; then
   echo "0 passed, 1 failed"; exit 1
 fi
 if [ -z "${DISPLAY:-}" ]; then
-  Xvfb :97 -screen 0 1280x1024x24 >/dev/null 2>&1 & xvfb=$!
-  trap 'kill $xvfb' EXIT
-  export DISPLAY=:97
+  n=97; while [ -e /tmp/.X11-unix/X$n ] || [ -e /tmp/.X$n-lock ]; do n=$((n + 1)); done
+  Xvfb :$n -screen 0 1280x1024x24 >/dev/null 2>&1 & xvfb=$!
+  trap 'kill $xvfb 2>/dev/null' EXIT
+  export DISPLAY=:$n; sleep 1
 fi
 export MONO_IOMAP=all
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
