@@ -273,6 +273,13 @@ namespace DataService
             int q = url.IndexOf('?');
             string path = q < 0 ? url : url.Substring(0, q);
             var query = ParseQuery(q < 0 ? string.Empty : url.Substring(q + 1));
+            foreach (var option in query.Keys.Where(k => k.StartsWith("$")))
+            {
+                if (Array.IndexOf(new[] { "$filter", "$orderby", "$top", "$skip", "$select", "$inlinecount" }, option) < 0)
+                {
+                    throw new DataServiceError(option == "$expand" ? 501 : 400, "The query option '" + option + "' is not served by this stand-in.");
+                }
+            }
             // The client writes a collection navigation as "Navigation()"; the parentheses add nothing.
             var segments = path.Split('/').Where(s => s.Length > 0).Select(Uri.UnescapeDataString).Select(s => s.EndsWith("()") ? s.Substring(0, s.Length - 2) : s).ToList();
             string method = request.Method.ToUpperInvariant();
@@ -304,7 +311,7 @@ namespace DataService
                 {
                     throw new DataServiceError(405, "$batch takes POST.");
                 }
-                return Batch(request, scope);
+                return Batch(request, scope, root);
             }
             if (segments[0] == "$metadata")
             {
@@ -683,7 +690,7 @@ namespace DataService
         /// and its answers carry the Content-ID of their request. Answers use the line breaks
         /// the request used.
         /// </summary>
-        private Response Batch(Request request, Scope scope)
+        private Response Batch(Request request, Scope scope, string root)
         {
             string boundary = Boundary(request.Headers["Content-Type"]);
             string nl = request.Body.Contains("\r\n") ? "\r\n" : "\n";
@@ -704,7 +711,7 @@ namespace DataService
                     {
                         string body;
                         Headers(operation, out body);
-                        var inner = ReadHttpRequest(body);
+                        var inner = ReadHttpRequest(body, root);
                         Response answer;
                         try
                         {
@@ -740,7 +747,7 @@ namespace DataService
                 }
                 else
                 {
-                    var inner = ReadHttpRequest(content);
+                    var inner = ReadHttpRequest(content, root);
                     Response answer;
                     try
                     {
@@ -806,13 +813,19 @@ namespace DataService
             return headers;
         }
 
-        private static Request ReadHttpRequest(string text)
+        /// <summary>Reads one batch part's request; a relative address is taken against the batch's root.</summary>
+        private static Request ReadHttpRequest(string text, string root)
         {
             int lineEnd = text.IndexOf('\n');
             var requestLine = (lineEnd < 0 ? text : text.Substring(0, lineEnd)).Trim().Split(' ');
             string body;
             var headers = Headers(lineEnd < 0 ? string.Empty : text.Substring(lineEnd + 1), out body);
-            var request = new Request { Method = requestLine[0], Url = requestLine.Length > 1 ? requestLine[1] : "/", Body = body };
+            string url = requestLine.Length > 1 ? requestLine[1] : string.Empty;
+            if (!url.Contains("://") && !url.StartsWith("/") && !url.StartsWith("$"))
+            {
+                url = "/" + root + "/" + url;
+            }
+            var request = new Request { Method = requestLine[0], Url = url, Body = body };
             request.Headers.Add(headers);
             return request;
         }

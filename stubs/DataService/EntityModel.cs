@@ -156,13 +156,13 @@ namespace DataService
         }
 
         /// <summary>
-        /// Adds the row; a single integer key that is 0 gets the next number of the set. Fails
-        /// when the key is already taken.
+        /// Adds the row; a single integer key of 0 (or below, as a new DataTable row numbers
+        /// itself) gets the next number of the set. Fails when the key is already taken.
         /// </summary>
         public void Insert(EntityType type, Dictionary<string, object> row)
         {
             var rows = Rows(type);
-            if (type.Keys.Length == 1 && type.PropertyType(type.Keys[0]) == typeof(int) && Equals(row[type.Keys[0]], 0))
+            if (type.Keys.Length == 1 && type.PropertyType(type.Keys[0]) == typeof(int) && (int)row[type.Keys[0]] <= 0)
             {
                 row[type.Keys[0]] = rows.Count == 0 ? 1 : rows.Max(r => (int)r[type.Keys[0]]) + 1;
             }
