@@ -86,7 +86,7 @@ namespace Galnetra.Common.Lib.IO
         /// </summary>
         public void OpenLogWithTextViewer()
         {
-            Process.Start(filename);
+            System.Diagnostics.Process.Start(filename);
         }
 
         /// <summary>
