@@ -20,7 +20,7 @@ namespace Galnetra.Common.Lib.Encryption
             var randomBytes = new byte[buffer.Length];
             rng.GetBytes(randomBytes);
 
-            for (var i = 0; i < buffer.Length - 1; i++)
+            for (var i = 0; i < buffer.Length; i++)
             {
                 buffer[i] = randomBytes[i];
             }

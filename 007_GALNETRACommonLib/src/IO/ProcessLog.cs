@@ -65,7 +65,7 @@ namespace Galnetra.Common.Lib.IO
         string GetNextBackupFilename(string logName)
         {
             int val = 1;
-            string fileName = logName + "_001.log";
+            string fileName = GalnetraNetConfig.LogPath + logName + "_001.log";
             while (File.Exists(fileName))
             {
                 val++;
@@ -84,7 +84,7 @@ namespace Galnetra.Common.Lib.IO
                     suffix = "_" + val.ToString();
                 }
 
-                fileName = logName + suffix + ".log";
+                fileName = GalnetraNetConfig.LogPath + logName + suffix + ".log";
             }
 
             return fileName;

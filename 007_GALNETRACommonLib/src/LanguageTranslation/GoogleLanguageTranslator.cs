@@ -47,7 +47,7 @@ namespace Galnetra.Common.Lib.LanguageTranslation
 
         protected override string getPostData()
         {
-            string strResult = "hl=en&ie=UTF8&oe=UTF8submit=Translate&langpair=";
+            string strResult = "hl=en&ie=UTF8&oe=UTF8&submit=Translate&langpair=";
             // langpair takes the form "source|target", so GermanToEnglish gives "langpair=de|en".
             // Values not listed fall back to English to French.
             switch (m_mode)

@@ -135,7 +135,9 @@ namespace Galnetra.Common.Lib.Mail
             this.msg.Bcc.Clear();
             // Disposing the attachments closes their streams and empties the collection, so a
             // caller cannot reuse those attachments for another message.
-            this.msg.Attachments.Dispose();
+            foreach (Attachment attachment in this.msg.Attachments)
+                attachment.Dispose();
+            this.msg.Attachments.Clear();
 
             // Clearing everything after a send lets the same instance send the next message
             // without carrying over recipients or content.
