@@ -55,5 +55,16 @@ namespace Enterprise.Tests.GalnetraCommonLib
 			// The Firebird provider is looked up outside the try, so without it the test throws.
 			Assert.Throws<ArgumentException>(() => DBUtils.TestConnection("DataSource=127.0.0.1;Database=x.fdb"));
 		}
+
+		[Fact]
+		public void ConnectionTestWithTheRegisteredProviderFailsWhenNoServerAnswers()
+		{
+			string config = "<configuration><system.data><DbProviderFactories><add name=\"FirebirdClient\" invariant=\"FirebirdSql.Data.FirebirdClient\" description=\"Firebird\" " +
+				"type=\"FirebirdSql.Data.FirebirdClient.FirebirdClientFactory, FirebirdSql.Data.FirebirdClient\" /></DbProviderFactories></system.data></configuration>";
+			object works = CommonLibHost.Run(config, () => CommonLibHost.Result(DBUtils.TestConnection(
+				"DataSource=127.0.0.1;Port=" + CommonLibHost.Get<int>("port") + ";Database=/tmp/none.fdb;User=SYSDBA;Password=x;Connection Timeout=3")),
+				"port", CommonLibHost.ClosedPort());
+			Assert.Equal(false, works);
+		}
 	}
 }
