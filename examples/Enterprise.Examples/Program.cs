@@ -17,6 +17,8 @@ namespace Enterprise.Examples
 					return GeometryExample.Run(args);
 				case "io":
 					return IOExample.Run(args);
+				case "common":
+					return CommonLibExample.Run(args);
 				default:
 					Console.WriteLine("usage: Enterprise.Examples <verb> [args]");
 					return 1;
