@@ -1,4 +1,5 @@
 #pragma warning disable 1591
+using System.Net.Http;
 
 namespace Galnetra.WebApi.Client
 {
