@@ -33,13 +33,14 @@ namespace Galnetra.WebApi.Client
         }
 
         /// <summary>
-        /// Adds to the default headers rather than replacing them, so calling this twice on one
-        /// HttpClient leaves two Signature values. Only Accept is cleared first.
+        /// Sets Accept and the Signature of the last logon on the HttpClient's default headers,
+        /// replacing any earlier values.
         /// </summary>
         protected void InitHeaders()
         {
             HttpClient.DefaultRequestHeaders.Accept.Clear();
             HttpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+            HttpClient.DefaultRequestHeaders.Remove("Signature");
             HttpClient.DefaultRequestHeaders.Add("Signature", Signature);
             if (IncludeLinks)
             {

@@ -7,10 +7,9 @@ namespace Galnetra.WebApi.Client
     public class ClientManager : BaseClient
     {
         /// <summary>
-        /// The base address is set from an empty RootUri, so InitClient throws here as the code
-        /// stands.
+        /// RootUri is taken from the base address the HttpClient already has.
         /// </summary>
-        public ClientManager(HttpClient httpClient) : base(httpClient, string.Empty, false, string.Empty)
+        public ClientManager(HttpClient httpClient) : base(httpClient, httpClient.BaseAddress?.ToString() ?? string.Empty, false, string.Empty)
         {
             InitClient();
         }
