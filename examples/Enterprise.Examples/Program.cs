@@ -13,6 +13,8 @@ namespace Enterprise.Examples
 			string verb = args.Length > 0 ? args[0].ToLowerInvariant() : "";
 			switch (verb)
 			{
+				case "webapi":
+					return WebApiExample.Run(args);
 				default:
 					Console.WriteLine("usage: Enterprise.Examples <verb> [args]");
 					return 1;
