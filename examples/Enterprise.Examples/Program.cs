@@ -19,6 +19,8 @@ namespace Enterprise.Examples
 					return IOExample.Run(args);
 				case "common":
 					return CommonLibExample.Run(args);
+				case "webapi":
+					return WebApiExample.Run(args);
 				default:
 					Console.WriteLine("usage: Enterprise.Examples <verb> [args]");
 					return 1;
