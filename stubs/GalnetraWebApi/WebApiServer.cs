@@ -17,8 +17,10 @@ namespace GalnetraWebApi
     /// <summary>
     /// The Web API stand-in. Start it with <see cref="Start"/>: --port N (0 takes a free port),
     /// --seed file.json (users and resources to start with), --user company:name:password.
-    /// Every route except POST Logon, POST Logon/Persistant and GET Version needs the Signature
-    /// header that a logon returned (401 without it).
+    /// Every route except POST Logon, POST Logon/Persistant, GET Version and GET enterprise/serverVersion
+    /// needs the Signature header that a logon returned (401 without it). SollaNixClient asks for the
+    /// server version on port 5010 of the configured host: start the server with --port 5010 and one
+    /// listener answers both that call and the 003 routes.
     /// </summary>
     public class WebApiServer : IDisposable
     {
@@ -139,6 +141,9 @@ namespace GalnetraWebApi
         private int Answer(HttpListenerRequest request, out object body)
         {
             var path = request.Url.AbsolutePath.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries).Select(Uri.UnescapeDataString).ToArray();
+            // The API may also be addressed below api/v1/, as SollaNixClient's server-version call names it.
+            if (path.Length > 1 && Is(path[0], "api") && Is(path[1], "v1"))
+                path = path.Skip(2).ToArray();
             var query = request.Url.Query.TrimStart('?').Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries).Select(p => p.Split(new[] { '=' }, 2))
                 .GroupBy(p => Uri.UnescapeDataString(p[0]), StringComparer.OrdinalIgnoreCase)
                 .ToDictionary(g => g.Key, g => g.Last().Length > 1 ? Uri.UnescapeDataString(g.Last()[1].Replace('+', ' ')) : "", StringComparer.OrdinalIgnoreCase);
@@ -151,6 +156,8 @@ namespace GalnetraWebApi
                 return Ok(out body, Logon(Read<LogonResource>(request)));
             if (Is(first, "Version") && path.Length == 1 && method == "GET")
                 return Ok(out body, new VersionResource { Version = typeof(WebApiServer).Assembly.GetName().Version.ToString() });
+            if (Is(first, "enterprise") && path.Length == 2 && Is(id, "serverVersion") && method == "GET")
+                return Ok(out body, typeof(WebApiServer).Assembly.GetName().Version.ToString());
 
             LogonResource user;
             string signature = request.Headers["Signature"];
