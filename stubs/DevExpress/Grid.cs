@@ -601,6 +601,12 @@ namespace DevExpress.XtraGrid.Columns
 
         internal int SortIndex { get; set; } = -1;
 
+        /// <summary>Groups the view's rows by this column.</summary>
+        public void Group()
+        {
+            View?.GroupBy(this);
+        }
+
         internal void SetVisibleIndex(int index)
         {
             _visibleIndex = index;
@@ -648,6 +654,12 @@ namespace DevExpress.XtraGrid.Columns
 
         public GridColumn this[int index] => _columns[index];
 
+        /// <summary>The column with the given field name, or null.</summary>
+        public GridColumn ColumnByFieldName(string fieldName)
+        {
+            return _columns.FirstOrDefault(c => c.FieldName == fieldName);
+        }
+
         /// <summary>Adds a hidden column for the field.</summary>
         public GridColumn AddField(string fieldName)
         {
@@ -672,6 +684,7 @@ namespace DevExpress.XtraGrid.Columns
         {
             foreach (var column in _columns) column.View = null;
             _columns.Clear();
+            _view.GroupedColumns.Clear();
             _view.RequestRefresh();
         }
 

@@ -62,8 +62,8 @@ namespace DevExpress.XtraGrid.Views.Grid
     {
         public bool ReadOnly { get; set; }
         public bool Editable { get; set; } = true;
-        public bool AllowAddRows { get; set; } = true;
-        public bool AllowDeleteRows { get; set; } = true;
+        public DefaultBoolean AllowAddRows { get; set; }
+        public DefaultBoolean AllowDeleteRows { get; set; }
     }
 
     public class GridOptionsNavigation
@@ -263,6 +263,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         public event MouseEventHandler MouseDown;
         public event MouseEventHandler MouseMove;
         public event MouseEventHandler MouseWheel;
+        public event EventHandler GotFocus;
+        public event EventHandler LostFocus;
 
         internal DataGridView Grid => GridControl?.Grid;
 
@@ -398,7 +400,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         private List<object> Sort(List<object> rows)
         {
-            var sorted = Columns.Where(c => c.SortOrder != ColumnSortOrder.None).OrderBy(c => c.SortIndex).ToList();
+            var sorted = GroupedColumns.Concat(Columns.Where(c => c.SortOrder != ColumnSortOrder.None && !GroupedColumns.Contains(c)).OrderBy(c => c.SortIndex)).ToList();
             if (sorted.Count == 0) return rows;
             return rows.OrderBy(r => r, Comparer<object>.Create((a, b) =>
             {
@@ -429,6 +431,14 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (aNull || bNull) return aNull == bNull ? 0 : aNull ? -1 : 1;
             if (a.GetType() == b.GetType() && a is IComparable) return ((IComparable)a).CompareTo(b);
             return string.Compare(Convert.ToString(a), Convert.ToString(b), StringComparison.CurrentCulture);
+        }
+
+        /// <summary>Groups by a column: its rows are kept together (shown in its order, without group rows).</summary>
+        internal void GroupBy(GridColumn column)
+        {
+            if (!GroupedColumns.Contains(column)) GroupedColumns.Add(column);
+            _rowsDirty = true;
+            RequestRefresh();
         }
 
         internal void OnColumnSortChanged(GridColumn column)
@@ -1467,6 +1477,11 @@ namespace DevExpress.XtraGrid.Views.Grid
             KeyDown?.Invoke(this, e);
         }
 
+        internal void OnGridFocus(bool got)
+        {
+            (got ? GotFocus : LostFocus)?.Invoke(this, EventArgs.Empty);
+        }
+
         internal void OnGridClick()
         {
             Click?.Invoke(this, EventArgs.Empty);
@@ -1498,6 +1513,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             CurrentCellChanged += (s, e) => _owner?.OnGridCurrentCellChanged();
             RowValidating += (s, e) => { if (_owner != null && !_owner.OnGridRowLeaving()) e.Cancel = true; };
             Leave += (s, e) => _owner?.PostEditedRow();
+            GotFocus += (s, e) => _owner?.OnGridFocus(true);
+            LostFocus += (s, e) => _owner?.OnGridFocus(false);
             SelectionChanged += (s, e) => _owner?.OnGridSelectionChanged();
             ColumnHeaderMouseClick += (s, e) => { if (e.Button == MouseButtons.Left) _owner?.OnGridColumnHeaderClick(e.ColumnIndex); };
             ColumnWidthChanged += (s, e) => _owner?.OnGridColumnChanged(e.Column);

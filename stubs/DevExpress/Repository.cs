@@ -409,6 +409,7 @@ namespace DevExpress.XtraEditors.Repository
     {
         public LookUpColumnInfoCollection Columns { get; } = new LookUpColumnInfoCollection();
         public int BestFitRowCount { get; set; }
+        public bool ShowHeader { get; set; } = true;
         public BestFitMode BestFitMode { get; set; }
 
         /// <summary>Builds the list columns from the data source's fields.</summary>

@@ -399,6 +399,12 @@ namespace DevExpress.XtraTreeList
             return true;
         }
 
+        /// <summary>Redraws a node with its current values.</summary>
+        public void RefreshNode(TreeListNode node)
+        {
+            RequestRefresh();
+        }
+
         /// <summary>Removes every node.</summary>
         public void ClearNodes()
         {
@@ -712,6 +718,18 @@ namespace DevExpress.XtraTreeList
                 element.SetAttribute("width", column.Width.ToString(CultureInfo.InvariantCulture));
             }
             doc.Save(xmlFile);
+        }
+
+        /// <summary>Reads a layout written by SaveLayoutToXml (the stand-in always keeps the full layout).</summary>
+        public void RestoreLayoutFromXml(string xmlFile, OptionsLayoutBase options)
+        {
+            RestoreLayoutFromXml(xmlFile);
+        }
+
+        /// <summary>Writes the layout (the stand-in always writes the full layout).</summary>
+        public void SaveLayoutToXml(string xmlFile, OptionsLayoutBase options)
+        {
+            SaveLayoutToXml(xmlFile);
         }
 
         public void RestoreLayoutFromXml(string xmlFile)

@@ -38,6 +38,13 @@ namespace DevExpress.Utils
         }
     }
 
+    /// <summary>Which parts of a control a layout file holds.</summary>
+    public class OptionsLayoutBase
+    {
+        /// <summary>Every part of the layout.</summary>
+        public static OptionsLayoutBase FullLayout { get; } = new OptionsLayoutBase();
+    }
+
     /// <summary>Text options of an appearance.</summary>
     public class TextOptions
     {
