@@ -14,32 +14,31 @@ using DevExpress.XtraEditors.Repository;
 namespace DevExpress.XtraBars
 {
     /// <summary>Whether a bar item is shown.</summary>
-    public enum BarItemVisibility { Always, Never, OnlyInCustomizing, OnlyInRuntime }
+    public enum BarItemVisibility { Always, Never }
 
     /// <summary>Where a bar is docked.</summary>
-    public enum BarDockStyle { None, Left, Top, Right, Bottom, Standalone }
+    public enum BarDockStyle { Top, Bottom }
 
     /// <summary>Where a bar may be docked.</summary>
-    [Flags]
-    public enum BarCanDockStyle { None = 0, Floating = 1, Left = 2, Top = 4, Right = 8, Bottom = 16, Standalone = 32, All = 63 }
+    public enum BarCanDockStyle { Bottom }
 
     public class ItemClickEventArgs : EventArgs
     {
-        public ItemClickEventArgs(BarItem item, BarItemLink link)
+        internal ItemClickEventArgs(BarItem item, BarItemLink link)
         {
             Item = item;
             Link = link;
         }
 
         public BarItem Item { get; }
-        public BarItemLink Link { get; }
+        internal BarItemLink Link { get; }
     }
 
     public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);
 
     public class ListItemClickEventArgs : EventArgs
     {
-        public ListItemClickEventArgs(BarItem item, int index)
+        internal ListItemClickEventArgs(BarItem item, int index)
         {
             Item = item;
             Index = index;
@@ -451,7 +450,7 @@ namespace DevExpress.XtraBars
         public int DockCol { get; set; }
         public int DockRow { get; set; }
         public BarDockStyle DockStyle { get; set; } = BarDockStyle.Top;
-        public BarCanDockStyle CanDockStyle { get; set; } = BarCanDockStyle.All;
+        public BarCanDockStyle CanDockStyle { get; set; }
         public Point FloatLocation { get; set; }
         public BarOptions OptionsBar { get; } = new BarOptions();
         public LinksInfo LinksPersistInfo { get; }
@@ -516,17 +515,13 @@ namespace DevExpress.XtraBars
             foreach (var bar in Bars)
             {
                 bar.BuildStrip();
-                var side = bar.DockStyle == BarDockStyle.Bottom ? DockStyle.Bottom
-                    : bar.DockStyle == BarDockStyle.Left ? DockStyle.Left
-                    : bar.DockStyle == BarDockStyle.Right ? DockStyle.Right : DockStyle.Top;
+                var side = bar.DockStyle == BarDockStyle.Bottom ? DockStyle.Bottom : DockStyle.Top;
                 var dockControl = DockControls.FirstOrDefault(d => d.Dock == side);
                 bar.Strip.Dock = side;
                 if (dockControl != null)
                 {
                     dockControl.Controls.Add(bar.Strip);
-                    var size = bar.Strip.PreferredSize;
-                    if (side == DockStyle.Top || side == DockStyle.Bottom) dockControl.Height = dockControl.Controls.Cast<Control>().Sum(c => c.PreferredSize.Height);
-                    else dockControl.Width = Math.Max(dockControl.Width, size.Width);
+                    dockControl.Height = dockControl.Controls.Cast<Control>().Sum(c => c.PreferredSize.Height);
                 }
                 else
                 {

@@ -15,21 +15,21 @@ using System.Xml;
 namespace DevExpress.XtraBars.Docking
 {
     /// <summary>Where a panel is docked.</summary>
-    public enum DockingStyle { Float, Top, Bottom, Left, Right, Fill }
+    public enum DockingStyle { Top, Left }
 
     /// <summary>Whether a panel is shown, hidden, or collapsed to its caption.</summary>
-    public enum DockVisibility { Visible, Hidden, AutoHide }
+    public enum DockVisibility { Visible, AutoHide }
 
     public class ActivePanelChangedEventArgs : EventArgs
     {
-        public ActivePanelChangedEventArgs(DockPanel panel, DockPanel oldPanel)
+        internal ActivePanelChangedEventArgs(DockPanel panel, DockPanel oldPanel)
         {
             Panel = panel;
             OldPanel = oldPanel;
         }
 
         public DockPanel Panel { get; }
-        public DockPanel OldPanel { get; }
+        internal DockPanel OldPanel { get; }
     }
 
     public delegate void ActivePanelChangedEventHandler(object sender, ActivePanelChangedEventArgs e);
@@ -52,7 +52,7 @@ namespace DevExpress.XtraBars.Docking
         private const int CaptionHeight = 20;
         private readonly Label _caption = new Label { Dock = System.Windows.Forms.DockStyle.Top, Height = CaptionHeight, TextAlign = ContentAlignment.MiddleLeft, BackColor = SystemColors.ActiveCaption, ForeColor = SystemColors.ActiveCaptionText };
         private DockVisibility _visibility = DockVisibility.Visible;
-        private DockingStyle _dock = DockingStyle.Float;
+        private DockingStyle? _dock;
         private Size _originalSize;
         private bool _adding;
 
@@ -95,7 +95,7 @@ namespace DevExpress.XtraBars.Docking
         /// <summary>The side of the form the panel is docked on.</summary>
         public new DockingStyle Dock
         {
-            get { return _dock; }
+            get { return _dock ?? DockingStyle.Top; }
             set
             {
                 _dock = value;
@@ -116,24 +116,16 @@ namespace DevExpress.XtraBars.Docking
 
         internal void ApplyLayout()
         {
-            switch (_dock)
-            {
-                case DockingStyle.Top: base.Dock = System.Windows.Forms.DockStyle.Top; break;
-                case DockingStyle.Bottom: base.Dock = System.Windows.Forms.DockStyle.Bottom; break;
-                case DockingStyle.Left: base.Dock = System.Windows.Forms.DockStyle.Left; break;
-                case DockingStyle.Right: base.Dock = System.Windows.Forms.DockStyle.Right; break;
-                case DockingStyle.Fill: base.Dock = System.Windows.Forms.DockStyle.Fill; break;
-                default: base.Dock = System.Windows.Forms.DockStyle.None; break;
-            }
-            Visible = _visibility != DockVisibility.Hidden;
+            base.Dock = _dock == DockingStyle.Left ? System.Windows.Forms.DockStyle.Left
+                : _dock == DockingStyle.Top ? System.Windows.Forms.DockStyle.Top : System.Windows.Forms.DockStyle.None;
             var shown = _visibility == DockVisibility.Visible;
             foreach (Control control in Controls)
             {
                 if (control != _caption) control.Visible = shown;
             }
             var full = _originalSize.IsEmpty ? new Size(300, 200) : _originalSize;
-            if (_dock == DockingStyle.Top || _dock == DockingStyle.Bottom) Height = shown ? full.Height : CaptionHeight;
-            else if (_dock == DockingStyle.Left || _dock == DockingStyle.Right) Width = shown ? full.Width : CaptionHeight * 4;
+            if (_dock == DockingStyle.Top) Height = shown ? full.Height : CaptionHeight;
+            else if (_dock == DockingStyle.Left) Width = shown ? full.Width : CaptionHeight * 4;
         }
 
         protected override void OnControlAdded(ControlEventArgs e)
@@ -155,8 +147,7 @@ namespace DevExpress.XtraBars.Docking
         {
             base.OnSizeChanged(e);
             if (_visibility != DockVisibility.Visible) return;
-            if (_dock == DockingStyle.Top || _dock == DockingStyle.Bottom) _originalSize = new Size(Width, Height);
-            else if (_dock == DockingStyle.Left || _dock == DockingStyle.Right) _originalSize = new Size(Width, Height);
+            if (_dock != null) _originalSize = new Size(Width, Height);
         }
     }
 

@@ -13,9 +13,6 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors
 {
-    /// <summary>A form.</summary>
-    public class XtraForm : Form { }
-
     /// <summary>A user control.</summary>
     public class XtraUserControl : UserControl { }
 
@@ -40,7 +37,7 @@ namespace DevExpress.XtraEditors
 
     public class NavigatorButtonClickEventArgs : EventArgs
     {
-        public NavigatorButtonClickEventArgs(XtraGrid.NavigatorButton button)
+        internal NavigatorButtonClickEventArgs(XtraGrid.NavigatorButton button)
         {
             Button = button;
         }

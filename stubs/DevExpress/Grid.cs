@@ -33,7 +33,7 @@ namespace DevExpress.XtraGrid
     public enum ColumnFilterMode { Value, DisplayText }
 
     /// <summary>How a column sorts; Custom raises CustomColumnSort.</summary>
-    public enum ColumnSortMode { Default, Value, DisplayText, Custom }
+    public enum ColumnSortMode { Default, Custom }
 
     /// <summary>A group summary item (a count over each group).</summary>
     public class GridGroupSummaryItem
@@ -334,18 +334,18 @@ namespace DevExpress.XtraGrid.Views.Base
     }
 
     /// <summary>What a view does with a row that failed validation.</summary>
-    public enum ExceptionMode { DisplayError, ThrowException, NoAction, Ignore }
+    public enum ExceptionMode { DisplayError, NoAction }
 
     /// <summary>How the view scrolls.</summary>
     [Flags]
-    public enum ScrollStyleFlags { None = 0, LiveVertScroll = 1, LiveHorzScroll = 2 }
+    public enum ScrollStyleFlags { LiveVertScroll = 1, LiveHorzScroll = 2 }
 
     /// <summary>When a scroll bar is shown.</summary>
-    public enum ScrollVisibility { Never, Always, Auto }
+    public enum ScrollVisibility { Always }
 
     public class CellValueChangedEventArgs : EventArgs
     {
-        public CellValueChangedEventArgs(int rowHandle, GridColumn column, object value)
+        internal CellValueChangedEventArgs(int rowHandle, GridColumn column, object value)
         {
             RowHandle = rowHandle;
             Column = column;
@@ -361,7 +361,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public class RowObjectEventArgs : EventArgs
     {
-        public RowObjectEventArgs(int rowHandle, object row)
+        internal RowObjectEventArgs(int rowHandle, object row)
         {
             RowHandle = rowHandle;
             Row = row;
@@ -375,7 +375,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public class ValidateRowEventArgs : RowObjectEventArgs
     {
-        public ValidateRowEventArgs(int rowHandle, object row) : base(rowHandle, row) { }
+        internal ValidateRowEventArgs(int rowHandle, object row) : base(rowHandle, row) { }
 
         public bool Valid { get; set; } = true;
     }
@@ -384,7 +384,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public class InvalidRowExceptionEventArgs : EventArgs
     {
-        public InvalidRowExceptionEventArgs(int rowHandle, string errorText)
+        internal InvalidRowExceptionEventArgs(int rowHandle, string errorText)
         {
             RowHandle = rowHandle;
             ErrorText = errorText;
@@ -410,8 +410,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public GridColumn Column { get; }
         public object Row { get; }
         public object Value { get; set; }
-        public bool IsGetData { get; }
-        public bool IsSetData => !IsGetData;
+        internal bool IsGetData { get; }
     }
 
     public delegate void CustomColumnDataEventHandler(object sender, CustomColumnDataEventArgs e);
@@ -452,7 +451,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public class FocusedColumnChangedEventArgs : EventArgs
     {
-        public FocusedColumnChangedEventArgs(GridColumn prevFocusedColumn, GridColumn focusedColumn)
+        internal FocusedColumnChangedEventArgs(GridColumn prevFocusedColumn, GridColumn focusedColumn)
         {
             PrevFocusedColumn = prevFocusedColumn;
             FocusedColumn = focusedColumn;
@@ -466,7 +465,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public class PrintInitializeEventArgs : EventArgs
     {
-        public PrintInitializeEventArgs(object printingSystem)
+        internal PrintInitializeEventArgs(object printingSystem)
         {
             PrintingSystem = printingSystem;
         }
@@ -486,7 +485,7 @@ namespace DevExpress.XtraGrid.Menu
 namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 {
     /// <summary>What lies under a point of a grid view.</summary>
-    public enum GridHitTest { None, Row, RowCell, RowIndicator, Column, ColumnPanel, GroupPanel, EmptyRow }
+    public enum GridHitTest { None, Row, RowCell, RowIndicator, Column, ColumnPanel, EmptyRow }
 
     /// <summary>The result of GridView.CalcHitInfo.</summary>
     public class GridHitInfo
@@ -507,7 +506,7 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
         public bool InRowCell => HitTest == GridHitTest.RowCell;
         public bool InColumn => HitTest == GridHitTest.Column;
         public bool InColumnPanel => HitTest == GridHitTest.Column || HitTest == GridHitTest.ColumnPanel;
-        public bool InGroupPanel => HitTest == GridHitTest.GroupPanel;
+        public bool InGroupPanel => false;
     }
 }
 

@@ -30,10 +30,10 @@ namespace DevExpress.XtraGrid.Views.Grid
     public enum GridMultiSelectMode { RowSelect, CellSelect, CheckBoxRowSelect }
 
     /// <summary>How the focused cell is outlined.</summary>
-    public enum DrawFocusRectStyle { None, CellFocus, RowFocus, RowFullFocus }
+    public enum DrawFocusRectStyle { None }
 
     /// <summary>Where the new-item row is shown.</summary>
-    public enum NewItemRowPosition { None, Top, Bottom }
+    public enum NewItemRowPosition { None, Bottom }
 
     public class GridOptionsSelection
     {
@@ -421,11 +421,6 @@ namespace DevExpress.XtraGrid.Views.Grid
                 CustomColumnSort(this, args);
                 if (args.Handled) return args.Result;
             }
-            if (column.SortMode == ColumnSortMode.DisplayText)
-            {
-                a = FormatValue(column, a);
-                b = FormatValue(column, b);
-            }
             var aNull = a == null || a == DBNull.Value;
             var bNull = b == null || b == DBNull.Value;
             if (aNull || bNull) return aNull == bNull ? 0 : aNull ? -1 : 1;
@@ -543,11 +538,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
             switch (column.UnboundType)
             {
-                case UnboundColumnType.Integer: return typeof(int);
                 case UnboundColumnType.Decimal: return typeof(decimal);
-                case UnboundColumnType.DateTime: return typeof(DateTime);
                 case UnboundColumnType.String: return typeof(string);
-                case UnboundColumnType.Boolean: return typeof(bool);
                 default: return typeof(object);
             }
         }
@@ -795,19 +787,9 @@ namespace DevExpress.XtraGrid.Views.Grid
                     var error = string.Join(Environment.NewLine, _columnErrors.Values.Where(v => !string.IsNullOrEmpty(v)));
                     var invalid = new InvalidRowExceptionEventArgs(handle, error.Length > 0 ? error : "The row is not valid.");
                     InvalidRowException?.Invoke(this, invalid);
-                    switch (invalid.ExceptionMode)
-                    {
-                        case ExceptionMode.Ignore:
-                            _editedKey = null;
-                            return true;
-                        case ExceptionMode.ThrowException:
-                            throw new InvalidOperationException(invalid.ErrorText);
-                        case ExceptionMode.DisplayError:
-                            MessageBox.Show(invalid.ErrorText, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            return false;
-                        default:
-                            return false;
-                    }
+                    if (invalid.ExceptionMode == ExceptionMode.DisplayError)
+                        MessageBox.Show(invalid.ErrorText, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return false;
                 }
                 _editedKey = null;
                 _columnErrors.Clear();

@@ -20,8 +20,7 @@ using DevExpress.XtraReports.Parameters;
 namespace DevExpress.XtraPrinting
 {
     /// <summary>Which borders a control draws.</summary>
-    [Flags]
-    public enum BorderSide { None = 0, Left = 1, Top = 2, Right = 4, Bottom = 8, All = 15 }
+    public enum BorderSide { None, All }
 
     /// <summary>Page settings of a print.</summary>
     public class XtraPageSettings

@@ -17,13 +17,13 @@ using DevExpress.XtraTreeList;
 namespace DevExpress.XtraEditors.Controls
 {
     /// <summary>The kind of an editor button.</summary>
-    public enum ButtonPredefines { Ellipsis, Combo, Glyph }
+    public enum ButtonPredefines { Combo }
 
     /// <summary>Whether an editor's text can be typed in.</summary>
     public enum TextEditStyles { Standard, DisableTextEditor, HideTextEditor }
 
     /// <summary>Border of an editor or panel.</summary>
-    public enum BorderStyles { Default, NoBorder, Simple, Flat }
+    public enum BorderStyles { Default, NoBorder }
 
     /// <summary>A button of an editor.</summary>
     public class EditorButton
@@ -33,7 +33,7 @@ namespace DevExpress.XtraEditors.Controls
             Kind = kind;
         }
 
-        public ButtonPredefines Kind { get; }
+        internal ButtonPredefines Kind { get; }
     }
 
     /// <summary>The buttons of an editor.</summary>
@@ -41,7 +41,7 @@ namespace DevExpress.XtraEditors.Controls
 
     public class ProcessNewValueEventArgs : EventArgs
     {
-        public ProcessNewValueEventArgs(object displayValue)
+        internal ProcessNewValueEventArgs(object displayValue)
         {
             DisplayValue = displayValue;
         }
@@ -54,7 +54,7 @@ namespace DevExpress.XtraEditors.Controls
 
     public class ButtonPressedEventArgs : EventArgs
     {
-        public ButtonPressedEventArgs(EditorButton button)
+        internal ButtonPressedEventArgs(EditorButton button)
         {
             Button = button;
         }
@@ -110,14 +110,14 @@ namespace DevExpress.XtraEditors.Controls
     }
 
     /// <summary>How a lookup sizes its list to fit.</summary>
-    public enum BestFitMode { None, BestFit, BestFitResizePopup }
+    public enum BestFitMode { None, BestFitResizePopup }
 }
 
 namespace DevExpress.XtraEditors
 {
     public class CustomDisplayTextEventArgs : EventArgs
     {
-        public CustomDisplayTextEventArgs(object value, string displayText)
+        internal CustomDisplayTextEventArgs(object value, string displayText)
         {
             Value = value;
             DisplayText = displayText;

@@ -24,16 +24,16 @@ using DevExpress.XtraTreeList.Nodes.Operations;
 namespace DevExpress.XtraTreeList
 {
     /// <summary>What lies under a point of a tree.</summary>
-    public enum HitInfoType { None, Cell, RowIndicator, RowFooter, RowPreview, Button, Column, Empty }
+    public enum HitInfoType { Cell, RowIndicator, RowFooter, RowPreview, Column, Empty }
 
     /// <summary>How nodes can be dragged.</summary>
-    public enum DragNodesMode { None, Single, Multiple }
+    public enum DragNodesMode { None, Multiple }
 
     /// <summary>How a filter treats parents and children.</summary>
-    public enum FilterMode { Default, Smart, Standard, Extended }
+    public enum FilterMode { Default, Smart }
 
     /// <summary>How nodes are selected when several may be.</summary>
-    public enum TreeListMultiSelectMode { RowSelect, CellSelect }
+    public enum TreeListMultiSelectMode { RowSelect }
 
     public class TreeListOptionsBehavior
     {
@@ -132,7 +132,7 @@ namespace DevExpress.XtraTreeList
 
     public class NodeEventArgs : EventArgs
     {
-        public NodeEventArgs(TreeListNode node)
+        internal NodeEventArgs(TreeListNode node)
         {
             Node = node;
         }
@@ -144,31 +144,31 @@ namespace DevExpress.XtraTreeList
 
     public class CheckNodeEventArgs : NodeEventArgs
     {
-        public CheckNodeEventArgs(TreeListNode node, CheckState prevState, CheckState state) : base(node)
+        internal CheckNodeEventArgs(TreeListNode node, CheckState prevState, CheckState state) : base(node)
         {
             PrevState = prevState;
             State = state;
         }
 
-        public CheckState PrevState { get; }
-        public CheckState State { get; set; }
-        public bool CanCheck { get; set; } = true;
+        internal CheckState PrevState { get; }
+        internal CheckState State { get; set; }
+        internal bool CanCheck { get; set; } = true;
     }
 
     public delegate void CheckNodeEventHandler(object sender, CheckNodeEventArgs e);
 
     public class BeforeExpandEventArgs : NodeEventArgs
     {
-        public BeforeExpandEventArgs(TreeListNode node) : base(node) { }
+        internal BeforeExpandEventArgs(TreeListNode node) : base(node) { }
 
-        public bool CanExpand { get; set; } = true;
+        internal bool CanExpand { get; set; } = true;
     }
 
     public delegate void BeforeExpandEventHandler(object sender, BeforeExpandEventArgs e);
 
     public class CreateCustomNodeEventArgs : EventArgs
     {
-        public CreateCustomNodeEventArgs(int nodeID, TreeListNodes owner, object tag)
+        internal CreateCustomNodeEventArgs(int nodeID, TreeListNodes owner, object tag)
         {
             NodeID = nodeID;
             Owner = owner;
@@ -185,7 +185,7 @@ namespace DevExpress.XtraTreeList
 
     public class CustomDrawNodeCheckBoxEventArgs : NodeEventArgs
     {
-        public CustomDrawNodeCheckBoxEventArgs(TreeListNode node) : base(node) { }
+        internal CustomDrawNodeCheckBoxEventArgs(TreeListNode node) : base(node) { }
 
         /// <summary>Set to true to draw no check box for the node (it then cannot be checked).</summary>
         public bool Handled { get; set; }
@@ -195,7 +195,7 @@ namespace DevExpress.XtraTreeList
 
     public class GetCustomNodeCellStyleEventArgs : NodeEventArgs
     {
-        public GetCustomNodeCellStyleEventArgs(TreeListNode node, TreeListColumn column, AppearanceObject appearance) : base(node)
+        internal GetCustomNodeCellStyleEventArgs(TreeListNode node, TreeListColumn column, AppearanceObject appearance) : base(node)
         {
             Column = column;
             Appearance = appearance;
@@ -209,20 +209,19 @@ namespace DevExpress.XtraTreeList
 
     public class FilterNodeEventArgs : NodeEventArgs
     {
-        public FilterNodeEventArgs(TreeListNode node, bool isFitDefaultFilter) : base(node)
+        internal FilterNodeEventArgs(TreeListNode node, bool isFitDefaultFilter) : base(node)
         {
             IsFitDefaultFilter = isFitDefaultFilter;
         }
 
         public bool IsFitDefaultFilter { get; }
-        public bool Handled { get; set; }
     }
 
     public delegate void FilterNodeEventHandler(object sender, FilterNodeEventArgs e);
 
     public class CalcNodeDragImageIndexEventArgs : NodeEventArgs
     {
-        public CalcNodeDragImageIndexEventArgs(TreeListNode node, int imageIndex) : base(node)
+        internal CalcNodeDragImageIndexEventArgs(TreeListNode node, int imageIndex) : base(node)
         {
             ImageIndex = imageIndex;
         }

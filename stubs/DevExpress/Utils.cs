@@ -11,10 +11,10 @@ namespace DevExpress.Utils
     public enum DefaultBoolean { True, False, Default }
 
     /// <summary>Horizontal text alignment.</summary>
-    public enum HorzAlignment { Default, Near, Center, Far }
+    public enum HorzAlignment { Default, Near }
 
     /// <summary>How a display format applies its format string.</summary>
-    public enum FormatType { None, Numeric, DateTime, Custom }
+    public enum FormatType { None, Numeric, DateTime }
 
     /// <summary>Formats values for display with a .NET format string.</summary>
     public class FormatInfo
@@ -72,7 +72,7 @@ namespace DevExpress.Utils
     /// <summary>Mouse arguments whose Handled flag stops the control's own handling.</summary>
     public class DXMouseEventArgs : MouseEventArgs
     {
-        public DXMouseEventArgs(MouseButtons button, int clicks, int x, int y, int delta)
+        internal DXMouseEventArgs(MouseButtons button, int clicks, int x, int y, int delta)
             : base(button, clicks, x, y, delta) { }
 
         public bool Handled { get; set; }
@@ -116,13 +116,13 @@ namespace DevExpress.Utils
             Text = text;
         }
 
-        public object Object { get; }
-        public string Text { get; }
+        internal object Object { get; }
+        internal string Text { get; }
     }
 
     public class ToolTipControllerGetActiveObjectInfoEventArgs : EventArgs
     {
-        public ToolTipControllerGetActiveObjectInfoEventArgs(Control control, Point position)
+        internal ToolTipControllerGetActiveObjectInfoEventArgs(Control control, Point position)
         {
             SelectedControl = control;
             ControlMousePosition = position;
@@ -178,7 +178,7 @@ namespace DevExpress.Utils
 namespace DevExpress.Utils.Menu
 {
     /// <summary>Where a menu item is placed among the others.</summary>
-    public enum DXMenuItemPriority { Low, Normal, High }
+    public enum DXMenuItemPriority { Normal, High }
 
     /// <summary>A context-menu item: a caption and a click handler.</summary>
     public class DXMenuItem
@@ -224,7 +224,7 @@ namespace DevExpress.Utils.Menu
             var items = new List<DXMenuItem>(Items);
             // Higher-priority items come first; equal priorities keep their order.
             var ordered = new List<DXMenuItem>();
-            foreach (var priority in new[] { DXMenuItemPriority.High, DXMenuItemPriority.Normal, DXMenuItemPriority.Low })
+            foreach (var priority in new[] { DXMenuItemPriority.High, DXMenuItemPriority.Normal })
                 ordered.AddRange(items.FindAll(i => i.Priority == priority));
             foreach (var item in ordered)
             {
@@ -243,13 +243,13 @@ namespace DevExpress.Utils.Menu
 namespace DevExpress.Data
 {
     /// <summary>Value type of an unbound column.</summary>
-    public enum UnboundColumnType { Bound, Integer, Decimal, DateTime, String, Boolean, Object }
+    public enum UnboundColumnType { Bound, Decimal, String }
 
     /// <summary>Sort direction of a column.</summary>
     public enum ColumnSortOrder { None, Ascending, Descending }
 
     /// <summary>What a summary item computes.</summary>
-    public enum SummaryItemType { Sum, Min, Max, Count, Average, Custom, None }
+    public enum SummaryItemType { Count }
 
     /// <summary>
     /// A data source that relays changes of an inner list; the Material Manager only sets its
