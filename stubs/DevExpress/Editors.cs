@@ -261,6 +261,25 @@ namespace DevExpress.XtraEditors
         public RepositoryItemTreeListLookUpEdit Properties { get; }
 
         internal override RepositoryItem Item => Properties;
+
+        /// <summary>Shows a tree in a window until the user closes it.</summary>
+        internal static void ShowDropDown(IWin32Window owner, string title, XtraTreeList.TreeList tree)
+        {
+            var oldParent = tree.Parent;
+            var oldDock = tree.Dock;
+            using (var form = new Form { Text = title, Width = 360, Height = 420, StartPosition = FormStartPosition.CenterParent, ShowInTaskbar = false })
+            {
+                var ok = new Button { Text = "OK", Dock = DockStyle.Bottom, DialogResult = DialogResult.OK };
+                tree.Dock = DockStyle.Fill;
+                form.Controls.Add(tree);
+                form.Controls.Add(ok);
+                form.AcceptButton = ok;
+                form.ShowDialog(owner);
+                form.Controls.Remove(tree);
+            }
+            tree.Dock = oldDock;
+            oldParent?.Controls.Add(tree);
+        }
     }
 
     /// <summary>A progress bar that runs without a value.</summary>

@@ -984,6 +984,12 @@ namespace DevExpress.XtraGrid.Views.Grid
         public void ShowEditor()
         {
             var grid = Grid;
+            var handle = FocusedRowHandle;
+            if (grid != null && UsesCellEditor(handle, _focusedColumn))
+            {
+                OpenCellEditor(handle, _focusedColumn);
+                return;
+            }
             if (grid == null || !IsEditable(_focusedColumn)) return;
             SyncGridCurrentCell();
             if (grid.CurrentCell != null) grid.BeginEdit(true);
@@ -1244,6 +1250,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                     _columnSignature = signature;
                 }
                 grid.ReadOnly = OptionsBehavior.ReadOnly || !OptionsBehavior.Editable;
+                foreach (DataGridViewColumn gridColumn in grid.Columns) gridColumn.ReadOnly = !IsEditable((GridColumn)gridColumn.Tag);
                 grid.MultiSelect = OptionsSelection.MultiSelect;
                 grid.SelectionMode = OptionsSelection.MultiSelectMode == GridMultiSelectMode.CellSelect && OptionsSelection.MultiSelect
                     ? DataGridViewSelectionMode.CellSelect
@@ -1413,7 +1420,37 @@ namespace DevExpress.XtraGrid.Views.Grid
         internal void OnGridCellClick(MouseEventArgs e, int rowIndex, int columnIndex)
         {
             if (rowIndex < 0 || columnIndex < 0) return;
-            RowCellClick?.Invoke(this, new RowCellClickEventArgs(e, rowIndex, (GridColumn)Grid.Columns[columnIndex].Tag));
+            var column = (GridColumn)Grid.Columns[columnIndex].Tag;
+            RowCellClick?.Invoke(this, new RowCellClickEventArgs(e, rowIndex, column));
+            if (e.Button != MouseButtons.Left || !UsesCellEditor(rowIndex, column)) return;
+            // The editor opens once the click is over, as an editor opens on a clicked cell.
+            Grid.BeginInvoke((Action)(() => OpenCellEditor(rowIndex, column)));
+        }
+
+        internal bool UsesCellEditor(int rowHandle, GridColumn column)
+        {
+            return column != null && GetCellEdit(rowHandle, column)?.OpensCellEditor == true;
+        }
+
+        /// <summary>
+        /// Edits a cell with its item's editor control: raises the item's Enter with the editor,
+        /// shows a drop-down tree in a window when the editor has one, raises Leave, and writes
+        /// the editor's value back when it changed.
+        /// </summary>
+        private void OpenCellEditor(int rowHandle, GridColumn column)
+        {
+            var item = GetCellEdit(rowHandle, column);
+            var editor = item?.CreateCellEditor();
+            if (editor == null || GetRow(rowHandle) == null) return;
+            FocusRow(rowHandle, true);
+            FocusColumn(column, true);
+            var before = GetRowCellValue(rowHandle, column);
+            editor.EditValue = before;
+            item.RaiseEnter(editor);
+            var tree = (editor as XtraEditors.TreeListLookUpEdit)?.Properties.TreeList;
+            if (tree != null) XtraEditors.TreeListLookUpEdit.ShowDropDown(Grid.FindForm(), column.Caption, tree);
+            item.RaiseLeave(editor);
+            if (!Equals(editor.EditValue, before)) SetCellValue(rowHandle, column, editor.EditValue, true);
         }
 
         internal void OnGridContextMenu(Point location)
@@ -1504,6 +1541,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             CellMouseClick += (s, e) => _owner?.OnGridCellClick(new MouseEventArgs(e.Button, e.Clicks, e.X, e.Y, e.Delta), e.RowIndex, e.ColumnIndex);
             CellPainting += (s, e) => { if (e.RowIndex == -1 && _owner != null && _owner.OnGridHeaderPaint(e)) e.Handled = true; };
             DataError += (s, e) => e.ThrowException = false;
+            CellBeginEdit += (s, e) => { if (_owner != null && _owner.UsesCellEditor(e.RowIndex, (GridColumn)Columns[e.ColumnIndex].Tag)) e.Cancel = true; };
             CurrentCellDirtyStateChanged += (s, e) =>
             {
                 // Check boxes and lists commit at once, as their editors do.

@@ -191,7 +191,10 @@ namespace DevExpress.XtraEditors.Repository
             return new DataGridViewTextBoxColumn();
         }
 
-        /// <summary>The editor control opened for a cell, or null when the cell is edited in place.</summary>
+        /// <summary>Whether a cell of this item is edited through an editor control rather than in place.</summary>
+        internal virtual bool OpensCellEditor => false;
+
+        /// <summary>The editor control opened for a cell.</summary>
         internal virtual BaseEdit CreateCellEditor()
         {
             return null;
@@ -284,6 +287,8 @@ namespace DevExpress.XtraEditors.Repository
     {
         public TextEditStyles TextEditStyle { get; set; }
         public DefaultBoolean AllowNullInput { get; set; }
+
+        internal override bool OpensCellEditor => true;
 
         internal override BaseEdit CreateCellEditor()
         {
@@ -495,6 +500,8 @@ namespace DevExpress.XtraEditors.Repository
         {
             return new DataGridViewTextBoxColumn();
         }
+
+        internal override bool OpensCellEditor => true;
 
         internal override BaseEdit CreateCellEditor()
         {
