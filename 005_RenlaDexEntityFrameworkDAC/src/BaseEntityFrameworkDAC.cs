@@ -9,8 +9,6 @@ namespace RenlaDex.EntityFrameworkDAC
 
     using LANROTROBlackpointGeneral.ErrorControls;
 
-    using CynoVia.ErrorControls;
-
     /// <summary>
     /// Generic data access over one OData entity set, named after the entity type; subclasses must
     /// set _context in Initialize before any call.
@@ -207,7 +205,7 @@ namespace RenlaDex.EntityFrameworkDAC
 
 
             ErrorLog.CreateEntryAndNotify(
-                ErrorItem.eErrorType.Error,
+                eErrorType.Error,
                 "ENTITYFRAMEWORKDAC",
                 "CreatErrorLogEntry",
                 message);

@@ -1,6 +1,6 @@
 using System.Data.Services.Client;
 using System.Linq.Expressions;
-using LANROTROGalridorGeneral;
+using LANROTROBlackpointGeneral;
 using SelraLin.EntityFramework;
 using LANROTRODatabaseWrapper;
 

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Data.Services.Client;
 using System.Xml.Linq;
-using LANROTROGalridorGeneral;
+using LANROTROBlackpointGeneral;
 using LANROTRODatabaseWrapper;
 
 namespace RenlaDex.EntityFrameworkDAC

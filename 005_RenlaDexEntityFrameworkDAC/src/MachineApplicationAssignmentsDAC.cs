@@ -1,5 +1,5 @@
 using System.Linq.Expressions;
-using LANROTROGalridorGeneral;
+using LANROTROBlackpointGeneral;
 using SelraLin.EntityFramework;
 using LANROTRODatabaseWrapper;
 

@@ -5,7 +5,7 @@ namespace RenlaDex.EntityFrameworkDAC
 {
     public class StoredProceduresDAC
     {
-        private BlackpointModel _context;
+        private GalridorModel _context;
 
         public StoredProceduresDAC()
         {
@@ -17,7 +17,7 @@ namespace RenlaDex.EntityFrameworkDAC
             // The address must be set before construction, or _context stays null.
             if (DatabaseServiceWrapper.EntityFrameworkDataServiceAddress != null)
             {
-                _context = new BlackpointModel(DatabaseServiceWrapper.EntityFrameworkDataServiceAddress.Uri);
+                _context = new GalridorModel(DatabaseServiceWrapper.EntityFrameworkDataServiceAddress.Uri);
             }
         }
 

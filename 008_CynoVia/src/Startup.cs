@@ -5,7 +5,7 @@ using CynoVia.Events;
 using CynoVia.Forms;
 
 using VelnoVex;
-using SMPDDatabaseWrapper;
+using LANROTRODatabaseWrapper;
 using VelnoVex.Settings;
 using CynoVia.Toolbox.Forms;
 

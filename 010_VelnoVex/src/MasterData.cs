@@ -9,7 +9,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 
-using LANROTROGalridorGeneral;
+using LANROTROBlackpointGeneral;
 
 using SelraLin.ComponentEntitiesField;
 using SelraLin.ComponentEntitiesReference;
@@ -302,7 +302,7 @@ namespace VelnoVex
             }
             catch (Exception ex)
             {
-                SBErrorLog.CreateEntryAndNotify(LANROTROGalridorGeneral.ErrorControls.eErrorType.Error, "Master Data", "ReplaceBomTable", ex.Message);
+                SBErrorLog.CreateEntryAndNotify(LANROTROBlackpointGeneral.ErrorControls.eErrorType.Error, "Master Data", "ReplaceBomTable", ex.Message);
             }
         }
 
@@ -389,7 +389,7 @@ namespace VelnoVex
                         string.Format(
                                         "Service connection is invalid.\nPlease check host address and data source in connection settings");
 
-                    SBErrorLog.CreateEntryAndNotify(LANROTROGalridorGeneral.ErrorControls.eErrorType.Critical, "MASTERDATA", "Load", Reason);
+                    SBErrorLog.CreateEntryAndNotify(LANROTROBlackpointGeneral.ErrorControls.eErrorType.Critical, "MASTERDATA", "Load", Reason);
                 }
             }
 
@@ -405,7 +405,7 @@ namespace VelnoVex
                 if ((silentMode == true) || (GeneralSettings.IsOpsMode() == true))
                 {
                     SBErrorLog.CreateEntryAndNotify(
-                        LANROTROGalridorGeneral.ErrorControls.eErrorType.Critical,
+                        LANROTROBlackpointGeneral.ErrorControls.eErrorType.Critical,
                         "MASTERDATA", "ValidateWebPortalConnection",
                         "The connection to the Sapphire Build Web Portal is invalid.  Please check Web Portal Address in Settings and confirm that the portal is available.");
                 }
@@ -760,7 +760,7 @@ namespace VelnoVex
 
                 // A single warning lists every missing name, one per line, after the fix
                 // instructions.
-                SBErrorLog.CreateEntryAndNotify(LANROTROGalridorGeneral.ErrorControls.eErrorType.Warning, "MASTERDATA", "CleanModelOptions", errorMessage);
+                SBErrorLog.CreateEntryAndNotify(LANROTROBlackpointGeneral.ErrorControls.eErrorType.Warning, "MASTERDATA", "CleanModelOptions", errorMessage);
             }
         }
 
@@ -873,7 +873,7 @@ namespace VelnoVex
                                 string warning = "Possible duplicate entries found in ProjectMasterOptionSet*.XML files, please fix. ";
                                 warning += "If you have backups of these XML files, please store them in a different location.";
 
-                                SBErrorLog.CreateEntryAndNotify(LANROTROGalridorGeneral.ErrorControls.eErrorType.Error, "Master Data", "LoadTable",
+                                SBErrorLog.CreateEntryAndNotify(LANROTROBlackpointGeneral.ErrorControls.eErrorType.Error, "Master Data", "LoadTable",
                                 string.Format("{0}\n{1}", warning, ex.Message));
                             }
                         }
@@ -895,7 +895,7 @@ namespace VelnoVex
                                 string warning = "Possible duplicate entries found in ProjectMasterOptionSet_UNSOURCED.XML files, please fix. ";
                                 warning += "If you have backups of these XML files, please store them in a different location.";
 
-                                SBErrorLog.CreateEntryAndNotify(LANROTROGalridorGeneral.ErrorControls.eErrorType.Error, "Master Data", "LoadTable",
+                                SBErrorLog.CreateEntryAndNotify(LANROTROBlackpointGeneral.ErrorControls.eErrorType.Error, "Master Data", "LoadTable",
                                 string.Format("{0}\n{1}", warning, ex.Message));
 
                                 IsValidDataLoaded = false;
@@ -919,7 +919,7 @@ namespace VelnoVex
                             string warning = "Possible duplicate entries found in ProjectMasterOptionSet.XML files, please fix. ";
                             warning += "If you have backups of these XML files, please store them in a different location.";
 
-                            SBErrorLog.CreateEntryAndNotify(LANROTROGalridorGeneral.ErrorControls.eErrorType.Error, "MasterData", "Load Table",
+                            SBErrorLog.CreateEntryAndNotify(LANROTROBlackpointGeneral.ErrorControls.eErrorType.Error, "MasterData", "Load Table",
                             string.Format("{0}\n{1}", warning, ex.Message));
 
                             IsValidDataLoaded = false;
@@ -958,7 +958,7 @@ namespace VelnoVex
                     string errMessage = string.Format("Duplicate OptionNames found: {0}",
                                                           string.Join(", ", duplicateNames));
 
-                    SBErrorLog.CreateEntryAndNotify(LANROTROGalridorGeneral.ErrorControls.eErrorType.Error, "MASTERDATA", "CreateAndLoadProjectXMLTables", errMessage);
+                    SBErrorLog.CreateEntryAndNotify(LANROTROBlackpointGeneral.ErrorControls.eErrorType.Error, "MASTERDATA", "CreateAndLoadProjectXMLTables", errMessage);
                 }
 
                 var ModelOptionColumns = new DataColumn[1];
@@ -1031,7 +1031,7 @@ namespace VelnoVex
                     catch (IOException ex)
                     {
                         // An IOException is reported as the file being locked.
-                        SBErrorLog.CreateEntryAndNotify(LANROTROGalridorGeneral.ErrorControls.eErrorType.Informational, "Load XML Table",
+                        SBErrorLog.CreateEntryAndNotify(LANROTROBlackpointGeneral.ErrorControls.eErrorType.Informational, "Load XML Table",
                                                         "xmlFileStream", string.Format("XML File is locked by another process and is unable to load.\n{0}",
                                                                                        ex.Message));
 
@@ -1039,7 +1039,7 @@ namespace VelnoVex
                     }
                     catch (Exception xmlError)
                     {
-                        SBErrorLog.CreateEntryAndNotify(LANROTROGalridorGeneral.ErrorControls.eErrorType.Informational, "Load XML Table", "xmlFileStream",
+                        SBErrorLog.CreateEntryAndNotify(LANROTROBlackpointGeneral.ErrorControls.eErrorType.Informational, "Load XML Table", "xmlFileStream",
                                                         string.Format("XML Read failed.\n{0}", xmlError.Message));
 
                         Success = false;
@@ -1077,7 +1077,7 @@ namespace VelnoVex
 
                 if (!GeneralSettings.IsOpsMode())
                 {
-                    SBErrorLog.CreateEntryAndNotify(LANROTROGalridorGeneral.ErrorControls.eErrorType.Error, "Master Data", "LoadXMLTable", ex.Message);
+                    SBErrorLog.CreateEntryAndNotify(LANROTROBlackpointGeneral.ErrorControls.eErrorType.Error, "Master Data", "LoadXMLTable", ex.Message);
                 }
 
                 Success = false;
@@ -1170,7 +1170,7 @@ namespace VelnoVex
                 }
                 catch (Exception ex)
                 {
-                    SBErrorLog.CreateEntryAndNotify(LANROTROGalridorGeneral.ErrorControls.eErrorType.Error, "Master Data", "InitalizeDataTable", ex.Message);
+                    SBErrorLog.CreateEntryAndNotify(LANROTROBlackpointGeneral.ErrorControls.eErrorType.Error, "Master Data", "InitalizeDataTable", ex.Message);
                 }
             }
         }
@@ -1206,14 +1206,14 @@ namespace VelnoVex
                                                              "\t• Host Service Address in Connection Settings");
                 cMessage += "\n\nUntil connection is restored, and Refresh Data is executed, program errors\ncan be expected.";
 
-                SBErrorLog.CreateEntryAndNotify(LANROTROGalridorGeneral.ErrorControls.eErrorType.Informational, "Master Data", "LoadTableFromServices", cMessage);
+                SBErrorLog.CreateEntryAndNotify(LANROTROBlackpointGeneral.ErrorControls.eErrorType.Informational, "Master Data", "LoadTableFromServices", cMessage);
             }
 
             // A table that comes back under another name is added under that name, so lookups by
             // strTableName will not find it.
             if (strTableName != dtService.TableName)
             {
-                SBErrorLog.CreateEntryAndNotify(LANROTROGalridorGeneral.ErrorControls.eErrorType.Warning, "Master Data", "LoadTableFromServices",
+                SBErrorLog.CreateEntryAndNotify(LANROTROBlackpointGeneral.ErrorControls.eErrorType.Warning, "Master Data", "LoadTableFromServices",
                                                 string.Format(
                                                                 "Table references ({0}) did not match table loaded ({1})",
                                                                 strTableName, dtService.TableName));
@@ -1238,7 +1238,7 @@ namespace VelnoVex
 
             if (strTableName != dtService.TableName)
             {
-                SBErrorLog.CreateEntryAndNotify(LANROTROGalridorGeneral.ErrorControls.eErrorType.Warning, "Master Data", "LoadTableFromServices",
+                SBErrorLog.CreateEntryAndNotify(LANROTROBlackpointGeneral.ErrorControls.eErrorType.Warning, "Master Data", "LoadTableFromServices",
                     string.Format("Table references ({0}) did not match table loaded ({1})", strTableName, dtService.TableName));
             }
 
@@ -1323,7 +1323,7 @@ namespace VelnoVex
             }
             catch (Exception ex)
             {
-                SBErrorLog.CreateEntryAndNotify(LANROTROGalridorGeneral.ErrorControls.eErrorType.Error, "Master Data", "LoadSecurityData",
+                SBErrorLog.CreateEntryAndNotify(LANROTROBlackpointGeneral.ErrorControls.eErrorType.Error, "Master Data", "LoadSecurityData",
                     string.Format("Failure in loading security data\n{0}", ex.Message));
 
                 loaded = false;
@@ -1429,7 +1429,7 @@ namespace VelnoVex
             }
             catch (Exception ex)
             {
-                SBErrorLog.CreateEntryAndNotify(LANROTROGalridorGeneral.ErrorControls.eErrorType.Error, "Master Data", "Save Table",
+                SBErrorLog.CreateEntryAndNotify(LANROTROBlackpointGeneral.ErrorControls.eErrorType.Error, "Master Data", "Save Table",
                                                 string.Format("Error saving table: {0}\n{1}", tableName, ex.Message));
             }
         }
@@ -1446,7 +1446,7 @@ namespace VelnoVex
             }
             catch (Exception ex)
             {
-                SBErrorLog.CreateEntryAndNotify(LANROTROGalridorGeneral.ErrorControls.eErrorType.Informational, "DATA", "SAVE",
+                SBErrorLog.CreateEntryAndNotify(LANROTROBlackpointGeneral.ErrorControls.eErrorType.Informational, "DATA", "SAVE",
                     "problem with saving SolveOption table", ex);
             }
         }
@@ -1471,7 +1471,7 @@ namespace VelnoVex
             }
             catch (Exception ex)
             {
-                SBErrorLog.CreateEntryAndNotify(LANROTROGalridorGeneral.ErrorControls.eErrorType.Error, "Master Data", "InsertSubComponentCustomDataRow", ex.Message);
+                SBErrorLog.CreateEntryAndNotify(LANROTROBlackpointGeneral.ErrorControls.eErrorType.Error, "Master Data", "InsertSubComponentCustomDataRow", ex.Message);
             }
 
             return isSuccessful;
@@ -1496,7 +1496,7 @@ namespace VelnoVex
             }
             catch (Exception ex)
             {
-                SBErrorLog.CreateEntry(LANROTROGalridorGeneral.ErrorControls.eErrorType.Error, "Master Data",
+                SBErrorLog.CreateEntry(LANROTROBlackpointGeneral.ErrorControls.eErrorType.Error, "Master Data",
                                            "InsertUpdateOpsClusterAssignment", ex.Message, true);
             }
 
@@ -1517,7 +1517,7 @@ namespace VelnoVex
             }
             catch (Exception ex)
             {
-                SBErrorLog.CreateEntryAndNotify(LANROTROGalridorGeneral.ErrorControls.eErrorType.Error, "Master Data",
+                SBErrorLog.CreateEntryAndNotify(LANROTROBlackpointGeneral.ErrorControls.eErrorType.Error, "Master Data",
                                                 "InsertUpdateSubComponentRow", ex.Message);
             }
 
@@ -1534,7 +1534,7 @@ namespace VelnoVex
             }
             catch (Exception ex)
             {
-                SBErrorLog.CreateEntryAndNotify(LANROTROGalridorGeneral.ErrorControls.eErrorType.Error, "Master Data",
+                SBErrorLog.CreateEntryAndNotify(LANROTROBlackpointGeneral.ErrorControls.eErrorType.Error, "Master Data",
                                                 "InsertUpdateComponentRow", ex.Message);
             }
 
@@ -1557,7 +1557,7 @@ namespace VelnoVex
             }
             catch (Exception ex)
             {
-                SBErrorLog.CreateEntryAndNotify(LANROTROGalridorGeneral.ErrorControls.eErrorType.Error, "Master Data", "InsertOptionConditionRow", ex.Message);
+                SBErrorLog.CreateEntryAndNotify(LANROTROBlackpointGeneral.ErrorControls.eErrorType.Error, "Master Data", "InsertOptionConditionRow", ex.Message);
             }
             return isSuccessful;
         }
@@ -1576,7 +1576,7 @@ namespace VelnoVex
             }
             catch (Exception ex)
             {
-                SBErrorLog.CreateEntryAndNotify(LANROTROGalridorGeneral.ErrorControls.eErrorType.Error, "Master Data", "InsertSecurityUserRow", ex.Message);
+                SBErrorLog.CreateEntryAndNotify(LANROTROBlackpointGeneral.ErrorControls.eErrorType.Error, "Master Data", "InsertSecurityUserRow", ex.Message);
             }
             return isSuccessful;
         }
@@ -1595,7 +1595,7 @@ namespace VelnoVex
             }
             catch (Exception ex)
             {
-                SBErrorLog.CreateEntryAndNotify(LANROTROGalridorGeneral.ErrorControls.eErrorType.Error, "Master Data", "InsertSecurityTypeRow", ex.Message);
+                SBErrorLog.CreateEntryAndNotify(LANROTROBlackpointGeneral.ErrorControls.eErrorType.Error, "Master Data", "InsertSecurityTypeRow", ex.Message);
             }
             return isSuccessful;
         }

@@ -4,8 +4,6 @@ namespace RenlaDex.EntityFrameworkDAC.Company
 
     using LANROTROBlackpointGeneral.ErrorControls;
 
-    using CynoVia.ErrorControls;
-
     using LANROTRODatabaseWrapper;
 
     /// <summary>
@@ -29,18 +27,18 @@ namespace RenlaDex.EntityFrameworkDAC.Company
                 _context = new BlackpointCompanyModel(DatabaseServiceWrapper.CompanyDataServiceAddress.Uri);
                 // The handler adds the header to every outgoing request, including queries and
                 // batches.
-                _context.SendingRequest2 += BlackpointDataService_SendingRequest2;
+                _context.SendingRequest += BlackpointDataService_SendingRequest;
             }
             else
             {
-                ErrorLog.CreateEntryAndNotify(ErrorItem.eErrorType.Error, "COMPANYENTITYFRAMEWORKDAC", "Initialize", "WebServiceServer is not defined.");
+                ErrorLog.CreateEntryAndNotify(eErrorType.Error, "COMPANYENTITYFRAMEWORKDAC", "Initialize", "WebServiceServer is not defined.");
             }
         }
-        private void BlackpointDataService_SendingRequest2(object sender, SendingRequest2EventArgs e)
+        private void BlackpointDataService_SendingRequest(object sender, SendingRequestEventArgs e)
         {
             // Settings.Company is read per request, so a change of active company applies to the
             // next call.
-            e.RequestMessage.SetHeader("CompanyName", Settings.Company);
+            e.RequestHeaders["CompanyName"] = Settings.Company;
         }
     }
 }

@@ -2,8 +2,6 @@ namespace RenlaDex.EntityFrameworkDAC.Core
 {
     using LANROTROBlackpointGeneral.ErrorControls;
 
-    using CynoVia.ErrorControls;
-
     using LANROTRODatabaseWrapper;
 
     /// <summary>
@@ -27,7 +25,7 @@ namespace RenlaDex.EntityFrameworkDAC.Core
             }
             else
             {
-                ErrorLog.CreateEntryAndNotify(ErrorItem.eErrorType.Error, "COREENTITYFRAMEWORKDAC", "Initialize", "WebServiceServer is not defined.");
+                ErrorLog.CreateEntryAndNotify(eErrorType.Error, "COREENTITYFRAMEWORKDAC", "Initialize", "WebServiceServer is not defined.");
             }
         }
     }

@@ -1,5 +1,4 @@
 using DevExpress.XtraBars.Navigation;
-using LANROTROBlackpointGeneral.CustomActions;
 using CynoVia.Options.Forms;
 using SelraLin.BusinessObjects;
 using VelnoVex.Tools;

@@ -2,7 +2,7 @@ using System.Xml;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using VelnoVex.ErrorControls;
-using SMPDBlackpointGeneral.ErrorControls;
+using LANROTROBlackpointGeneral.ErrorControls;
 
 
 namespace CynoVia.Tools

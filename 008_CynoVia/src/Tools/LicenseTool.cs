@@ -3,8 +3,8 @@ using System;
 using System.Reflection;
 using System.Windows.Forms;
 using VelnoVex.Settings;
-using SMPDBlackpointGeneral.Tools;
-using SMPDBlackpointGeneral;
+using LANROTROBlackpointGeneral.Tools;
+using LANROTROBlackpointGeneral;
 using Microsoft.Win32;
 
 namespace CynoVia.Tools

@@ -1,7 +1,7 @@
 using System;
 using VelnoVex.Settings;
-using SMPDBlackpointGeneral.Tools;
-using SMPDBlackpointGeneral;
+using LANROTROBlackpointGeneral.Tools;
+using LANROTROBlackpointGeneral;
 using System.Data;
 using VelnoVex;
 using System.Windows.Forms;

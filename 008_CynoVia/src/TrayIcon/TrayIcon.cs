@@ -4,8 +4,8 @@ using System.Windows.Forms;
 using System.Drawing;
 
 using CynoVia.Properties;
-using SMPDBlackpointGeneral.Tools;
-using SMPDBlackpointGeneral.ErrorControls;
+using LANROTROBlackpointGeneral.Tools;
+using LANROTROBlackpointGeneral.ErrorControls;
 
 namespace CynoVia.TrayIcon
 {

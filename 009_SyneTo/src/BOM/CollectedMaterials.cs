@@ -2,8 +2,8 @@ using System.Data;
 
 namespace SyneTo.BOM
 {
-    using SMPDBlackpointGeneral.Definitions;
-    using SMPDBlackpointGeneral.ErrorControls;
+    using static LANROTROBlackpointGeneral.Definitions;
+    using LANROTROBlackpointGeneral.ErrorControls;
     using SelraLin.EntityFramework;
     using VelnoVex.EntityFramework;
     using VelnoVex.ErrorControls;
@@ -15,8 +15,8 @@ namespace SyneTo.BOM
     using System.Linq;
     using System.Xml;
     using VelnoVex.Tools;
-    using SMPDBlackpointGeneral.Tools;
-    using SMPDBlackpointGeneral.Tools.Extensions;
+    using LANROTROBlackpointGeneral.Tools;
+    using LANROTROBlackpointGeneral.Tools.Extensions;
 
     [Serializable]
     public class CollectedMaterials

@@ -7,10 +7,10 @@ using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using RALRAREX.Interfaces;
-using LANROTROGalridorGeneral;
-using LANROTROGalridorGeneral.ErrorControls;
-using LANROTROGalridorGeneral.Tools;
-using LANROTROGalridorGeneral.Tools.Extensions;
+using LANROTROBlackpointGeneral;
+using LANROTROBlackpointGeneral.ErrorControls;
+using LANROTROBlackpointGeneral.Tools;
+using LANROTROBlackpointGeneral.Tools.Extensions;
 using SyneTo.MaterialBC;
 using SyneTo.Tools;
 using SelraLin.EntityFramework;
@@ -19,7 +19,7 @@ using VelnoVex.DWGClasses;
 using VelnoVex.Events;
 using VelnoVex.EntityFramework;
 using VelnoVex.Tools;
-using Evaluator = LANROTROGalridorGeneral.Tools.Evaluator;
+using Evaluator = LANROTROBlackpointGeneral.Tools.Evaluator;
 
 namespace SyneTo.BOM
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using SyneTo.BOM;
-using SMPDBlackpointGeneral.Tools;
+using LANROTROBlackpointGeneral.Tools;
 
 using SelraLin.EntityFramework;
 

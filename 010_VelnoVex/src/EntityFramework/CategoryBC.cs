@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using SelraLin.EntityFramework;
 using RenlaDex.EntityFrameworkDAC;
 using System.Linq;
-using LANROTROGalridorGeneral;
+using LANROTROBlackpointGeneral;
 
 namespace VelnoVex.EntityFramework
 {

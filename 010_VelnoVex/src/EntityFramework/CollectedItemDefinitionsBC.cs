@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using SelraLin.EntityFramework;
 using RenlaDex.EntityFrameworkDAC;
 using System.Linq;
-using LANROTROGalridorGeneral;
+using LANROTROBlackpointGeneral;
 using System.ServiceModel.Syndication;
 
 namespace VelnoVex.EntityFramework

@@ -2,7 +2,7 @@ using System.Linq.Expressions;
 using System.Collections.Generic;
 using SelraLin.EntityFramework;
 using RenlaDex.EntityFrameworkDAC;
-using LANROTROGalridorGeneral;
+using LANROTROBlackpointGeneral;
 
 namespace VelnoVex.EntityFramework
 {

@@ -4,7 +4,7 @@ using SelraLin;
 using SelraLin.EntityFramework;
 using RenlaDex.EntityFrameworkDAC;
 using System.Linq;
-using LANROTROGalridorGeneral;
+using LANROTROBlackpointGeneral;
 
 namespace VelnoVex.EntityFramework
 {

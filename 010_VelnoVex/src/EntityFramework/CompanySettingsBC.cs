@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
-using SMPDGalridorGeneral;
-using SMPDGalridorGeneral.Definitions;
+using LANROTROBlackpointGeneral;
+using static LANROTROBlackpointGeneral.Definitions;
 using SelraLin.EntityFramework;
 using VelnoVex.ErrorControls;
 using VelnoVex.Settings;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 
-using SMPDGalridorGeneral;
+using LANROTROBlackpointGeneral;
 using SelraLin.EntityFramework;
 using RenlaDex.EntityFrameworkDAC;
 

@@ -1,5 +1,5 @@
 using System;
-using SMPDGalridorGeneral;
+using LANROTROBlackpointGeneral;
 using SelraLin.EntityFramework;
 using RenlaDex.EntityFrameworkDAC;
 using System.Collections.Generic;

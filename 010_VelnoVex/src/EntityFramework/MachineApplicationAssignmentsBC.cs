@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using LANROTROGalridorGeneral;
+using LANROTROBlackpointGeneral;
 using SelraLin.EntityFramework;
 using VelnoVex.EntityFramework.ViewModels;
 using RenlaDex.EntityFrameworkDAC;

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-using SMPDGalridorGeneral;
+using LANROTROBlackpointGeneral;
 using SelraLin.EntityFramework;
 using RenlaDex.EntityFrameworkDAC;
 

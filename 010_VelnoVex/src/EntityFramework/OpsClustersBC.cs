@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using RenlaDex.EntityFrameworkDAC;
 using SelraLin.EntityFramework;
-using SMPDGalridorGeneral;
+using LANROTROBlackpointGeneral;
 
 namespace VelnoVex.EntityFramework
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using RenlaDex.EntityFrameworkDAC;
 using SelraLin.EntityFramework;
-using SMPDGalridorGeneral;
+using LANROTROBlackpointGeneral;
 
 namespace VelnoVex.EntityFramework
 {

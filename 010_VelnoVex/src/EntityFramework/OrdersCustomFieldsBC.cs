@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using RenlaDex.EntityFrameworkDAC;
 using SelraLin.EntityFramework;
-using SMPDGalridorGeneral;
+using LANROTROBlackpointGeneral;
 
 namespace VelnoVex.EntityFramework
 {

@@ -1,5 +1,5 @@
-using LANROTROGalridorGeneral;
-using LANROTROGalridorGeneral.Tools;
+using LANROTROBlackpointGeneral;
+using LANROTROBlackpointGeneral.Tools;
 using SelraLin.EntityFramework;
 using VelnoVex.EntityFramework.ViewModels;
 using RenlaDex.EntityFrameworkDAC;

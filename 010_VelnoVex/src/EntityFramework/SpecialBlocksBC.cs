@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using SMPDGalridorGeneral;
+using LANROTROBlackpointGeneral;
 using SelraLin.EntityFramework;
 using RenlaDex.EntityFrameworkDAC;
 

@@ -1,6 +1,6 @@
 using RenlaDex.EntityFrameworkDAC;
 using SelraLin.EntityFramework;
-using SMPDGalridorGeneral;
+using LANROTROBlackpointGeneral;
 
 namespace VelnoVex.EntityFramework
 {

@@ -1,5 +1,4 @@
-using SMPDGalridorGeneral;
-using SMPDGalridorGeneral.EntityFrameworkExtensions;
+using LANROTROBlackpointGeneral;
 using SelraLin.EntityFramework;
 using RenlaDex.EntityFrameworkDAC;
 using System;

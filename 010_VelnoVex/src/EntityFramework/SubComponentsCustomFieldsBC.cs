@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using SMPDGalridorGeneral;
+using LANROTROBlackpointGeneral;
 using SelraLin.EntityFramework;
 using RenlaDex.EntityFrameworkDAC;
 

@@ -1,4 +1,4 @@
-using SMPDGalridorGeneral;
+using LANROTROBlackpointGeneral;
 using SelraLin.EntityFramework;
 using RenlaDex.EntityFrameworkDAC;
 using System.Collections.Generic;

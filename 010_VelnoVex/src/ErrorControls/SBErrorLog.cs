@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
-using LANROTROGalridorGeneral.Definitions;
-using LANROTROGalridorGeneral.ErrorControls;
-using LANROTROGalridorGeneral.Tools.Extensions;
+using static LANROTROBlackpointGeneral.Definitions;
+using LANROTROBlackpointGeneral.ErrorControls;
+using LANROTROBlackpointGeneral.Tools.Extensions;
 using SelraLin.EntityFramework;
 using VelnoVex;
 using VelnoVex.EntityFramework;
@@ -301,7 +301,7 @@ namespace VelnoVex.ErrorControls
 
 				try
 				{
-					ErrorLog item = new ErrorLog();								// Create a new Error log item
+					SelraLin.EntityFramework.ErrorLog item = new SelraLin.EntityFramework.ErrorLog();								// Create a new Error log item
 					item.ErrorTypeID = _errorTypeIDs[err.ErrorType];		// Set the ErrorTypeID equal to the passed in error type
 					item.ErrorTime = DateTime.UtcNow;                           // Set the ErrorTime equal to the current date and time on UTC
 					item.ModelID = _model.ModelID;                              // Set the ModelID equal to the current model

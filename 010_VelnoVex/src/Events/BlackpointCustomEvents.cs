@@ -1,4 +1,4 @@
-using LANROTROBlackpointGeneral.Definitions;
+using static LANROTROBlackpointGeneral.Definitions;
 using VelnoVex.Settings;
 using System;
 

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using LANROTROGalridorGeneral;
+using LANROTROBlackpointGeneral;
 using VelnoVex.Melvofen.MelvofenObjects;
 using VelnoVex.Melvofen.Utilities;
 

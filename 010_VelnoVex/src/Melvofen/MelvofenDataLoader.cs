@@ -38,7 +38,7 @@ namespace VelnoVex.Melvofen
                 const string message =
                     "The connection to the Sapphire Build Web Portal is invalid.  Please check Web Portal Address in Connection Settings and confirm that the portal is available.";
 
-                SBErrorLog.CreateEntryAndNotify(SMPDBlackpointGeneral.ErrorControls.eErrorType.Warning,
+                SBErrorLog.CreateEntryAndNotify(LANROTROBlackpointGeneral.ErrorControls.eErrorType.Warning,
                     "WEBPORTALDATALOADER", // app 
                     "LoadWebPortalData",   // method
                     message);
@@ -138,7 +138,7 @@ namespace VelnoVex.Melvofen
             List<ModelOption> modelOptions;
             // An unresolved active model gives an empty list; the error is logged only in ops mode
             // and otherwise stays silent.
-            var model = MelvofenAPI.GetModel(GeneralSettings.GetProjectSettingValue(SMPDBlackpointGeneral.Definitions.ProjectSettingsKey.ActiveModelID));
+            var model = MelvofenAPI.GetModel(GeneralSettings.GetProjectSettingValue(LANROTROBlackpointGeneral.Definitions.ProjectSettingsKey.ActiveModelID));
             if (model == null)
             {
                 const string message =
@@ -146,14 +146,14 @@ namespace VelnoVex.Melvofen
                     "Please select an Active Model ID in Project Settings or disable SAPPHIRE Build integration.";
                 if (GeneralSettings.IsOpsMode())
                 {
-                    SBErrorLog.CreateEntry(SMPDBlackpointGeneral.ErrorControls.eErrorType.Error, "MelvofenDataLoader", "GetModelOptions", message, true);
+                    SBErrorLog.CreateEntry(LANROTROBlackpointGeneral.ErrorControls.eErrorType.Error, "MelvofenDataLoader", "GetModelOptions", message, true);
                 }
                 return new List<ModelOption>();
             }
 
             // The option list is keyed by the active level code, not by the model fetched above;
             // the model is only checked for existence.
-            var allModelOptions = MelvofenAPI.GetModelOptionsList(GeneralSettings.GetProjectSettingValue(SMPDBlackpointGeneral.Definitions.ProjectSettingsKey.ActiveLevelCode));
+            var allModelOptions = MelvofenAPI.GetModelOptionsList(GeneralSettings.GetProjectSettingValue(LANROTROBlackpointGeneral.Definitions.ProjectSettingsKey.ActiveLevelCode));
 
             // For every "Selection:Value" option, the bare option named by the part before the
             // first colon is dropped, so "Color" is removed when "Color:Red" exists. Only the

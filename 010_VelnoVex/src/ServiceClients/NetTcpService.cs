@@ -16,9 +16,9 @@ namespace VelnoVex.ServiceClients
         }
 
 
-        public static SMPDBlackpointGeneral.Result Use(UseServiceDelegate<T> serviceCall, Uri uri)
+        public static LANROTROBlackpointGeneral.Result Use(UseServiceDelegate<T> serviceCall, Uri uri)
         {
-            SMPDBlackpointGeneral.Result result = new SMPDBlackpointGeneral.Result();
+            LANROTROBlackpointGeneral.Result result = new LANROTROBlackpointGeneral.Result();
             if (uri == null)
             {
                 result.Success = false;

@@ -1,7 +1,7 @@
 using Galnetra.WebApi.Client;
 using Galnetra.WebApi.Shared.Resources;
-using SMPDBlackpointGeneral;
-using SMPDBlackpointGeneral.Tools;
+using LANROTROBlackpointGeneral;
+using LANROTROBlackpointGeneral.Tools;
 using VelnoVex.EntityFramework;
 using SelraLin.EntityFramework;
 using System;

@@ -1,6 +1,6 @@
 using Galnetra.WebApi.Client;
 using Galnetra.WebApi.Shared.Resources;
-using SMPDBlackpointGeneral.Tools;
+using LANROTROBlackpointGeneral.Tools;
 using SelraLin.EntityFramework;
 using VelnoVex.EntityFramework;
 using VelnoVex.Settings;

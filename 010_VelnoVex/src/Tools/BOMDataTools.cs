@@ -1,6 +1,6 @@
 using System.Data;
 using System.Linq;
-using SMPDGalridorGeneral.Tools;
+using LANROTROBlackpointGeneral.Tools;
 using SelraLin.EntityFramework;
 using VelnoVex.EntityFramework;
 using System.Collections.Generic;

@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using SMPDGalridorGeneral.Tools;
+using LANROTROBlackpointGeneral.Tools;
 using VelnoVex.BOM;
 using VelnoVex.ErrorControls;
 using VelnoVex.Settings;
-using SMPDGalridorGeneral.Definitions;
-using SMPDGalridorGeneral.ErrorControls;
+using static LANROTROBlackpointGeneral.Definitions;
+using LANROTROBlackpointGeneral.ErrorControls;
 using BusinessUnit = VelnoVex.BOM.BusinessUnit;
 
 

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
-using LANROTROGalridorGeneral;
-using LANROTROGalridorGeneral.ErrorControls;
+using LANROTROBlackpointGeneral;
+using LANROTROBlackpointGeneral.ErrorControls;
 using VelnoVex.ErrorControls;
 
 namespace VelnoVex.Tools

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using SelraLin.XML;
-using SMPDGalridorGeneral;
+using LANROTROBlackpointGeneral;
 using RenlaDex.XMLDAC;
 
 namespace VelnoVex.XML

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using SelraLin.XML;
-using SMPDGalridorGeneral;
+using LANROTROBlackpointGeneral;
 using RenlaDex.XMLDAC;
 
 namespace VelnoVex.XML

@@ -4,7 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Xml;
 using System.Xml.Serialization;
-using LANROTROGalridorGeneral;
+using LANROTROBlackpointGeneral;
 
 namespace RenlaDex.XMLDAC
 {

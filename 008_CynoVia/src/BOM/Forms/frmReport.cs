@@ -15,7 +15,6 @@ namespace CynoVia.BOM.Forms
     using VelnoVex.ErrorControls;
     using System.Diagnostics;
     using Microsoft.Reporting.WinForms;
-    using LANROTROBlackpointGeneral.Messaging;
     using SyneTo.BOM;
     #endregion        
     public partial class frmReport: Form

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using LANROTROBlackpointGeneral;
-using LANROTROBlackpointGeneral.BusinessControls;
 using DevExpress.XtraEditors.Repository;
 using LANROTROBlackpointGeneral.ErrorControls;
 using VelnoVex.ErrorControls;

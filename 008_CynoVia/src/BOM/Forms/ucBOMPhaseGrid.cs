@@ -8,8 +8,6 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
-using LANROTROBlackpointGeneral.BusinessControls;
-using LANROTROBlackpointGeneral.TransferControls;
 using DevExpress.Utils;
 using DevExpress.XtraGrid.Menu;
 using SelraLin;
@@ -20,11 +18,9 @@ using DevExpress.LookAndFeel;
 using DevExpress.Skins;
 using CynoVia.CTLDS.NavigationControl;
 using VelnoVex.ErrorControls;
-using LANROTROBlackpointGeneral.DataTools;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using CynoVia.CTLDS.Options;
 using VelnoVex.SettingControls;
-using LANROTROBlackpointGeneral.Shared;
 
 namespace CynoVia.BOM.Forms
 {

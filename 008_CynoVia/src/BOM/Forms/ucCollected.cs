@@ -8,12 +8,12 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.Utils.Menu;
 using System.IO;
-using SMPDGalridorGeneral.ErrorControls;
+using LANROTROBlackpointGeneral.ErrorControls;
 
 using SyneTo.BOM;
 using SyneTo.Tools;
 
-using SMPDGalridorGeneral.Tools;
+using LANROTROBlackpointGeneral.Tools;
 
 using CynoVia.Enumerations;
 using CynoVia.Tools;
@@ -219,7 +219,7 @@ namespace CynoVia.BOM.Forms
             }
             catch (System.Exception ex)
             {
-                SBErrorLog.CreateEntryAndNotify(SMPDGalridorGeneral.ErrorControls.eErrorType.Critical, "ucCollected", "ImportDataFromXMLFile", ex.Message);
+                SBErrorLog.CreateEntryAndNotify(LANROTROBlackpointGeneral.ErrorControls.eErrorType.Critical, "ucCollected", "ImportDataFromXMLFile", ex.Message);
 
                 MessageBox.Show("Could not import data.   " + ex.ToString());
             }
@@ -309,7 +309,7 @@ namespace CynoVia.BOM.Forms
                 catch (System.Exception ex)
                 {
                     response = "Error sending xml to web portal.";
-                    SBErrorLog.CreateEntryAndNotify(SMPDGalridorGeneral.ErrorControls.eErrorType.Critical, "UCCOLLECTED", "ExportToWebPortal", response, ex);
+                    SBErrorLog.CreateEntryAndNotify(LANROTROBlackpointGeneral.ErrorControls.eErrorType.Critical, "UCCOLLECTED", "ExportToWebPortal", response, ex);
 
                     ex.ToString();
                 }

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 
 using DevExpress.XtraEditors;
 
-using LANROTROBlackpointGeneral.Forms.MaterialManager;
 using SyneTo.Tools;
 
 

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 
-using LANROTROBlackpointGeneral.Forms.MaterialManager;
 using SyneTo.Tools;
 
 namespace CynoVia.BOM.Forms

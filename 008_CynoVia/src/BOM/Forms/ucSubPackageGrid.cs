@@ -7,8 +7,6 @@ using SelraLin.EntityFramework;
 using VelnoVex.BOM.BusinessClasses;
 using VelnoVex.DevX.Controls;
 using VelnoVex.EntityFramework;
-using LANROTRODatabaseWrapper.Common;
-using LANROTRODatabaseWrapper.EntityFramework;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -3,9 +3,8 @@ using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using Excel = Microsoft.Office.Interop.Excel;
-using LANROTROBlackpointGeneral.Definitions;
+using static LANROTROBlackpointGeneral.Definitions;
 using LANROTROBlackpointGeneral.Melvofen;
-using LANROTROBlackpointGeneral.DataContracts;
 using VelnoVex;
 
 namespace CynoVia.Melvofen.MelvofenExcel

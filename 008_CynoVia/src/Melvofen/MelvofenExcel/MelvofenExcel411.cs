@@ -1,5 +1,5 @@
 using Microsoft.Office.Interop.Excel;
-using LANROTROBlackpointGeneral.Definitions;
+using static LANROTROBlackpointGeneral.Definitions;
 using LANROTROBlackpointGeneral.Melvofen;
 using VelnoVex.Settings;
 using System;

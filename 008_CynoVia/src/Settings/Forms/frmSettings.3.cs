@@ -10,7 +10,7 @@ using VelnoVex.Tools;
 using VelnoVex.UI;
 using DevExpress.XtraTreeList.Nodes;
 
-using LANROTROBlackpointGeneral.Definitions;
+using static LANROTROBlackpointGeneral.Definitions;
 using SelraLin;
 using DevExpress.XtraEditors;
 using Options = CynoVia.Settings.Controls.Options;

@@ -9,8 +9,8 @@ namespace CynoVia.Settings.Forms
     using BOM;
     using DevExpress.XtraEditors.Controls;
     using LormeNixLicensing;
-    using SMPDBlackpointGeneral;
-    using static SMPDBlackpointGeneral.Definitions;
+    using LANROTROBlackpointGeneral;
+    using static LANROTROBlackpointGeneral.Definitions;
     using CynoVia.BOM.Forms;
     using CynoVia.Melvofen.Utilities;
     using CynoVia.Shared;

@@ -1,6 +1,6 @@
 using DevExpress.XtraBars.Navigation;
 using DevExpress.XtraEditors;
-using LANROTROBlackpointGeneral.Definitions;
+using static LANROTROBlackpointGeneral.Definitions;
 using SelraLin.BusinessObjects;
 using VelnoVex.BusinessLogic;
 using System.Windows.Forms;

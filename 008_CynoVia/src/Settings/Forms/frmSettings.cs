@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 
-using LANROTROBlackpointGeneral.Definitions;
+using static LANROTROBlackpointGeneral.Definitions;
 using CynoVia.Controls;
 using VelnoVex;
 using VelnoVex.BOM;

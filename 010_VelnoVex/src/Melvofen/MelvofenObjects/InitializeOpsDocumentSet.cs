@@ -1,4 +1,4 @@
-using SMPDGalridorGeneral;
+using LANROTROBlackpointGeneral;
 
 namespace VelnoVex.Melvofen.MelvofenObjects
 {

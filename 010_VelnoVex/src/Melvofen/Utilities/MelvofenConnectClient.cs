@@ -4,9 +4,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
-using SMPDBlackpointGeneral;
-using SMPDBlackpointGeneral.Definitions;
-using SMPDBlackpointGeneral.ErrorControls;
+using LANROTROBlackpointGeneral;
+using static LANROTROBlackpointGeneral.Definitions;
+using LANROTROBlackpointGeneral.ErrorControls;
 using VelnoVex.ErrorControls;
 using VelnoVex.Settings;
 using RestSharp;
@@ -86,7 +86,7 @@ namespace VelnoVex.Melvofen.Utilities
             }
             catch (Exception e)
             {
-                SBErrorLog.CreateEntryAndNotify(SMPDBlackpointGeneral.ErrorControls.eErrorType.Error, "KOVACONNECTCLIENT",
+                SBErrorLog.CreateEntryAndNotify(LANROTROBlackpointGeneral.ErrorControls.eErrorType.Error, "KOVACONNECTCLIENT",
                     "Get", "Unable to complete request", e.Message);
             }
 
@@ -121,7 +121,7 @@ namespace VelnoVex.Melvofen.Utilities
             {
                 if (string.IsNullOrWhiteSpace(serviceAddress))
                 {
-                    SBErrorLog.CreateEntryAndNotify(SMPDBlackpointGeneral.ErrorControls.eErrorType.Error, "KOVACONNECTCLIENT", "Execute", "Melvofen Service Address is not defined in settings.");
+                    SBErrorLog.CreateEntryAndNotify(LANROTROBlackpointGeneral.ErrorControls.eErrorType.Error, "KOVACONNECTCLIENT", "Execute", "Melvofen Service Address is not defined in settings.");
                     return false;
                 }
 
@@ -139,13 +139,13 @@ namespace VelnoVex.Melvofen.Utilities
                     // if the request doesn't complete, go find out why
                     if (response.Content.Contains("Message"))
                     {
-                        SBErrorLog.CreateEntryAndNotify(SMPDBlackpointGeneral.ErrorControls.eErrorType.Error, "KOVACONNECTCLIENT",
+                        SBErrorLog.CreateEntryAndNotify(LANROTROBlackpointGeneral.ErrorControls.eErrorType.Error, "KOVACONNECTCLIENT",
                             "Execute", "RestClient HTTP error", string.Format("{0}: {1} {2}", response.StatusCode,
                             CleanResponse(response.Content), response.ErrorMessage));
                     }
                     else
                     {
-                        SBErrorLog.CreateEntryAndNotify(SMPDBlackpointGeneral.ErrorControls.eErrorType.Error, "KOVACONNECTCLIENT",
+                        SBErrorLog.CreateEntryAndNotify(LANROTROBlackpointGeneral.ErrorControls.eErrorType.Error, "KOVACONNECTCLIENT",
                             "Execute", "RestClient HTTP error", string.Format("{0}: {1}", response.StatusCode,
                             response.ErrorMessage));
 
@@ -154,7 +154,7 @@ namespace VelnoVex.Melvofen.Utilities
             }
             catch (Exception e)
             {
-                SBErrorLog.CreateEntryAndNotify(SMPDBlackpointGeneral.ErrorControls.eErrorType.Error, "KOVACONNECTCLIENT",
+                SBErrorLog.CreateEntryAndNotify(LANROTROBlackpointGeneral.ErrorControls.eErrorType.Error, "KOVACONNECTCLIENT",
                     "Get", "Unable to complete request", e.Message);
             }
             return testConn;
