@@ -9,16 +9,22 @@ using LANROTROBlackpointGeneral;
 namespace RenlaDex.XMLDAC
 {
     /// <summary>
-    /// Base for a list of T kept in one XML file. The cache is static, so every instance with the
-    /// same T shares one list whatever its file path.
+    /// Base for a list of T kept in one XML file. The cache is static and kept per file path, so
+    /// every instance over the same file shares one list.
     /// </summary>
     public abstract class BaseXMLDAC<T> where T : class
     {
+        private static readonly Dictionary<string, List<T>> _cache = new Dictionary<string, List<T>>(StringComparer.OrdinalIgnoreCase);
+
         /// <summary>
         /// Null until the first ReadAll or UpdateIEnumerableInMemory. Create and SaveChanges rely
         /// on it being set.
         /// </summary>
-        private static List<T> _data;
+        private List<T> _data
+        {
+            get { List<T> data; return _cache.TryGetValue(Path.GetFullPath(FullFilePath), out data) ? data : null; }
+            set { _cache[Path.GetFullPath(FullFilePath)] = value; }
+        }
         protected string FullFilePath;
         protected string RootElement;
 
