@@ -1,6 +1,5 @@
 #region NameSpace References
 
-using DevExpress.Data.Filtering;
 
 using System;
 using System.Collections.Generic;
@@ -11,19 +10,11 @@ using System.Linq;
 
 using LANROTROBlackpointGeneral;
 
-using SelraLin.ComponentEntitiesField;
-using SelraLin.ComponentEntitiesReference;
 using SelraLin.EntityFramework;
-using SelraLin.PackageEntitiesField;
-using SelraLin.PackageEntitiesReference;
 
-using VelnoVex.Configuration;
-using VelnoVex.Currencies;
 using VelnoVex.EntityFramework;
 using VelnoVex.ErrorControls;
-using VelnoVex.FileSystemHandling;
 using VelnoVex.Melvofen;
-using VelnoVex.NamingConvention;
 using VelnoVex.Settings;
 using VelnoVex.Tools;
 using VelnoVex.XML;
@@ -272,6 +263,18 @@ namespace VelnoVex
         }
 
         public static RootProgramType RootProgram { get; set; }
+
+        /// <summary>
+        /// SollaNix job and model that the rollout is uploaded to.
+        /// </summary>
+        public static Galnetra.WebApi.Shared.Resources.JobResource ActiveJob { get; set; }
+
+        public static Galnetra.WebApi.Shared.Resources.ModelResource ActiveModel { get; set; }
+
+        /// <summary>
+        /// The project's active model (project setting ActiveModelID).
+        /// </summary>
+        public static string ActiveModelID => GeneralSettings.GetProjectSettingValue(LANROTROBlackpointGeneral.Definitions.ProjectSettingsKey.ActiveModelID);
 
         #endregion Public Variables
 

@@ -131,7 +131,7 @@ namespace SyneTo.BOM
             Result<List<ErrorItem>> returnErrors = new Result<List<ErrorItem>>();
             try
             {
-                GalridorCustomEvents.RaisePreRolloutEventHandler(this);
+                BlackpointCustomEvents.RaisePreRolloutEventHandler(this);
 
                 returnErrors.Data = new List<ErrorItem>();
                 returnErrors.Success = true;
@@ -154,7 +154,7 @@ namespace SyneTo.BOM
                 returnErrors.Data.AddRange(ProcessObjects(applySolve, defaultSort, isSelective, ""));
                 returnErrors.Success = returnErrors.Data.Count == 0;
                 
-                GalridorCustomEvents.RaisePostRolloutEventHandler(this);
+                BlackpointCustomEvents.RaisePostRolloutEventHandler(this);
             }
             catch (Exception exp)
             {

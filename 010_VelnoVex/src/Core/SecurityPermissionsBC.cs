@@ -1,4 +1,3 @@
-using RenlaDex.EntityFrameworkDAC;
 using RenlaDex.EntityFrameworkDAC.Core;
 using SelraLin.Core;
 using System.Collections.Generic;

@@ -49,13 +49,13 @@ namespace VelnoVex.EntityFramework
         public CompanySettings CreateDefaultUserSetting(UserSettingsKey checkKey)
         {
             var defaultKey = "DEFAULT_USER_" + checkKey.ToString();
-            var key = (CompanySettingsKey) System.Enum.Parse(typeof (CompanySettingsKey), defaultKey);
+            var key = (Definitions.CompanySettingsKey) System.Enum.Parse(typeof (Definitions.CompanySettingsKey), defaultKey);
             var ss = ReadCompanySetting(key);
 
             var userSetting = new CompanySettings
             {
                 SettingKey = checkKey.ToString(),
-                SettingScope = SettingScope.User.ToString(),
+                SettingScope = Definitions.SettingScope.User.ToString(),
                 SettingValue = ss.SettingValue,
                 SettingCategory = ss.SettingCategory,
                 SettingParam = System.Environment.UserName
@@ -75,13 +75,13 @@ namespace VelnoVex.EntityFramework
         public CompanySettings CreateDefaultMachineSetting(MachineSettingsKey checkKey)
         {
             var defaultKey = "DEFAULT_MACHINE_" + checkKey.ToString();
-            var key = (CompanySettingsKey)System.Enum.Parse(typeof(CompanySettingsKey), defaultKey);
+            var key = (Definitions.CompanySettingsKey)System.Enum.Parse(typeof(Definitions.CompanySettingsKey), defaultKey);
             var ss = ReadCompanySetting(key);
 
             var machineSetting = new CompanySettings
             {
                 SettingKey = checkKey.ToString(),
-                SettingScope = SettingScope.Machine.ToString(),
+                SettingScope = Definitions.SettingScope.Machine.ToString(),
                 SettingValue = ss.SettingValue,
                 SettingCategory = ss.SettingCategory,
                 SettingParam = System.Environment.MachineName
@@ -98,13 +98,13 @@ namespace VelnoVex.EntityFramework
         public CompanySettings CreateDefaultProjectSetting(ProjectSettingsKey checkKey)
         {
             var defaultKey = "DEFAULT_PROJECT_" + checkKey.ToString();
-            var key = (CompanySettingsKey)System.Enum.Parse(typeof(CompanySettingsKey), defaultKey);
+            var key = (Definitions.CompanySettingsKey)System.Enum.Parse(typeof(Definitions.CompanySettingsKey), defaultKey);
             var ss = ReadCompanySetting(key);
 
             var projectSetting = new CompanySettings
             {
                 SettingKey = checkKey.ToString(),
-                SettingScope = SettingScope.Project.ToString(),
+                SettingScope = Definitions.SettingScope.Project.ToString(),
                 SettingValue = ss.SettingValue,
                 SettingCategory = ss.SettingCategory,
                 SettingParam = System.Environment.MachineName
@@ -118,7 +118,7 @@ namespace VelnoVex.EntityFramework
             return _dac.Read(cs => cs.ID == companySettingsID);
         }
 
-        public CompanySettings Read(CompanySettingsKey companySettingsKey)
+        public CompanySettings Read(Definitions.CompanySettingsKey companySettingsKey)
         {
             return Read(companySettingsKey.ToString());
         }
@@ -131,21 +131,21 @@ namespace VelnoVex.EntityFramework
         {
             CompanySettings result = null;
 
-            switch ((SettingScope)System.Enum.Parse(typeof(SettingScope), scope))
+            switch ((Definitions.SettingScope)System.Enum.Parse(typeof(Definitions.SettingScope), scope))
             {
-                case SettingScope.Company :
-                    var compKey = (CompanySettingsKey)System.Enum.Parse(typeof(CompanySettingsKey), key);
+                case Definitions.SettingScope.Company :
+                    var compKey = (Definitions.CompanySettingsKey)System.Enum.Parse(typeof(Definitions.CompanySettingsKey), key);
                     result = ReadCompanySetting(compKey);
                     break;
-                case SettingScope.Machine :
+                case Definitions.SettingScope.Machine :
                     var machKey = (MachineSettingsKey)System.Enum.Parse(typeof(MachineSettingsKey), key);
                     result = ReadMachineSetting(machKey);
                     break;
-                case SettingScope.User:
+                case Definitions.SettingScope.User:
                     var userKey = (UserSettingsKey)System.Enum.Parse(typeof(UserSettingsKey), key);
                     result = ReadUserSetting(userKey);
                     break;
-                case SettingScope.Project :
+                case Definitions.SettingScope.Project :
                     var projKey = (ProjectSettingsKey)System.Enum.Parse(typeof(ProjectSettingsKey), key);
                     break;
             }
@@ -157,7 +157,7 @@ namespace VelnoVex.EntityFramework
         /// Matches on key alone, across every scope, and returns an empty string rather than null
         /// when the row or its value is missing.
         /// </summary>
-        public string ReadSettingValue(CompanySettingsKey companySettingsKey)
+        public string ReadSettingValue(Definitions.CompanySettingsKey companySettingsKey)
         {
             var setting = Read(companySettingsKey.ToString());
             if (setting == null)
@@ -205,21 +205,21 @@ namespace VelnoVex.EntityFramework
         public CompanySettings ReadMachineSetting(MachineSettingsKey machineSettingsKey)
         {
             return _dac.Read(cs => cs.SettingKey == machineSettingsKey.ToString() &&
-                cs.SettingScope == SettingScope.Machine.ToString() && 
+                cs.SettingScope == Definitions.SettingScope.Machine.ToString() && 
                 cs.SettingParam == System.Environment.MachineName);
         }
         public CompanySettings ReadUserSetting(UserSettingsKey userSettingsKey) 
         {
             return _dac.Read(cs => cs.SettingKey == userSettingsKey.ToString() &&
-                cs.SettingScope == SettingScope.User.ToString() &&
+                cs.SettingScope == Definitions.SettingScope.User.ToString() &&
                 cs.SettingParam == System.Environment.UserName);
         }
 
-        public CompanySettings ReadCompanySetting(CompanySettingsKey companySettingsKey)
+        public CompanySettings ReadCompanySetting(Definitions.CompanySettingsKey companySettingsKey)
         {
             return _dac.Read(cs => 
                 cs.SettingKey == companySettingsKey.ToString() && 
-                cs.SettingScope == SettingScope.Company.ToString());
+                cs.SettingScope == Definitions.SettingScope.Company.ToString());
         }
 
         /// <summary>
@@ -239,7 +239,7 @@ namespace VelnoVex.EntityFramework
         public void ReadAll()
         {
             var csResult = _dac.ReadAll(cs => 
-                cs.SettingScope == SettingScope.Company.ToString());
+                cs.SettingScope == Definitions.SettingScope.Company.ToString());
             CompanySettingDictionary = new Dictionary<string, string>();
             foreach (CompanySettings cs in csResult.ToList())
             {
@@ -247,7 +247,7 @@ namespace VelnoVex.EntityFramework
             }
 
             var usResult = _dac.ReadAll(cs =>
-                cs.SettingScope == SettingScope.User.ToString() &&
+                cs.SettingScope == Definitions.SettingScope.User.ToString() &&
                 cs.SettingParam == System.Environment.UserName);
             UserSettingDictionary = new Dictionary<string, string>();
             foreach (CompanySettings us in usResult.ToList())
@@ -258,7 +258,7 @@ namespace VelnoVex.EntityFramework
             SBErrorLog.SetUserErrorLevel();
 
             var msResult = _dac.ReadAll(cs =>
-                cs.SettingScope == SettingScope.Machine.ToString() &&
+                cs.SettingScope == Definitions.SettingScope.Machine.ToString() &&
                 cs.SettingParam == System.Environment.MachineName);
             MachineSettingDictionary = new Dictionary<string, string>();
             foreach (CompanySettings ms in msResult.ToList())

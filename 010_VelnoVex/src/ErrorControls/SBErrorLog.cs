@@ -399,7 +399,7 @@ namespace VelnoVex.ErrorControls
 			item.DrawingFile = file;
 			// Handlers may change the item, so its fields are read back before filtering and
 			// logging.
-			GalridorCustomEvents.RaisePreErrorLogEventHandler(item);
+			BlackpointCustomEvents.RaisePreErrorLogEventHandler(item);
 			subFunction = item.SubFunction;
 			errorType = item.ErrorType;
 			mainFunction = item.MainFunction;
@@ -410,7 +410,7 @@ namespace VelnoVex.ErrorControls
 				// The item's DrawingFile, even if changed by a handler, is not passed on; this
 				// overload logs the active document.
 				CreateEntry(errorType, mainFunction, subFunction, description, true);
-				GalridorCustomEvents.RaisePostErrorLogEventHandler(item);
+				BlackpointCustomEvents.RaisePostErrorLogEventHandler(item);
 			}
 
 			// The notify result is decided by severity alone, even when nothing was logged.
@@ -435,7 +435,7 @@ namespace VelnoVex.ErrorControls
 			var file = _activeDocument ?? string.Empty;
 			var item = new ErrorItem(errorType, mainFunction, subFunction, description);
 			item.DrawingFile = file;
-			GalridorCustomEvents.RaisePreErrorLogEventHandler(item);
+			BlackpointCustomEvents.RaisePreErrorLogEventHandler(item);
 			subFunction = item.SubFunction;
 			errorType = item.ErrorType;
 			mainFunction = item.MainFunction;
@@ -445,7 +445,7 @@ namespace VelnoVex.ErrorControls
 			{
 				// This overload appends the exception message to the description.
 				CreateEntry(errorType, mainFunction, subFunction, description, e, true);
-				GalridorCustomEvents.RaisePostErrorLogEventHandler(item);
+				BlackpointCustomEvents.RaisePostErrorLogEventHandler(item);
 			}
 
 			if (ShouldMessage(errorType))
@@ -468,7 +468,7 @@ namespace VelnoVex.ErrorControls
 		{
 			var item = new ErrorItem(errorType, mainFunction, subFunction, description);
 			item.DrawingFile = file;
-			GalridorCustomEvents.RaisePreErrorLogEventHandler(item);
+			BlackpointCustomEvents.RaisePreErrorLogEventHandler(item);
 			subFunction = item.SubFunction;
 			errorType = item.ErrorType;
 			mainFunction = item.MainFunction;
@@ -479,7 +479,7 @@ namespace VelnoVex.ErrorControls
 				// The file argument from before the pre-log event is used, not the item's
 				// DrawingFile.
 				CreateEntry(errorType, file, mainFunction, subFunction, description, true);
-				GalridorCustomEvents.RaisePostErrorLogEventHandler(item);
+				BlackpointCustomEvents.RaisePostErrorLogEventHandler(item);
 			}
 
 			if (ShouldMessage(errorType))

@@ -155,20 +155,10 @@ namespace VelnoVex.Melvofen
             var result = new Result<bool>();
             var listParameters = new List<RestSharp.Parameter>
             {
-                new RestSharp.Parameter
-                {
-                    // The filter and select keep the reply small; only whether the call succeeded
-                    // is used, so finding no model with that ID still counts as a valid token.
-                    Name = "$filter",
-                    Value = "ModelID eq 'Test'",
-                    Type = RestSharp.ParameterType.GetOrPost
-                },
-                new RestSharp.Parameter
-                {
-                    Name = "$select",
-                    Value = "ModelFullId",
-                    Type = RestSharp.ParameterType.GetOrPost
-                }
+                // The filter and select keep the reply small; only whether the call succeeded
+                // is used, so finding no model with that ID still counts as a valid token.
+                new RestSharp.Parameter("$filter", "ModelID eq 'Test'", RestSharp.ParameterType.GetOrPost),
+                new RestSharp.Parameter("$select", "ModelFullId", RestSharp.ParameterType.GetOrPost)
             };
 
             var listResult = MelvofenConnectClient.Get(portalAddress, portalToken, _modelList, listParameters);
@@ -224,21 +214,13 @@ namespace VelnoVex.Melvofen
             var listParameters = new List<RestSharp.Parameter>();
             if (!String.IsNullOrEmpty(roleID))
             {
-                // These parameters set no Type, so they take RestSharp's default parameter type.
-                var parameterRoleID = new RestSharp.Parameter
-                {
-                    Name = "RoleID",
-                    Value = roleID
-                };
+                // These parameters take RestSharp's default parameter type, Cookie.
+                var parameterRoleID = new RestSharp.Parameter("RoleID", roleID, RestSharp.ParameterType.Cookie);
                 listParameters.Add(parameterRoleID);
             }
             if (!String.IsNullOrEmpty(userName))
             {
-                var parameterUserName = new RestSharp.Parameter
-                {
-                    Name = "UserName",
-                    Value = userName
-                };
+                var parameterUserName = new RestSharp.Parameter("UserName", userName, RestSharp.ParameterType.Cookie);
                 listParameters.Add(parameterUserName);
             }
 
@@ -304,12 +286,7 @@ namespace VelnoVex.Melvofen
             var parameter = new List<RestSharp.Parameter>();
             if (!String.IsNullOrWhiteSpace(filter))
             {
-                var newParam = new RestSharp.Parameter
-                {
-                    Name = "filter",
-                    Type = RestSharp.ParameterType.GetOrPost,
-                    Value = filter
-                };
+                var newParam = new RestSharp.Parameter("filter", filter, RestSharp.ParameterType.GetOrPost);
                 parameter.Add(newParam);
             }
 
@@ -376,12 +353,7 @@ namespace VelnoVex.Melvofen
             var parameter = new List<RestSharp.Parameter>();
             if (!String.IsNullOrWhiteSpace(filter))
             {
-                var newParam = new RestSharp.Parameter
-                {
-                    Name = "filter",
-                    Type = RestSharp.ParameterType.GetOrPost,
-                    Value = filter
-                };
+                var newParam = new RestSharp.Parameter("filter", filter, RestSharp.ParameterType.GetOrPost);
                 parameter.Add(newParam);
             }
 
@@ -488,12 +460,7 @@ namespace VelnoVex.Melvofen
             var parameter = new List<RestSharp.Parameter>();
             if (!String.IsNullOrWhiteSpace(filter))
             {
-                var newParam = new RestSharp.Parameter
-                {
-                    Name = "filter",
-                    Type = RestSharp.ParameterType.GetOrPost,
-                    Value = filter
-                };
+                var newParam = new RestSharp.Parameter("filter", filter, RestSharp.ParameterType.GetOrPost);
                 parameter.Add(newParam);
             }
 
@@ -525,22 +492,12 @@ namespace VelnoVex.Melvofen
             var parameter = new List<RestSharp.Parameter>();
             if (!String.IsNullOrWhiteSpace(communityRID))
             {
-                var newParam = new RestSharp.Parameter
-                {
-                    Name = "CommunityRID",
-                    Type = RestSharp.ParameterType.GetOrPost,
-                    Value = communityRID
-                };
+                var newParam = new RestSharp.Parameter("CommunityRID", communityRID, RestSharp.ParameterType.GetOrPost);
                 parameter.Add(newParam);
             }
             if (!String.IsNullOrWhiteSpace(filter))
             {
-                var newParam = new RestSharp.Parameter
-                {
-                    Name = "filter",
-                    Type = RestSharp.ParameterType.GetOrPost,
-                    Value = filter
-                };
+                var newParam = new RestSharp.Parameter("filter", filter, RestSharp.ParameterType.GetOrPost);
                 parameter.Add(newParam);
             }
 
@@ -734,12 +691,7 @@ namespace VelnoVex.Melvofen
             var parameter = new List<RestSharp.Parameter>();
             if (!String.IsNullOrWhiteSpace(filter))
             {
-                var newParam = new RestSharp.Parameter
-                {
-                    Name = "filter",
-                    Type = RestSharp.ParameterType.GetOrPost,
-                    Value = filter
-                };
+                var newParam = new RestSharp.Parameter("filter", filter, RestSharp.ParameterType.GetOrPost);
                 parameter.Add(newParam);
             }
 
@@ -779,12 +731,7 @@ namespace VelnoVex.Melvofen
             var parameter = new List<RestSharp.Parameter>();
             if (!String.IsNullOrWhiteSpace(filter))
             {
-                var newParam = new RestSharp.Parameter
-                {
-                    Name = "filter",
-                    Type = RestSharp.ParameterType.GetOrPost,
-                    Value = filter
-                };
+                var newParam = new RestSharp.Parameter("filter", filter, RestSharp.ParameterType.GetOrPost);
                 parameter.Add(newParam);
             }
 

@@ -731,6 +731,16 @@ namespace VelnoVex.Settings
         }
 
         /// <summary>
+        /// returns the value of the setting stored under this key name (any scope), or "" when there is none
+        /// </summary>
+        /// <param name="key"></param>
+        /// <returns></returns>
+        public static string GetValue(string key)
+        {
+            return _companySettingsBC.Read(key)?.SettingValue ?? "";
+        }
+
+        /// <summary>
         /// Update the database and in memory for COMPANY settings
         /// </summary>
         /// <param name="key"></param>

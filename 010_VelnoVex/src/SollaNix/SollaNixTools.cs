@@ -1,5 +1,6 @@
 using Galnetra.WebApi.Client;
 using Galnetra.WebApi.Shared.Resources;
+using LANROTROBlackpointGeneral;
 using LANROTROBlackpointGeneral.Tools;
 using SelraLin.EntityFramework;
 using VelnoVex.EntityFramework;

@@ -332,7 +332,7 @@ namespace VelnoVex.Tools
             {
                 success = false;
                 var message = string.Format("The file cannot be found to copy: {0}", sourceFile);
-                SBErrorLog.CreateEntryAndNotify(eErrorType.Error, "COPYING FILE", message);
+                SBErrorLog.CreateEntryAndNotify(eErrorType.Error, "COPYING FILE", message, "");
                 return success;
             }
 
@@ -368,7 +368,7 @@ namespace VelnoVex.Tools
             {
                 success = false;
                 var message = string.Format("The file '{0}' was copied to '{1}' but cannot be found.", sourceFile, destFileName);
-                SBErrorLog.CreateEntryAndNotify(eErrorType.Error, "COPYING FILE", message);
+                SBErrorLog.CreateEntryAndNotify(eErrorType.Error, "COPYING FILE", message, "");
                 return success;
             }
 

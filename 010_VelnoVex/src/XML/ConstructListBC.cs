@@ -45,7 +45,7 @@ namespace VelnoVex.XML
         /// </summary>
         public IEnumerable<BOMCollectConstruct> ReadAll(bool newData = false)
         {
-            return _dac.ReadAll(newData);
+            return _dac.ReadAll(newData).Data;
         }
 
         /// <summary>
@@ -53,7 +53,7 @@ namespace VelnoVex.XML
         /// </summary>
         public void Update(IEnumerable<BOMCollectConstruct> list)
         {
-            _dac.UpdateIEnumerableInMemory(list);
+            _dac.UpdateIEnumerableInMemory(new List<BOMCollectConstruct>(list));
         }
         /// <summary>
         /// Compares file names without directory or extension, so "C:\a\Frame.xml" matches a
@@ -62,7 +62,7 @@ namespace VelnoVex.XML
         public BOMCollectConstruct Read(string constructName)
         {
             constructName = Path.GetFileNameWithoutExtension(constructName);
-            foreach (BOMCollectConstruct bomCollectConstruct in _dac.ReadAll())
+            foreach (BOMCollectConstruct bomCollectConstruct in _dac.ReadAll().Data)
             {
                 if (Path.GetFileNameWithoutExtension(bomCollectConstruct.Construct) == constructName)
                 {
@@ -71,7 +71,7 @@ namespace VelnoVex.XML
             }
             // On no match this returns a placeholder with false and empty strings, never null.
             // Callers must check its fields.
-            return new BOMCollectConstruct(false,"","","");
+            return new BOMCollectConstruct(false,"","","", MirrorMode.None);
         }
 
         public void Update(BOMCollectConstruct bomCollectConstruct)

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using VelnoVex.Interfaces;
 
 namespace VelnoVex.Melvofen.MelvofenObjects
 {
