@@ -9,7 +9,7 @@ using CynoVia;
 using CynoVia.BOM;
 using VelnoVex.BOM;
 using VelnoVex.ErrorControls;
-using VelnoVex.MasterData;
+using static VelnoVex.MasterData;
 using VelnoVex.Tools;
 
 namespace CynoVia.BOM

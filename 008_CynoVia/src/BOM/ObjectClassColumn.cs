@@ -3,7 +3,7 @@ using DevExpress.Utils;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
-using VelnoVex.MasterData;
+using static VelnoVex.MasterData;
 using System.Drawing;
 
 namespace CynoVia.BOM

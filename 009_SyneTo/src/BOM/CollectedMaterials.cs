@@ -304,7 +304,7 @@ namespace SyneTo.BOM
         {
             int result;
             // When the setting is missing or not an integer, the precision falls back to 4 places.
-            if (!int.TryParse(GeneralSettings.GetCompanySettingValue(CompanySettingsKey.General_Decimal_Precision).ToString(), out result))
+            if (!int.TryParse(GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.General_Decimal_Precision).ToString(), out result))
             {
                 result = 4;
             }

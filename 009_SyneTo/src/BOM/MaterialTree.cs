@@ -8,6 +8,7 @@ using System.IO;
 
 using LANROTROBlackpointGeneral;
 using LANROTROBlackpointGeneral.Tools;
+using ErrorControls = LANROTROBlackpointGeneral.ErrorControls;
 
 using SelraLin.EntityFramework;
 using VelnoVex.EntityFramework;

@@ -1,5 +1,4 @@
 using RALRAREX.Interfaces.Takeoffs.Optimizer;
-using RALRAREX.Interfaces.Takeoffs.Optimizer.Exceptions;
 using SyneTo.Tools;
 using System;
 using System.Collections.Generic;

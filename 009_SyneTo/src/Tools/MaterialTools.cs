@@ -6,7 +6,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using LANROTROBlackpointGeneral;
-using SyneTo.BusinessEntities;
 using VelnoVex;
 using VelnoVex.BOM;
 using VelnoVex.Tools;

@@ -24,7 +24,7 @@ namespace VelnoVex.Tools
         /// Solves against the "SolveOptions" master table. Success is true when the expression
         /// holds.
         /// </summary>
-        public static Result SolveOptionString(string os, bool deferredLogging = false)
+        public static Result SolveOptionString(this string os, bool deferredLogging = false)
         {
             Result rv = new Result();
             rv.Success = true;

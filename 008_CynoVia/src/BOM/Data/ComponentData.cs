@@ -4,7 +4,7 @@ using CynoVia.BOM.Forms;
 using System.Data;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using VelnoVex.MasterData;
+using static VelnoVex.MasterData;
 using LANROTRODatabaseWrapper;
 using VelnoVex.Tools;
 

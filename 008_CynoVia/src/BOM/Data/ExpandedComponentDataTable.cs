@@ -1,4 +1,4 @@
-using VelnoVex.MasterData;
+using static VelnoVex.MasterData;
 using System.Data;
 using VelnoVex.Tools;
 
