@@ -315,7 +315,7 @@ namespace LANROTRODatabaseWrapper
             List<PropertyInfo> properties = SimpleProperties(type).ToList();
             foreach (PropertyInfo property in properties)
             {
-                table.Columns.Add(property.Name, Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType);
+                table.Columns.Add(ColumnName(type, property), Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType);
             }
             table.PrimaryKey = KeyNames(type).Select(k => table.Columns[k]).ToArray();
             if (table.PrimaryKey.Length == 1 && table.PrimaryKey[0].DataType == typeof(int))
@@ -495,15 +495,25 @@ namespace LANROTRODatabaseWrapper
             });
         }
 
+        /// <summary>
+        /// The table column of a property: the entity model names a column that has its table's
+        /// name with a trailing 1 (Category.Category1 is the column Category).
+        /// </summary>
+        private static string ColumnName(Type type, PropertyInfo property)
+        {
+            return property.Name == type.Name + "1" ? type.Name : property.Name;
+        }
+
         private static object ToEntity(Type type, DataRow row, DataRowVersion version)
         {
             object entity = Activator.CreateInstance(type);
             foreach (PropertyInfo property in SimpleProperties(type))
             {
-                if (property.CanWrite && row.Table.Columns.Contains(property.Name) && row[property.Name, version] != DBNull.Value)
+                string column = ColumnName(type, property);
+                if (property.CanWrite && row.Table.Columns.Contains(column) && row[column, version] != DBNull.Value)
                 {
                     Type target = Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
-                    property.SetValue(entity, Convert.ChangeType(row[property.Name, version], target, CultureInfo.InvariantCulture), null);
+                    property.SetValue(entity, Convert.ChangeType(row[column, version], target, CultureInfo.InvariantCulture), null);
                 }
             }
             return entity;

@@ -652,9 +652,9 @@ namespace SyneTo.BOM
                 drRO["UPMCode"] = comp.UPMCode;
                 drRO["Description"] = comp.Description;
                 drRO["Packaging"] = comp.Packaging;
-                drRO["UnitCost"] = comp.UnitCost;
+                drRO["UnitCost"] = (object)comp.UnitCost ?? DBNull.Value;
                 drRO["Notes"] = comp.Notes;
-                drRO["WasteFactor"] = comp.WasteFactor;
+                drRO["WasteFactor"] = (object)comp.WasteFactor ?? DBNull.Value;
                 drRO["StockLength"] = comp.StockLength;
                 drRO["PreCut"] = comp.Precut;
                 drRO["RolloutLocation"] = comp.RolloutLocation;
@@ -2124,7 +2124,7 @@ namespace SyneTo.BOM
         {
             foreach (DataRow row in RolloutDataTable.Rows)
             {
-                Units unit = MaterialTree.Units_BC.ReadAll(false).FirstOrDefault(entry => entry.Value.Name == row["Unit"].ToString()).Value;
+                Units unit = MaterialTree.Units_BC.ReadAll(false).FirstOrDefault(entry => entry.Value.DisplayUnit == row["Unit"].ToString()).Value;
                 int decimalPlaces;
                 double quantity;
                 if (unit != null && int.TryParse(unit.DecimalPlaces.ToString(), out decimalPlaces) && double.TryParse(row["Quantity"].ToString(), out quantity))
