@@ -101,7 +101,7 @@ namespace VelnoVex.Settings
             {
                 string msg = string.Format("Cannot find or create user id SQL database: username= {0}", windowsUserName);
                 Tools.TraceTools.AddInitializationLogEntry(msg, false);
-                VelnoVex.ErrorControls.SBErrorLog.CreateEntryAndNotify(eErrorType.SqlError, "SETTINGS", "SAVING", msg, "");
+                VelnoVex.ErrorControls.SBErrorLog.CreateEntryAndNotify(eErrorType.SqlError, "SETTINGS", "SAVING", msg);
                 // The message box blocks, but the method still goes on to register the machine, so
                 // ActiveMachineId can be set while ActiveUserId stays null.
                 System.Windows.Forms.MessageBox.Show(msg);
@@ -121,7 +121,7 @@ namespace VelnoVex.Settings
             {
                 string msg = string.Format("Cannot find or create Machine id SQL database: machine name= {0}", Environment.MachineName);
                 Tools.TraceTools.AddInitializationLogEntry(msg, false);
-                VelnoVex.ErrorControls.SBErrorLog.CreateEntryAndNotify(eErrorType.SqlError, "SETTINGS", "SAVING", msg, "");
+                VelnoVex.ErrorControls.SBErrorLog.CreateEntryAndNotify(eErrorType.SqlError, "SETTINGS", "SAVING", msg);
                 System.Windows.Forms.MessageBox.Show(msg);
             }
         }
@@ -377,6 +377,18 @@ namespace VelnoVex.Settings
         #endregion "Getters/Setters"
 
         /// <summary>
+        /// Version of the program the process runs: its main module, or where that is a runtime
+        /// without a version (Mono) the entry assembly's file, else this library's.
+        /// </summary>
+        private static System.Diagnostics.FileVersionInfo ProgramVersionInfo(System.Diagnostics.Process process)
+        {
+            var versionInfo = process.MainModule.FileVersionInfo;
+            return string.IsNullOrEmpty(versionInfo.FileVersion)
+                ? System.Diagnostics.FileVersionInfo.GetVersionInfo((System.Reflection.Assembly.GetEntryAssembly() ?? typeof(GeneralSettings).Assembly).Location)
+                : versionInfo;
+        }
+
+        /// <summary>
         /// Returns true only when the file holds an address for this program's major version, or
         /// for its exact file version in the older layout. Returns false when the file is missing
         /// and leaves the current address unchanged.
@@ -385,7 +397,7 @@ namespace VelnoVex.Settings
         {
             string savedWebAddress = Path.Combine(Definitions.DIR_PATH_BLACKPOINT_APPDATA_USER, "BlackpointSettings.xml");
             var process = System.Diagnostics.Process.GetCurrentProcess();
-            var versionInfo = process.MainModule.FileVersionInfo;
+            var versionInfo = ProgramVersionInfo(process);
             var bpVersion = versionInfo.FileVersion;
             var hostAddresses = new System.Collections.Generic.Dictionary<string, string>();
 
@@ -445,7 +457,7 @@ namespace VelnoVex.Settings
             }
 
             var process = System.Diagnostics.Process.GetCurrentProcess();
-            var versionInfo = process.MainModule.FileVersionInfo;
+            var versionInfo = ProgramVersionInfo(process);
 
             var savedAddressPath =
                 System.IO.Path.Combine(
@@ -543,9 +555,8 @@ namespace VelnoVex.Settings
             }
             catch
             {
-                // Fallback when the assembly file cannot be resolved. The file URI prefix is
-                // stripped to turn CodeBase into a file path.
-                string Path = callingAssembly.GetName().CodeBase.Replace("file:///", "");
+                // Fallback when the assembly file cannot be resolved: the file path of CodeBase.
+                string Path = new Uri(callingAssembly.GetName().CodeBase).LocalPath;
                 fileInfo = new FileInfo(Path);
             }
 
@@ -752,7 +763,7 @@ namespace VelnoVex.Settings
             // CriticalLogic and the new value is dropped.
             var currentSetting = _companySettingsBC.Read(key);
             if (currentSetting == null)
-                VelnoVex.ErrorControls.SBErrorLog.CreateEntryAndNotify(LANROTROBlackpointGeneral.ErrorControls.eErrorType.CriticalLogic, "SETTINGS", "SAVING", string.Format("try to save the company setting: {0}, but it does not exist in the database\n", key.ToString()), "");
+                VelnoVex.ErrorControls.SBErrorLog.CreateEntryAndNotify(LANROTROBlackpointGeneral.ErrorControls.eErrorType.CriticalLogic, "SETTINGS", "SAVING", string.Format("try to save the company setting: {0}, but it does not exist in the database\n", key.ToString()));
             else
                 _companySettingsBC.UpdateNewValue(currentSetting, newValue, saveImmediate);
 
@@ -768,7 +779,7 @@ namespace VelnoVex.Settings
         {
             var currentSetting = _companySettingsBC.ReadUserSetting(key);
             if (currentSetting == null)
-                VelnoVex.ErrorControls.SBErrorLog.CreateEntryAndNotify(LANROTROBlackpointGeneral.ErrorControls.eErrorType.CriticalLogic, "SETTINGS", "SAVING", string.Format("try to save the user setting: {0}, user: {1}, but it does not exist in the database\n", key.ToString(), Environment.UserName), "");
+                VelnoVex.ErrorControls.SBErrorLog.CreateEntryAndNotify(LANROTROBlackpointGeneral.ErrorControls.eErrorType.CriticalLogic, "SETTINGS", "SAVING", string.Format("try to save the user setting: {0}, user: {1}, but it does not exist in the database\n", key.ToString(), Environment.UserName));
             else
                 _companySettingsBC.UpdateNewValue(currentSetting, newValue, saveImmediate);
         }
@@ -783,7 +794,7 @@ namespace VelnoVex.Settings
         {
             var currentSetting = _companySettingsBC.ReadMachineSetting(key);
             if (currentSetting == null)
-                VelnoVex.ErrorControls.SBErrorLog.CreateEntryAndNotify(LANROTROBlackpointGeneral.ErrorControls.eErrorType.CriticalLogic, "SETTINGS", "SAVING", string.Format("try to save the machine setting: {0}, machine: {1}, but it does not exist in the database\n", key.ToString(), Environment.MachineName), "");
+                VelnoVex.ErrorControls.SBErrorLog.CreateEntryAndNotify(LANROTROBlackpointGeneral.ErrorControls.eErrorType.CriticalLogic, "SETTINGS", "SAVING", string.Format("try to save the machine setting: {0}, machine: {1}, but it does not exist in the database\n", key.ToString(), Environment.MachineName));
             else
                 _companySettingsBC.UpdateNewValue(currentSetting, newValue, saveImmediate);
 
@@ -804,7 +815,7 @@ namespace VelnoVex.Settings
                 projSetting.SettingValue = newValue;
             }
             else
-                VelnoVex.ErrorControls.SBErrorLog.CreateEntryAndNotify(LANROTROBlackpointGeneral.ErrorControls.eErrorType.CriticalLogic, "SETTINGS", "SAVING", string.Format("try to save the project setting: {0},  but it does not exist in the database\n", key.ToString()), "");
+                VelnoVex.ErrorControls.SBErrorLog.CreateEntryAndNotify(LANROTROBlackpointGeneral.ErrorControls.eErrorType.CriticalLogic, "SETTINGS", "SAVING", string.Format("try to save the project setting: {0},  but it does not exist in the database\n", key.ToString()));
 
         }
 

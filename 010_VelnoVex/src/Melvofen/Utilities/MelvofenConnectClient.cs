@@ -87,7 +87,7 @@ namespace VelnoVex.Melvofen.Utilities
             catch (Exception e)
             {
                 SBErrorLog.CreateEntryAndNotify(LANROTROBlackpointGeneral.ErrorControls.eErrorType.Error, "KOVACONNECTCLIENT",
-                    "Get", "Unable to complete request", e.Message);
+                    "Get", "Unable to complete request" + Environment.NewLine + e.Message);
             }
 
             // initialize and return empty list instead of a null list
@@ -140,13 +140,13 @@ namespace VelnoVex.Melvofen.Utilities
                     if (response.Content.Contains("Message"))
                     {
                         SBErrorLog.CreateEntryAndNotify(LANROTROBlackpointGeneral.ErrorControls.eErrorType.Error, "KOVACONNECTCLIENT",
-                            "Execute", "RestClient HTTP error", string.Format("{0}: {1} {2}", response.StatusCode,
+                            "Execute", "RestClient HTTP error" + Environment.NewLine + string.Format("{0}: {1} {2}", response.StatusCode,
                             CleanResponse(response.Content), response.ErrorMessage));
                     }
                     else
                     {
                         SBErrorLog.CreateEntryAndNotify(LANROTROBlackpointGeneral.ErrorControls.eErrorType.Error, "KOVACONNECTCLIENT",
-                            "Execute", "RestClient HTTP error", string.Format("{0}: {1}", response.StatusCode,
+                            "Execute", "RestClient HTTP error" + Environment.NewLine + string.Format("{0}: {1}", response.StatusCode,
                             response.ErrorMessage));
 
                     }
@@ -155,7 +155,7 @@ namespace VelnoVex.Melvofen.Utilities
             catch (Exception e)
             {
                 SBErrorLog.CreateEntryAndNotify(LANROTROBlackpointGeneral.ErrorControls.eErrorType.Error, "KOVACONNECTCLIENT",
-                    "Get", "Unable to complete request", e.Message);
+                    "Get", "Unable to complete request" + Environment.NewLine + e.Message);
             }
             return testConn;
         }   
@@ -247,26 +247,26 @@ namespace VelnoVex.Melvofen.Utilities
                     if (response.StatusCode == HttpStatusCode.NotFound)
                     {
                         SBErrorLog.CreateEntryAndNotify(eErrorType.Error, "KOVACONNECTCLIENT", "Execute",
-                            "RestClient HTTP error", string.Format("{0} {1}: {2} is invalid or unavailable.",
+                            "RestClient HTTP error" + Environment.NewLine + string.Format("{0} {1}: {2} is invalid or unavailable.",
                             (int)response.StatusCode, response.StatusDescription, serviceAddress));
                     }
                     else if (response.Content.Contains("Message"))
                     {
                         SBErrorLog.CreateEntryAndNotify(eErrorType.Error, "KOVACONNECTCLIENT", "Execute",
-                            "RestClient HTTP error", string.Format("{0}: {1} {2}", response.StatusCode,
+                            "RestClient HTTP error" + Environment.NewLine + string.Format("{0}: {1} {2}", response.StatusCode,
                             CleanResponse(response.Content), response.ErrorMessage));
                     }
                     else
                     {
                         SBErrorLog.CreateEntryAndNotify(eErrorType.Error, "KOVACONNECTCLIENT", "Execute",
-                            "RestClient HTTP error", string.Format("{0}: {1}", response.StatusCode,
+                            "RestClient HTTP error" + Environment.NewLine + string.Format("{0}: {1}", response.StatusCode,
                             response.ErrorMessage));
                     }
                 }
             }
             catch (Exception e)
             {
-                SBErrorLog.CreateEntryAndNotify(eErrorType.Error, "KOVACONNECTCLIENT", "Post", "HTTP error in request, exception", e.Message);
+                SBErrorLog.CreateEntryAndNotify(eErrorType.Error, "KOVACONNECTCLIENT", "Post", "HTTP error in request, exception" + Environment.NewLine + e.Message);
             }
             return response;
         }
@@ -325,11 +325,11 @@ namespace VelnoVex.Melvofen.Utilities
             catch (ApplicationException e)
             {
                 SBErrorLog.CreateEntryAndNotify(eErrorType.Error, "KOVACONNECTCLIENT",
-                    "Post", "Unable to complete request, exception", e.Message);
+                    "Post", "Unable to complete request, exception" + Environment.NewLine + e.Message);
             }
             catch (Exception e)
             {
-                SBErrorLog.CreateEntryAndNotify(eErrorType.Error, "KOVACONNECTCLIENT", "Post", "HTTP error in request, exception", e.Message);
+                SBErrorLog.CreateEntryAndNotify(eErrorType.Error, "KOVACONNECTCLIENT", "Post", "HTTP error in request, exception" + Environment.NewLine + e.Message);
             }
 
             return response;
@@ -355,12 +355,12 @@ namespace VelnoVex.Melvofen.Utilities
                 response.Data = default(T);
                 if (response.Content.Contains("Message"))
                 {
-                    SBErrorLog.CreateEntryAndNotify(eErrorType.Error, "KOVACONNECTCLIENT", "Execute", "RestClient HTTP error",
+                    SBErrorLog.CreateEntryAndNotify(eErrorType.Error, "KOVACONNECTCLIENT", "Execute", "RestClient HTTP error" + Environment.NewLine +
                         string.Format("{0}: {1} {2}", response.StatusCode, CleanResponse(response.Content), response.ErrorMessage));
                 }
                 else
                 {
-                    SBErrorLog.CreateEntryAndNotify(eErrorType.Error, "KOVACONNECTCLIENT", "Execute", "RestClient HTTP error",
+                    SBErrorLog.CreateEntryAndNotify(eErrorType.Error, "KOVACONNECTCLIENT", "Execute", "RestClient HTTP error" + Environment.NewLine +
                         string.Format("{0}: {1}", response.StatusCode, response.ErrorMessage));
                 }
             }
