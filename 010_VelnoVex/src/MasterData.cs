@@ -1060,12 +1060,12 @@ namespace VelnoVex
                     {
                         if (strTableName.Equals("SolveOptions"))
                         {
-                            FillMissingOptionTableInfo(TargetDataTable);
+                            FillMissingOptionTableInfo(dtSource);
                         }
 
                         if (strTableName.Equals("ModelOptions"))
                         {
-                            FillMissingOptionTableInfo(TargetDataTable);
+                            FillMissingOptionTableInfo(dtSource);
                         }
                     }
                     else
