@@ -276,7 +276,7 @@ namespace SyneTo.Tools
 
 		public static void CombineSimilarRecords(ref DataTable rolloutTable)
 		{
-			// Rows with the same OptionString, BusinessUnit and ComponentId are summed into the
+			// Rows with the same OptionString, BusinessUnitId and ComponentId are summed into the
 			// first one and the later rows are marked deleted. The deleted rows stay in Rows until
 			// AcceptChanges, which is why the RowState checks are needed.
 			for (var i = 0; i < rolloutTable.Rows.Count; i++)
@@ -285,7 +285,7 @@ namespace SyneTo.Tools
 					var thisQuantity = Convert.ToDouble(rolloutTable.Rows[i]["Quantity"]);
 					for (var j = i + 1; j < rolloutTable.Rows.Count; j++)
 						if (rolloutTable.Rows[j].RowState != DataRowState.Deleted && (rolloutTable.Rows[i]["OptionString"].Equals(rolloutTable.Rows[j]["OptionString"]) &&
-																					rolloutTable.Rows[i]["BusinessUnit"].Equals(rolloutTable.Rows[j]["BusinessUnit"]) &&
+																					rolloutTable.Rows[i]["BusinessUnitId"].Equals(rolloutTable.Rows[j]["BusinessUnitId"]) &&
 																					rolloutTable.Rows[i]["ComponentId"].Equals(rolloutTable.Rows[j]["ComponentId"])))
 						{
 							var nextQuantity = Convert.ToDouble(rolloutTable.Rows[j]["Quantity"]);

@@ -8,7 +8,7 @@ using VelnoVex;
 using VelnoVex.Settings;
 using Xunit;
 
-namespace Enterprise.Tests.VelnoVex
+namespace Enterprise.Tests.BusinessLayer
 {
     /// <summary>GeneralSettings (V1) and MasterData (V2) against the data-service stand-in.</summary>
     [Collection("DataService")]
