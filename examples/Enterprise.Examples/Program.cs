@@ -21,6 +21,8 @@ namespace Enterprise.Examples
 					return CommonLibExample.Run(args);
 				case "webapi":
 					return WebApiExample.Run(args);
+				case "optimizer":
+					return OptimizerExample.Run(args);
 				default:
 					Console.WriteLine("usage: Enterprise.Examples <verb> [args]");
 					return 1;
