@@ -9,7 +9,6 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraEditors;
-using SyneTo.Database.SQLWrappers;
 using SyneTo;
 
 namespace CynoVia.BOM

@@ -1,6 +1,4 @@
-using DevExpress.XtraBars.Navigation;
 using CynoVia.Options.Forms;
-using SelraLin.BusinessObjects;
 using VelnoVex.Tools;
 using DevExpress.XtraEditors.Repository;
 using System;

@@ -5,8 +5,6 @@ using LANROTROBlackpointGeneral;
 using System.Data;
 using VelnoVex;
 using System.Windows.Forms;
-using VelnoVex.UDL;
-using VelnoVex.Security;
 
 namespace CynoVia.Tools
 {

@@ -7,9 +7,7 @@ using System.Windows.Forms;
 using System.Data;
 using LANROTROBlackpointGeneral.Tools;
 using VelnoVex;
-using VelnoVex.Definitions;
 using VelnoVex.Tools;
-using VelnoVex.Utilities;
 using VelnoVex.EntityFramework;
 using System.Drawing;
 

@@ -7,7 +7,6 @@ using System.Data;
 
 using DevExpress.XtraPrinting;
 using DevExpress.XtraReports.UI;
-using DevExpress.XtraPrinting.Drawing;
 using SyneTo.Tools;
 
 #endregion

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Docking;
 using DevExpress.Utils;
-using CynoVia.BOM.Pages;
 using VelnoVex;
 using SyneTo.BOM;
 using System.Diagnostics;

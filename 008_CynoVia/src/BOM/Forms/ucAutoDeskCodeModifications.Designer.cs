@@ -7,11 +7,9 @@ using DevExpress.XtraGrid.Views.Grid;
 using LANROTROBlackpointGeneral.ErrorControls;
 using VelnoVex;
 using VelnoVex.ErrorControls;
-using VelnoVex.UserControls.CISettingsControl;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using VelnoVex.BOMDataModels;
 
 namespace CynoVia.BOM.Forms
 {

@@ -1,25 +1,16 @@
 using System;
 using System.Windows.Forms;
-using DevExpress.LookAndFeel;
-using DevExpress.Skins;
 using DevExpress.Utils;
 using DevExpress.XtraBars;
-using DevExpress.XtraBars.Helpers;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Menu;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using CynoVia.CTLDS.NavigationControl;
-using CynoVia.CTLDS.Options;
 using SyneTo;
-using SyneTo.BusinessControls;
-using SyneTo.TransferControls;
 using SelraLin;
-using VelnoVex.CustomControls.TreeList;
 using VelnoVex.ErrorControls;
-using VelnoVex.SettingControls;
 
 namespace CynoVia.BOM.Forms
 {

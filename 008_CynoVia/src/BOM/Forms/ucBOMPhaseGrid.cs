@@ -2,8 +2,6 @@ using System;
 using System.Windows.Forms;
 using LANROTROBlackpointGeneral;
 using SyneTo;
-using SyneTo.BusinessControls;
-using SyneTo.TransferControls;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid;
@@ -11,16 +9,9 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.Utils;
 using DevExpress.XtraGrid.Menu;
 using SelraLin;
-using VelnoVex.CustomControls.TreeList;
 using DevExpress.XtraBars;
-using DevExpress.XtraBars.Helpers;
-using DevExpress.LookAndFeel;
-using DevExpress.Skins;
-using CynoVia.CTLDS.NavigationControl;
 using VelnoVex.ErrorControls;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using CynoVia.CTLDS.Options;
-using VelnoVex.SettingControls;
 
 namespace CynoVia.BOM.Forms
 {

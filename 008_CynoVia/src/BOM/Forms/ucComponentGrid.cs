@@ -3,7 +3,6 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using LANROTROBlackpointGeneral;
 using LANROTROBlackpointGeneral.Tools;
-using CynoVia.Controls;
 using SyneTo;
 using SyneTo.Tools;
 using VelnoVex.ErrorControls;

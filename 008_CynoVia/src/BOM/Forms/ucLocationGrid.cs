@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraPrinting;
 using LANROTROBlackpointGeneral;
-using CynoVia.Controls;
 using SyneTo;
 using SyneTo.Tools;
 using LANROTROBlackpointGeneral.Tools;

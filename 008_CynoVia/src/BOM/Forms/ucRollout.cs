@@ -11,7 +11,6 @@ using SyneTo.BOM;
 using SyneTo.Tools;
 using LANROTROBlackpointGeneral.Tools;
 using CynoVia.BOM.Forms;
-using CynoVia.BOM.Reports;
 using CynoVia.Melvofen;
 using CynoVia.Melvofen.Utilities;
 using CynoVia.Options.Forms;

@@ -1,6 +1,5 @@
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
-using SyneTo.BOM.Misc;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

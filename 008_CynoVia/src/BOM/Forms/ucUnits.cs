@@ -1,6 +1,5 @@
 using DevExpress.Utils.Menu;
 using DevExpress.XtraEditors.Repository;
-using SyneTo.BOM.Misc;
 using SelraLin.EntityFramework;
 using VelnoVex.EntityFramework;
 using VelnoVex.Settings;

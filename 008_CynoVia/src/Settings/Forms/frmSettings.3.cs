@@ -1,5 +1,4 @@
 using LANROTROBlackpointGeneral;
-using CynoVia.Settings.Controls;
 using System;
 using System.Windows.Forms;
 using LANROTROBlackpointGeneral.ErrorControls;
@@ -7,13 +6,11 @@ using LANROTROBlackpointGeneral.Options;
 using VelnoVex;
 using VelnoVex.Settings;
 using VelnoVex.Tools;
-using VelnoVex.UI;
 using DevExpress.XtraTreeList.Nodes;
 
 using static LANROTROBlackpointGeneral.Definitions;
 using SelraLin;
 using DevExpress.XtraEditors;
-using Options = CynoVia.Settings.Controls.Options;
 
 namespace CynoVia.Settings.Forms
 {

@@ -13,13 +13,11 @@ namespace CynoVia.Settings.Forms
     using static LANROTROBlackpointGeneral.Definitions;
     using CynoVia.BOM.Forms;
     using CynoVia.Melvofen.Utilities;
-    using CynoVia.Shared;
     using VelnoVex;
     using VelnoVex.BOM;
     using VelnoVex.Melvofen;
     using VelnoVex.Melvofen.MelvofenObjects;
     using VelnoVex.Settings;
-    using VelnoVex.Shared;
     using VelnoVex.Tools;
     public partial class frmSettings : System.Windows.Forms.Form
     {

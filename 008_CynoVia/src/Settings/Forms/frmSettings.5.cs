@@ -1,8 +1,5 @@
-using DevExpress.XtraBars.Navigation;
 using DevExpress.XtraEditors;
 using static LANROTROBlackpointGeneral.Definitions;
-using SelraLin.BusinessObjects;
-using VelnoVex.BusinessLogic;
 using System.Windows.Forms;
 
 namespace CynoVia.Settings.Forms

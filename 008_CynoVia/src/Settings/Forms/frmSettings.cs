@@ -4,7 +4,6 @@ using System.Data;
 using System.Windows.Forms;
 
 using static LANROTROBlackpointGeneral.Definitions;
-using CynoVia.Controls;
 using VelnoVex;
 using VelnoVex.BOM;
 using VelnoVex.ErrorControls;
