@@ -49,5 +49,42 @@ namespace LANROTROBlackpointGeneral
             dt.Rows.Add(copy);
             return copy;
         }
+
+        /// <summary>
+        /// Every row (deleted ones left out) whose column value equals the given text.
+        /// </summary>
+        public static List<DataRow> FindRowByField(DataTable dt, string columnName, string value)
+        {
+            List<DataRow> rows = new List<DataRow>();
+            foreach (DataRow row in dt.Rows)
+            {
+                if (row.RowState != DataRowState.Deleted && row[columnName].ToString() == value)
+                {
+                    rows.Add(row);
+                }
+            }
+            return rows;
+        }
+
+        /// <summary>
+        /// True when a row's column value equals the given text (ignoring case when asked).
+        /// </summary>
+        public static bool HasRowByField(DataTable dt, string columnName, string value, bool ignoreCase)
+        {
+            return DatabaseTools.FindDataRow(dt, columnName, value, ignoreCase) != null;
+        }
+
+        /// <summary>
+        /// Number of rows in all the tables of the DataSet.
+        /// </summary>
+        public static int GetNumberOfRecordsFromDataSet(DataSet ds)
+        {
+            int count = 0;
+            foreach (DataTable table in ds.Tables)
+            {
+                count += table.Rows.Count;
+            }
+            return count;
+        }
     }
 }

@@ -101,6 +101,25 @@ namespace LANROTROBlackpointGeneral
         }
 
         /// <summary>
+        /// Copies into target the value of each column that both rows' tables have. The target's
+        /// primary-key columns are left as they are unless copyPrimaryKey, and so are read-only
+        /// columns of a target row that is already in its table (they cannot be changed).
+        /// </summary>
+        public static void CopyRowFields(DataRow source, ref DataRow target, bool copyPrimaryKey = true)
+        {
+            foreach (DataColumn column in target.Table.Columns)
+            {
+                if (!source.Table.Columns.Contains(column.ColumnName) ||
+                    (!copyPrimaryKey && Array.IndexOf(target.Table.PrimaryKey, column) >= 0) ||
+                    (column.ReadOnly && target.RowState != DataRowState.Detached))
+                {
+                    continue;
+                }
+                target[column] = source[column.ColumnName];
+            }
+        }
+
+        /// <summary>
         /// Deletes every row of the table whose column value repeats that of an earlier row, accepts
         /// the deletions and returns each repeated value once.
         /// </summary>

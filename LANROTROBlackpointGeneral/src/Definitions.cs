@@ -1,6 +1,7 @@
 namespace LANROTROBlackpointGeneral
 {
     using System;
+    using System.Collections.Generic;
     using System.IO;
 
     /// <summary>
@@ -31,7 +32,58 @@ namespace LANROTROBlackpointGeneral
             DEFAULT_PROJECT_sourceOptionSets,
             DEFAULT_PROJECT_SettingsMelvofenModel,
             DEFAULT_PROJECT_ActiveModelID,
-            DEFAULT_PROJECT_ActiveLevelCode
+            DEFAULT_PROJECT_ActiveLevelCode,
+            AutoDimBaseOffset,
+            AutoDimBlockLayer,
+            AutoDimBlockName,
+            AutoDimInteriorBlockName,
+            AutoDimInteriorIgnoreLimit,
+            AutoDimLayer,
+            AutoDimOpeningBlockName,
+            AutoDimOverallOffset,
+            AutoDimStyle,
+            AutoDimWallOffset,
+            AutoLabelBoxOptionDefault,
+            AutoLabelBoxOptionDelta,
+            AutoLabelBoxOptionHandle,
+            BasePointBlockName,
+            BoxOptionLabelDescriptionType,
+            BoxOptionLayer,
+            BreakOutOptionCodes,
+            CloneRoofStyleFormat,
+            CollectDirectFromDB,
+            CompanyHasUsers,
+            ConfigImagesFolder,
+            DecimalPlaces,
+            DefaultDeepBindLevel,
+            ENABLE_SECURITY,
+            EnableBlockOverride,
+            ExtOptAutoBasePoint,
+            ExtOptAutoFolder,
+            ExtOptAutoOptionPoint,
+            FoundationDiagonalBlockName,
+            FramingBlockFile,
+            GhostOptionLayer,
+            IgnoreZ,
+            JoinWallsBlock,
+            JoinWallsTol,
+            MastersetUpdateSheetTime,
+            MaxBoxOptionTextSize,
+            MinBoxOptionTextSize,
+            MissingBlockFile,
+            OPSWriteZipFiles,
+            OptionInfoLayer,
+            OptionInfoStyle,
+            OptionInfoTextSize,
+            OptionInfoTextStyle,
+            OptionLayer,
+            OptionPointBlockName,
+            OverrideBlockField,
+            PrecisionInPackaging,
+            SapphireBuildPortalAddress,
+            SelectedPortal,
+            SkipDuplicateDim,
+            WebTrafficCopServiceInterval
         }
 
         public enum UserSettingsKey
@@ -39,7 +91,15 @@ namespace LANROTROBlackpointGeneral
             AWPAuthToken,
             ActiveBusinessUnit,
             LogLevel,
-            MasterSetCluster
+            MasterSetCluster,
+            DefaultOrderCluster,
+            MainReportFormat,
+            Messaging,
+            OptionStringAutoExpandOn,
+            PlusMinusReportFormat,
+            RolloutReport,
+            SapphireWebPortalToken,
+            Tooltips
         }
 
         public enum MachineSettingsKey
@@ -51,13 +111,49 @@ namespace LANROTROBlackpointGeneral
             sourceOptionSets,
             SettingsMelvofenModel,
             ActiveModelID,
-            ActiveLevelCode
+            ActiveLevelCode,
+            CloneRoofStyles,
+            CollectFile,
+            CollectFormatWithModel,
+            CollectOptions,
+            DefaultCodeSet,
+            LMNNumber,
+            MELVOFEN_ASSOCIATED_MODEL_ID,
+            MelvofenActiveModelFullID,
+            MelvofenActiveModelID,
+            MirrorCode,
+            ModelID,
+            SapCode,
+            UseWebPortal
         }
 
         public const string OPTNAME_ALWAYS = "ALWAYS";
         public const string OPTNAME_NEVER = "NEVER";
         public const string OPTNAME_MASTERSET = "MASTERSET";
         public const string OPTNAME_SOLVE_ELEV = "SOLVE_ELEVATIONS";
+
+        /// <summary>
+        /// Licence module codes: the program itself, and its two features.
+        /// </summary>
+        public const int BLACKPOINT = 1;
+        public const int FEATURE_MXF_EXPORT = 2;
+        public const int FEATURE_CORE_ACA = 3;
+
+        /// <summary>
+        /// The web portals a company can select (SelectedPortal); "None" means no portal.
+        /// </summary>
+        public static readonly List<string> PORTAL_TYPES = new List<string> { "None", "Sapphire Build" };
+
+        /// <summary>
+        /// Folder under a project's root that order output files are written to.
+        /// </summary>
+        public const string ORDER_OUTPUT_FOLDER = "Orders";
+
+        /// <summary>
+        /// Layout of the component grid's unit editor, a file name in the user's folder; like
+        /// every Layout_MaterialManager file it goes when the material layouts are reset.
+        /// </summary>
+        public const string LAYOUT_MATERIALMANAGER_COMPONENT_UNITS_FILEPATH = "Layout_MaterialManager_ComponentUnits.xml";
 
         /// <summary>
         /// Model options file of a project, read from the project root.
@@ -71,6 +167,24 @@ namespace LANROTROBlackpointGeneral
         /// </summary>
         public static readonly string DIR_PATH_BLACKPOINT_APPDATA_USER =
             Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Blackpoint");
+
+        /// <summary>
+        /// The host service addresses the user has connected to.
+        /// </summary>
+        public static readonly string DIR_PATH_BLACKPOINT_HOST_SERVICE_HISTORY =
+            Path.Combine(DIR_PATH_BLACKPOINT_APPDATA_USER, "HostServiceAddressHistory.xml");
+
+        /// <summary>
+        /// Layout of the calc-rule lookup grid.
+        /// </summary>
+        public static readonly string CALCRULE_LOOKUP_LAYOUT_FILENAME =
+            Path.Combine(DIR_PATH_BLACKPOINT_APPDATA_USER, "CalcRuleLookupLayout.xml");
+
+        /// <summary>
+        /// Layout of the option string editor's model options grid.
+        /// </summary>
+        public static readonly string OPTION_STRING_LAYOUT_FILENAME =
+            Path.Combine(DIR_PATH_BLACKPOINT_APPDATA_USER, "OptionStringLayout.xml");
 
         /// <summary>
         /// Folder the program runs from; set at start-up by SetBlackpointDir.

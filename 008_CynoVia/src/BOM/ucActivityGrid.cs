@@ -13,7 +13,7 @@ using SyneTo;
 
 namespace CynoVia.BOM
 {
-    public class ucActivityGrid : BaseMaterialGrid
+    public class ucActivityGrid : Forms.BaseMaterialGrid
     {
         private System.ComponentModel.IContainer components;
 
@@ -56,7 +56,7 @@ namespace CynoVia.BOM
             // In activity view the grid is read-only and Add and Delete are disabled. After either
             // branch, CategoryID stops allowing nulls, so the DataTable raises
             // NoNullAllowedException when a row without a category is committed.
-            if (Settings.GeneralSettings.IsActivityView)
+            if (VelnoVex.Settings.GeneralSettings.IsActivityView)
             {
                 btnAdd.Enabled = false;
                 btnDelete.Enabled = false;

@@ -50,6 +50,14 @@ namespace CynoVia.Tools {
             }
             gv.GridControl.Refresh();
         }
+        /// <summary>
+        /// Draws a check box, checked or not, in the middle of a column header's bounds.
+        /// </summary>
+        public static void DrawCheckBoxInColumnHeader(System.Drawing.Graphics g, System.Drawing.Rectangle r, RepositoryItemCheckEdit edit, bool isChecked) {
+            var state = isChecked ? System.Windows.Forms.VisualStyles.CheckBoxState.CheckedNormal : System.Windows.Forms.VisualStyles.CheckBoxState.UncheckedNormal;
+            System.Drawing.Size size = CheckBoxRenderer.GetGlyphSize(g, state);
+            CheckBoxRenderer.DrawCheckBox(g, new System.Drawing.Point(r.X + (r.Width - size.Width) / 2, r.Y + (r.Height - size.Height) / 2), state);
+        }
         public static void SetSelectionOfDatatable(string checkColumn, ref GridView gv, ref int finalSelectionCount) {
             gv.BeginUpdate();
             int groupRowCount = 0;

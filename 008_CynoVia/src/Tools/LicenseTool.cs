@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using VelnoVex.Settings;
 using LANROTROBlackpointGeneral.Tools;
 using LANROTROBlackpointGeneral;
+using LANROTROBlackpointGeneral.Constants;
 using Microsoft.Win32;
 
 namespace CynoVia.Tools

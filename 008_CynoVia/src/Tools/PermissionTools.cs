@@ -68,7 +68,7 @@ namespace CynoVia.Tools
                 return false;
             }
 
-            string windowsUserName = NetworkTools.GetWindowsUserName();
+            string windowsUserName = WebTools.GetWindowsUserName();
 
             int userId = -1;
             // User names are compared in upper case, so case differences still match; the first

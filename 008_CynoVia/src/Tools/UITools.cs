@@ -36,7 +36,7 @@ namespace CynoVia.Tools
         /// concurrent or nested calls.
         /// </summary>
         static string _tempFileName = "";
-        public static string GetFileName(bool CheckFileExists, string FileFilter, string HelpSection, string FormTitle, string defaultFile)
+        public static string GetFileName(bool CheckFileExists, string FileFilter, string HelpSection, string FormTitle, string defaultFile = "")
         {
             Toolbox.Forms.frmGetFileName frm = new Toolbox.Forms.frmGetFileName(FileFilter, HelpSection, FormTitle, defaultFile);
             frm._checkFileExists = CheckFileExists;

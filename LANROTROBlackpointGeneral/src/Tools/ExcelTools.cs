@@ -11,6 +11,25 @@ namespace LANROTROBlackpointGeneral.Tools
     public static class ExcelTools
     {
         /// <summary>
+        /// True when the Excel automation class can be created (and is closed again).
+        /// </summary>
+        public static bool IsExcelInstalled
+        {
+            get
+            {
+                try
+                {
+                    new Microsoft.Office.Interop.Excel.ApplicationClass().Quit();
+                    return true;
+                }
+                catch (Exception)
+                {
+                    return false;
+                }
+            }
+        }
+
+        /// <summary>
         /// Fills the tables of ds from the workbook (xls or xlsx): each sheet goes into the table
         /// of the same name, its first row naming the columns; sheet columns the table does not
         /// have are skipped, and empty rows too.

@@ -7,6 +7,8 @@ using System.Xml.Serialization;
 using static VelnoVex.MasterData;
 using LANROTRODatabaseWrapper;
 using VelnoVex.Tools;
+using VelnoVex;
+using LANROTROBlackpointGeneral;
 
 namespace CynoVia.BOM.Data
 {

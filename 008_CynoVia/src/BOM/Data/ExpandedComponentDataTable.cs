@@ -1,6 +1,7 @@
 using static VelnoVex.MasterData;
 using System.Data;
 using VelnoVex.Tools;
+using LANROTROBlackpointGeneral;
 
 namespace CynoVia.BOM.Data
 {

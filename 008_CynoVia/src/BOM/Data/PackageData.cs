@@ -175,7 +175,7 @@ namespace CynoVia.BOM.Data
             // left unchanged.
             if (SubPackageID > 0)
             {
-                BusinessUnitList = Tools.BusinessUnitTools.GetBusinessUnitLinksForID("SubPackages", SubPackageID);
+                BusinessUnitList = VelnoVex.Tools.BusinessUnitTools.GetBusinessUnitLinksForID("SubPackages", SubPackageID);
             }
         }
         private void FindIfSubPackage(BlackpointTreeNode activeNode)
@@ -249,7 +249,7 @@ namespace CynoVia.BOM.Data
                 }
                 catch (Exception ex)
                 {
-                    SBErrorLog.CreateEntryAndNotify(LANROTROBlackpointGeneral.ErrorControls.eErrorType.FORMS_ERROR,
+                    SBErrorLog.CreateEntryAndNotify(LANROTROBlackpointGeneral.ErrorControls.eErrorType.Error,
                         "PackageData", "SetSubPackageDataRow", $"\n{ex.Message}");
                 }
             }
@@ -298,7 +298,7 @@ namespace CynoVia.BOM.Data
                 DataTable dtPackageInfoCopy = _dtPackageInfo.Clone();
 
                 newRowRootPackage = dtPackageInfoCopy.NewRow();
-                Tools.DatabaseTools.CopyRowFields(pdFrom.PackageDataRow, ref newRowRootPackage);
+                LANROTROBlackpointGeneral.DatabaseTools.CopyRowFields(pdFrom.PackageDataRow, ref newRowRootPackage);
 
                 // The row is added with the source id and the new parent object class. Only after
                 // that is the id column made writable and set to -1 before the insert.
@@ -345,7 +345,7 @@ namespace CynoVia.BOM.Data
 
                     
                     newRowRootPackage = dtPackageInfoCopy.NewRow();
-                    Tools.DatabaseTools.CopyRowFields(pdFrom.PackageDataRow, ref newRowRootPackage);
+                    LANROTROBlackpointGeneral.DatabaseTools.CopyRowFields(pdFrom.PackageDataRow, ref newRowRootPackage);
 
                     //Just to make sure this is not nested under anything because it's a new
                     //standalone package
@@ -380,7 +380,7 @@ namespace CynoVia.BOM.Data
 
                 //Copy new row values into original table
                 DataRow dataRowSubPackage = _dtSubPackages.NewRow();
-                Tools.DatabaseTools.CopyRowFields(newRowSubPackage, ref dataRowSubPackage);
+                LANROTROBlackpointGeneral.DatabaseTools.CopyRowFields(newRowSubPackage, ref dataRowSubPackage);
                 dataRowSubPackage["SubPackageID"] = newSubPackageID;
                 _dtSubPackages.Rows.Add(dataRowSubPackage);
             }
@@ -393,7 +393,7 @@ namespace CynoVia.BOM.Data
                 DataTable dtSubPackageCopy = _dtSubPackages.Clone();
 
                 newRowSubPackage = dtSubPackageCopy.NewRow();
-                Tools.DatabaseTools.CopyRowFields(pdFrom.SubPackageDataRow, ref newRowSubPackage); 
+                LANROTROBlackpointGeneral.DatabaseTools.CopyRowFields(pdFrom.SubPackageDataRow, ref newRowSubPackage); 
                 newRowSubPackage["PackageID"] = PackageID;
 
                 if (!isCopy)
@@ -421,7 +421,7 @@ namespace CynoVia.BOM.Data
                 else
                 {
                     DataRow dataRowSubPackage = _dtSubPackages.NewRow();
-                    Tools.DatabaseTools.CopyRowFields(newRowSubPackage, ref dataRowSubPackage);
+                    LANROTROBlackpointGeneral.DatabaseTools.CopyRowFields(newRowSubPackage, ref dataRowSubPackage);
                     dataRowSubPackage["SubPackageID"] = newSubPackageID;
                     _dtSubPackages.Rows.Add(dataRowSubPackage);
                 }
@@ -448,7 +448,7 @@ namespace CynoVia.BOM.Data
             DataTable dtChildPush = dtChildCopy.Clone();
 
             DataRow newRow = dtChildPush.NewRow();
-            Tools.DatabaseTools.CopyRowFields(pdChild.SubComponentDataRow, ref newRow);
+            LANROTROBlackpointGeneral.DatabaseTools.CopyRowFields(pdChild.SubComponentDataRow, ref newRow);
             newRow["PackageID"] = PackageID;
 
             if (!isCopy)
@@ -473,7 +473,7 @@ namespace CynoVia.BOM.Data
             {
                 //Copy new row values into original table
                 DataRow dataRowChild = dtChildCopy.NewRow();
-                Tools.DatabaseTools.CopyRowFields(newRow, ref dataRowChild);
+                LANROTROBlackpointGeneral.DatabaseTools.CopyRowFields(newRow, ref dataRowChild);
                 dataRowChild["SubComponentID"] = newSubCompId;
                 // PackageID is set again after the field copy so the cached copy always points at
                 // this package.
@@ -600,7 +600,7 @@ namespace CynoVia.BOM.Data
 
             // For an existing package this writes the transfer values straight into the cached
             // row. For a new package it fills a detached row that is added below.
-            Tools.DatabaseTools.CopyRowFields(rowTransferTable, ref newRow);
+            LANROTROBlackpointGeneral.DatabaseTools.CopyRowFields(rowTransferTable, ref newRow);
 
             if (isNewPackage)
             {
@@ -664,7 +664,7 @@ namespace CynoVia.BOM.Data
 
                 topAddRow = SubPackageDataRow;
             }
-            Tools.DatabaseTools.CopyRowFields(newRow, ref topAddRow, true);
+            LANROTROBlackpointGeneral.DatabaseTools.CopyRowFields(newRow, ref topAddRow, true);
 
             //Add the id last thing in case of insertion
             if (isNewSubPackageCopy)

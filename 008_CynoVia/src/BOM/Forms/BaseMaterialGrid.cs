@@ -436,7 +436,7 @@ namespace CynoVia.BOM.Forms
             }
         }
         
-        protected void HideColumn(IEnumerable<string> col)
+        protected void HideColumn(params string[] col)
         {
             foreach (var gridColumn in col)
             {

@@ -1640,7 +1640,7 @@ namespace CynoVia.BOM.Forms
                     {
                         commentLine += "\n\nDeleting from the database.";
                     }
-                    SBErrorLog.CreateEntryAndNotify(eErrorType.StandardMessage, "BlackpointTreeList", "BuildSubComponents", "Found Bad Record", commentLine);
+                    SBErrorLog.CreateEntryAndNotify(eErrorType.Message, "BlackpointTreeList", "BuildSubComponents", "Found Bad Record", commentLine);
                     if (GeneralSettings.IsComponentView == false)
                     {
                         DatabaseServiceWrapper.DeleteSubComponentCustomData(subComponentId);

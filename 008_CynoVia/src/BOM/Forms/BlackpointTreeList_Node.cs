@@ -5,6 +5,7 @@ using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList.Nodes.Operations;
 using System.Windows.Forms;
 using System.Data;
+using LANROTROBlackpointGeneral;
 using LANROTROBlackpointGeneral.Tools;
 using VelnoVex;
 using VelnoVex.Tools;
@@ -486,9 +487,9 @@ namespace CynoVia.BOM.Forms
             //Set the appropiate Image depending on the Type
             if (rootPackageType == (int)BlackpointTreeList.NodeTypeClass.ROOTGROUP_CLASS)
                 ImageIndex = ((ImageList)this.TreeList.SelectImageList).Images.IndexOfKey("CynoVia.images.group.bmp");
-            else if (rootPackageType == (int)BlackpointTreeList.NodeTypeClass.MINIPACKAGE_CLASS)
+            else if (rootPackageType == (int)BlackpointTreeList.NodeTypeClass.SUBPACKAGE_CLASS)
                 ImageIndex = ((ImageList)this.TreeList.SelectImageList).Images.IndexOfKey("CynoVia.images.group.bmp");
-            else if (rootPackageType == (int)BlackpointTreeList.NodeTypeClass.POWERPACK_CLASS || rootPackageType == (int)BlackpointTreeList.NodeTypeClass.PARC_CLASS)
+            else if (rootPackageType == (int)BlackpointTreeList.NodeTypeClass.ROOTPACKAGE_CLASS || rootPackageType == (int)BlackpointTreeList.NodeTypeClass.SUBROOTPACKAGE_CLASS)
                 ImageIndex = ((ImageList)this.TreeList.SelectImageList).Images.IndexOfKey("CynoVia.images.ROOTPACKAGE.bmp");
             
             // A package type that none of the branches above handles keeps its previous image
@@ -619,9 +620,9 @@ namespace CynoVia.BOM.Forms
             var key = string.Format("SubPackage|{0}", mySubPackageId.ToString());
 
             this.SetValue("Key", key);
-            // Type is always stored as MINIPACKAGE_CLASS here, even when NodeType was changed to
+            // Type is always stored as SUBPACKAGE_CLASS here, even when NodeType was changed to
             // another package type.
-            this.SetValue("Type", (int)BlackpointTreeList.NodeTypeClass.MINIPACKAGE_CLASS);
+            this.SetValue("Type", (int)BlackpointTreeList.NodeTypeClass.SUBPACKAGE_CLASS);
             this.SetValue("Id", mySubPackageId);
             this.SetValue("Code", code);
             this.SetValue("Description", description);

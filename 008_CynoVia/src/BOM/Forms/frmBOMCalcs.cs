@@ -159,7 +159,7 @@ namespace CynoVia.BOM.Forms
             // Passing true makes ToTable return one row per category; the join then adds each
             // category's Description.
             DataTable dtCategories = rolloutView.ToTable("DistinctCategories", true, new string[] { "Category" });
-            DataTable dtCategoryInfo = VelnoVex.Tools.DatabaseTools.DataTableJoin(dtCategories, masterCategory, "Category", "Category");
+            DataTable dtCategoryInfo = LANROTROBlackpointGeneral.DatabaseTools.DataTableJoin(dtCategories, masterCategory, "Category", "Category");
             for (int i = 0; i < dtCategoryInfo.Rows.Count; i++)
             {
                 string category = dtCategoryInfo.Rows[i]["Category"].ToString();
@@ -180,7 +180,7 @@ namespace CynoVia.BOM.Forms
                 rolloutActivityView.RowFilter = string.Format("Category='{0}'", category.Replace("'", "''"));
                 rolloutActivityView.Sort = "Activity";
                 DataTable dtActivities = rolloutActivityView.ToTable("DistinctActivities", true, new string[] { "Activity" });
-                DataTable dtActivityInfo = VelnoVex.Tools.DatabaseTools.DataTableJoin(dtActivities, masterActivities, "Activity", "Activity");
+                DataTable dtActivityInfo = LANROTROBlackpointGeneral.DatabaseTools.DataTableJoin(dtActivities, masterActivities, "Activity", "Activity");
                 for (int j = 0; j < dtActivityInfo.Rows.Count; j++)
                 {
                     string activity = "";

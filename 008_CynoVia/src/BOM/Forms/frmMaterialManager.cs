@@ -18,7 +18,7 @@ namespace CynoVia.BOM.Forms
     /// This form hosts the Material Manager panels and is passed as the observer to each user
     /// control, which calls RelayEvent on it.
     /// </summary>
-    public class frmMaterialManager : Form, SyneTo.BOM.IMaterialManagerObserver
+    public class frmMaterialManager : Form, CynoVia.BOM.IMaterialManagerObserver
     {
         private bool IsPreBuildTree;
         public bool IsFromStandAlone;
@@ -271,7 +271,7 @@ namespace CynoVia.BOM.Forms
             // Load handler see it. The match ignores case because the file name is upper-cased.
             if (System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName.ToUpper().Contains("MATERIALMANAGER"))
             {
-                VelnoVex.MasterData.RootProgram = VelnoVex.MasterData.RootProgramType.MaterialManager;
+                VelnoVex.MasterData.RootProgram = VelnoVex.MasterData.RootProgramType.STANDALONE;
             }
             InitializeComponent();
             IsPreBuildTree = PreBuildTree;
@@ -284,7 +284,7 @@ namespace CynoVia.BOM.Forms
         private void frmtestMaterialManager_Load(object sender, EventArgs e)
         {
             ReLoadData();
-            if (VelnoVex.MasterData.RootProgram != MasterData.RootProgramType.MaterialManager)
+            if (VelnoVex.MasterData.RootProgram != MasterData.RootProgramType.STANDALONE)
             {
                 this.btnRefresh.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
             }
@@ -296,7 +296,7 @@ namespace CynoVia.BOM.Forms
             // that already loaded it is not reloaded.
             if (VelnoVex.MasterData.MasterBOMDataSet == null || VelnoVex.MasterData.MasterBOMDataSet.Tables["Components"] == null)
             {
-                VelnoVex.MasterData.Load(true);
+                VelnoVex.MasterData.Load(true, false);
             }
             InitalizeForStandalone();
             // The dock layout file is per user and is read in LoadAllPanes and written on close.
@@ -345,7 +345,7 @@ namespace CynoVia.BOM.Forms
         /// </summary>
         private void InitalizeForStandalone()
         {
-            if (VelnoVex.MasterData.RootProgram == MasterData.RootProgramType.MaterialManager)
+            if (VelnoVex.MasterData.RootProgram == MasterData.RootProgramType.STANDALONE)
             {
                 this.btnSettings.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
                 this.btnSettings.Refresh();
@@ -802,7 +802,7 @@ namespace CynoVia.BOM.Forms
             {
                 fprog.Show();
                 UpdateProgress(fprog, "Loading Materials");
-                VelnoVex.MasterData.Load(true);
+                VelnoVex.MasterData.Load(true, false);
             }
             UpdateProgress(fprog, "Refreshing Components");
             _componentsGrid.RefreshDataView(reload);

@@ -31,7 +31,7 @@ namespace CynoVia.BOM.Forms
             RolloutBOM rollout,
             CollectedMaterials collectedMats)
         {
-            string reportFormatFile = Settings.GeneralSettings.GetValue("MAIN_REPORT_FORMAT");
+            string reportFormatFile = VelnoVex.Settings.GeneralSettings.GetValue("MAIN_REPORT_FORMAT");
             _collectedMats = collectedMats;
             BuildReport(rollout, reportFormatFile);
         }
@@ -57,11 +57,11 @@ namespace CynoVia.BOM.Forms
             InitializeComponent();
             
             // do report formating here.
-            DataTable htmlDT = VelnoVex.Tools.DatabaseTools.DataTableJoin(VelnoVex.Tools.DatabaseTools.DataTableJoin(dt, MasterData.MasterBOMDataSet.Tables["Category"], "Category", "Category"), MasterData.MasterBOMDataSet.Tables["Activity"], "Activity", "Activity");
+            DataTable htmlDT = LANROTROBlackpointGeneral.DatabaseTools.DataTableJoin(LANROTROBlackpointGeneral.DatabaseTools.DataTableJoin(dt, MasterData.MasterBOMDataSet.Tables["Category"], "Category", "Category"), MasterData.MasterBOMDataSet.Tables["Activity"], "Activity", "Activity");
             // Boards are joined to their parts on BoardID, then to Activity, then to Components.
-            DataTable dtLumberCutList = VelnoVex.Tools.DatabaseTools.DataTableJoin(
-                VelnoVex.Tools.DatabaseTools.DataTableJoin(
-                    VelnoVex.Tools.DatabaseTools.DataTableJoin(dtb, dtbp, "BoardID", "BoardID"),
+            DataTable dtLumberCutList = LANROTROBlackpointGeneral.DatabaseTools.DataTableJoin(
+                LANROTROBlackpointGeneral.DatabaseTools.DataTableJoin(
+                    LANROTROBlackpointGeneral.DatabaseTools.DataTableJoin(dtb, dtbp, "BoardID", "BoardID"),
                     MasterData.MasterBOMDataSet.Tables["Activity"], "Activity", "Activity"),
                 MasterData.MasterBOMDataSet.Tables["Components"], "ComponentID", "ComponentID");
 
@@ -165,7 +165,7 @@ namespace CynoVia.BOM.Forms
                 }
                 catch (Exception ex)
                 {
-                    SBErrorLog.CreateEntryAndNotify(eErrorType.ERROR, "MATERIAL REPORT", "PARAMETERS"
+                    SBErrorLog.CreateEntryAndNotify(eErrorType.Error, "MATERIAL REPORT", "PARAMETERS"
                                 , "Problem with parameters in material report, most likely some are missing in the report.",
                                     ex.ToString());
                 }
@@ -210,7 +210,7 @@ namespace CynoVia.BOM.Forms
                 catch (Exception ex)
                 {
                     // A failed save is only logged, and the form still opens with the report.
-                    SBErrorLog.CreateEntryAndNotify(eErrorType.ERROR, "FORM REPORT", "MATERIAL REPORT", ex.Message);
+                    SBErrorLog.CreateEntryAndNotify(eErrorType.Error, "FORM REPORT", "MATERIAL REPORT", ex.Message);
                 }
 
                 #endregion
@@ -256,7 +256,7 @@ namespace CynoVia.BOM.Forms
             catch (Exception ex)
             {
                 retValue = false;
-                SBErrorLog.CreateEntryAndNotify(eErrorType.EXCEPTION, "COLLECT", "EXPORT BOM REPORT", "creating and writting file to disk", ex.ToString());
+                SBErrorLog.CreateEntryAndNotify(eErrorType.unhandledException, "COLLECT", "EXPORT BOM REPORT", "creating and writting file to disk", ex.ToString());
             }
 
             return retValue;

@@ -254,7 +254,7 @@ namespace CynoVia.BOM.Forms
             {
                 GridView.Columns["BusinessUnitAssigned"].ColumnEdit = _treeLookUp;
                 DataRow[] businessUnitLinks = MasterData.BusinessUnitDataSet.Tables["BusinessUnitLinks"].Select("TableID = " +
-                     Tools.BusinessUnitTools.GetTableID("ActivityUse") + " AND RecordID = " +
+                     VelnoVex.Tools.BusinessUnitTools.GetTableID("ActivityUse") + " AND RecordID = " +
                      Convert.ToInt32((_gridControl.DataSource as DataTable).Rows[e.RowHandle]["ActivityUseID"]));
                 // Clears the checks left by the previous row, because the tree list is shared
                 // across rows.
@@ -370,7 +370,7 @@ namespace CynoVia.BOM.Forms
         private void SaveBusinessUnit(DataTable dataTableBusinessUnitLinks, TreeListNode node, int recordID)
         {
             DataRow dataRow = dataTableBusinessUnitLinks.NewRow();
-            dataRow["TableID"] = Tools.BusinessUnitTools.GetTableID("ActivityUse");
+            dataRow["TableID"] = VelnoVex.Tools.BusinessUnitTools.GetTableID("ActivityUse");
             dataRow["RecordID"] = recordID;
             dataRow["BusinessUnitID"] = node["BusinessUnitID"];
             dataTableBusinessUnitLinks.Rows.Add(dataRow);
@@ -382,7 +382,7 @@ namespace CynoVia.BOM.Forms
 
         private void ClearBusinessUnit(DataTable dataTableBusinessUnitLinks, int recordID)
         {
-            int tableID = Tools.BusinessUnitTools.GetTableID("ActivityUse");
+            int tableID = VelnoVex.Tools.BusinessUnitTools.GetTableID("ActivityUse");
             List<DataRow> delete = new List<DataRow>();
             // Rows are gathered first and deleted afterwards. Deleting a row still in the Added
             // state removes it from Rows immediately, which would break the enumeration.
@@ -410,7 +410,7 @@ namespace CynoVia.BOM.Forms
         {
             for (int i = 0; i < (_gridControl.DataSource as DataTable).Rows.Count; i++)
             {
-                int tableID = Tools.BusinessUnitTools.GetTableID("ActivityUse");
+                int tableID = VelnoVex.Tools.BusinessUnitTools.GetTableID("ActivityUse");
                 int recordID = Convert.ToInt32((_gridControl.DataSource as DataTable).Rows[i]["ActivityUseID"]);
                 DataView dataView = new DataView(MasterData.BusinessUnitDataSet.Tables["BusinessUnitLinks"])
                 {
@@ -439,7 +439,7 @@ namespace CynoVia.BOM.Forms
         private string SetBusinessUnitText(int rowHandle, int recordID)
         {
             DataRow[] businessUnitLinks = MasterData.BusinessUnitDataSet.Tables["BusinessUnitLinks"].Select("TableID = " +
-               Tools.BusinessUnitTools.GetTableID("ActivityUse") + " AND RecordID = " +
+               VelnoVex.Tools.BusinessUnitTools.GetTableID("ActivityUse") + " AND RecordID = " +
                Convert.ToInt32((_gridControl.DataSource as DataTable).Rows[rowHandle]["ActivityUseID"]));
             string businessUnitText = string.Empty;
             foreach (DataRow businessUnitLink in businessUnitLinks)

@@ -13,6 +13,7 @@ using LANROTROBlackpointGeneral.ErrorControls;
 using SyneTo.BOM;
 using SyneTo.Tools;
 
+using LANROTROBlackpointGeneral;
 using LANROTROBlackpointGeneral.Tools;
 
 using CynoVia.Enumerations;
@@ -156,7 +157,7 @@ namespace CynoVia.BOM.Forms
         //-------------------------
         private void ImportExcelData(Boolean isOverwrite)
         {
-            if (!VelnoVex.Tools.ExcelTools.IsExcelInstalled)
+            if (!LANROTROBlackpointGeneral.Tools.ExcelTools.IsExcelInstalled)
             {
                 MessageBox.Show("Excel needs to be installed on this machine.");
                 return;
@@ -173,7 +174,7 @@ namespace CynoVia.BOM.Forms
                                                                           FileName,
                                                                           isOverwrite,
                                                                           true,
-                                                                          ref CountAdded);
+                                                                          out CountAdded);
 
             RefreshValidateControl();
             // Re-running the form setup rebuilds the object type dropdown, so tables added by the

@@ -274,7 +274,7 @@ namespace CynoVia.BOM.Forms
             var collected = RollBOM.CollectedObjects;
             var directory = Path.Combine(collected.ProjectRootDirectory, Definitions.ORDER_OUTPUT_FOLDER);
 
-            if (FileTools.SelectDirectory(ref directory) != DialogResult.OK) return;
+            if (Tools.FileTools.SelectDirectory(ref directory) != DialogResult.OK) return;
 
             var watch = new Stopwatch();
             watch.Start();

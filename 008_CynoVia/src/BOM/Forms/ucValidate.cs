@@ -413,7 +413,7 @@ namespace CynoVia.BOM.Forms {
                         }
                     }
                 } catch (Exception ex) {
-                    SBErrorLog.CreateEntryAndNotify(eErrorType.Exception, "ucValidate", "Load Missing Tree", ex.Message);
+                    SBErrorLog.CreateEntryAndNotify(eErrorType.unhandledException, "ucValidate", "Load Missing Tree", ex.Message);
                 }
             }
             #endregion Analysis
@@ -460,7 +460,7 @@ namespace CynoVia.BOM.Forms {
                 materialBC.SaveChanges();
             } catch (Exception exp) {
                 MessageBox.Show("Problem with Adding the Missing Objects to the Ignore table.");
-                SBErrorLog.CreateEntryAndNotify(eErrorType.Exception, "ucValidate", "Ignore Click", "Problem with Adding the Missing Objects to the Ignore table." + "\n" + exp.Message);
+                SBErrorLog.CreateEntryAndNotify(eErrorType.unhandledException, "ucValidate", "Ignore Click", "Problem with Adding the Missing Objects to the Ignore table." + "\n" + exp.Message);
             }
 
             LoadMissingTree();
@@ -496,7 +496,7 @@ namespace CynoVia.BOM.Forms {
             treeList1.NodesIterator.DoOperation(operation);
 
             GetMainMaterialForm();
-            GalridorTreeList treeList = GetMainMaterialTreeList();
+            BlackpointTreeList treeList = GetMainMaterialTreeList();
 
             foreach (TreeListNode checkedNode in operation.CheckedNodes) {
                 string strCode = checkedNode.GetValue("Object Class").ToString();
@@ -566,7 +566,7 @@ namespace CynoVia.BOM.Forms {
                     }
                 }
 
-                GalridorTreeList treeList = GetMainMaterialTreeList();
+                BlackpointTreeList treeList = GetMainMaterialTreeList();
 
                 if (treeList != null) {
                     // Keeps the main material tree in step when it is open.
@@ -636,7 +636,7 @@ namespace CynoVia.BOM.Forms {
                 gvIgnore.Columns["ObjectClassID"].ColumnEdit = riglueObjectClass;
                 gvIgnore.Columns["ObjectClassID"].OptionsColumn.AllowEdit = false;
             } catch (Exception exp) {
-                SBErrorLog.CreateEntryAndNotify(eErrorType.Exception, "ucValidate", "Load Ignored Objects", exp.Message);
+                SBErrorLog.CreateEntryAndNotify(eErrorType.unhandledException, "ucValidate", "Load Ignored Objects", exp.Message);
                 // Returning false makes the Ignored button show an error instead of switching
                 // panels.
                 return false;
@@ -810,7 +810,7 @@ namespace CynoVia.BOM.Forms {
 
         protected void LoadLayout(GridControl gridControl, string fileName) {
             // See if we have a configuration file for this grid control.
-            string[] files = System.IO.Directory.GetFiles(Definitions.DIR_PATH_GALRIDOR_APPDATA_USER, fileName + ".xml");
+            string[] files = System.IO.Directory.GetFiles(Definitions.DIR_PATH_BLACKPOINT_APPDATA_USER, fileName + ".xml");
             if (files.Any()) {
 
                 // Note: Any columns-editors configured as dynamic are causing an exception here.
@@ -827,7 +827,7 @@ namespace CynoVia.BOM.Forms {
 
         protected void SaveLayout(GridControl gridControl, string fileName) {
             // Build the configuration file path for this grid control.
-            string strLayoutFile = System.IO.Path.Combine(Definitions.DIR_PATH_GALRIDOR_APPDATA_USER, fileName + ".xml");
+            string strLayoutFile = System.IO.Path.Combine(Definitions.DIR_PATH_BLACKPOINT_APPDATA_USER, fileName + ".xml");
 
             gridControl.MainView.SaveLayoutToXml(strLayoutFile);
         }
@@ -917,7 +917,7 @@ namespace CynoVia.BOM.Forms {
             return form;
         }
 
-        private GalridorTreeList GetMainMaterialTreeList() {
+        private BlackpointTreeList GetMainMaterialTreeList() {
             var mainMatForm = GetMainMaterialForm();
 
             // Returns null while the master tree control or its tree list is not built.
@@ -977,7 +977,7 @@ namespace CynoVia.BOM.Forms {
             // this runs.
             var treeList = GetMainMaterialTreeList();
 
-            GalridorTreeNode ParentNode = null;
+            BlackpointTreeNode ParentNode = null;
 
             // Nodes are added by hand only when the tree is not built dynamically.
             if (!treeList.IsBuildDynamically) {
@@ -985,8 +985,8 @@ namespace CynoVia.BOM.Forms {
                 var node = treeList.FindNodeByKeyID("ObjectClass|" + iClassType);
                 ParentNode = treeList.AppendNode(new object[] {
                     strNodeValue
-                }, node) as GalridorTreeNode;
-                ParentNode.FillData(GalridorTreeList.NodeTypeClass.ROOTPACKAGE_CLASS, iPackageID);
+                }, node) as BlackpointTreeNode;
+                ParentNode.FillData(BlackpointTreeList.NodeTypeClass.ROOTPACKAGE_CLASS, iPackageID);
             }
             #endregion Create Package Node
 
@@ -1042,11 +1042,11 @@ namespace CynoVia.BOM.Forms {
                 if (!treeList.IsBuildDynamically) {
                     string strNodeName = string.Empty;
 
-                    GalridorTreeNode CompNode = treeList.AppendNode(new object[] {
+                    BlackpointTreeNode CompNode = treeList.AppendNode(new object[] {
                     strNodeName
-                }, ParentNode) as GalridorTreeNode;
-                    CompNode.FillData(GalridorTreeList.NodeTypeClass.COMPONENT_CLASS, iComponentID);
-                    CompNode.RefreshNodeData();
+                }, ParentNode) as BlackpointTreeNode;
+                    CompNode.FillData(BlackpointTreeList.NodeTypeClass.COMPONENT_CLASS, iComponentID);
+                    CompNode.RefreshNodeData(false);
                 }
                 #endregion Create Component Node
             }

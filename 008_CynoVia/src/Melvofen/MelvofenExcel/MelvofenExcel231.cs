@@ -135,7 +135,7 @@ namespace CynoVia.Melvofen.MelvofenExcel
         /// </summary>
         private void WriteDataTo231()
         {
-            string lmn = Settings.GeneralSettings.GetProjectSettingValue(ProjectSettingsKey.LMNNumber);
+            string lmn = VelnoVex.Settings.GeneralSettings.GetProjectSettingValue(ProjectSettingsKey.LMNNumber);
 
             string activityPCD = ProjectName;
 

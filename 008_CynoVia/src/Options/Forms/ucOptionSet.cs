@@ -105,7 +105,7 @@ namespace CynoVia.Options.Forms
 
         protected virtual void LoadData()
         {
-            var temp = MasterData.RootProgramType.Blackpoint;
+            var temp = MasterData.RootProgramType.ACA;
 
             // Skipped in the designer, where MasterData is not available.
             if (!DesignMode)
@@ -144,7 +144,7 @@ namespace CynoVia.Options.Forms
 
             // The handlers are added on every call, so calling this method twice would fire each
             // handler twice per event.
-            this.gvOptionSet.CustomDrawColumnHeader += new CustomDrawColumnHeaderEventHandler(gvOptionSet_CustomDrawColumnHeader);
+            this.gvOptionSet.CustomDrawColumnHeader += new ColumnHeaderCustomDrawEventHandler(gvOptionSet_CustomDrawColumnHeader);
             this.gvOptionSet.Click += new EventHandler(gvOptionSet_Click);
             this.gvOptionSet.Columns[_checkColumn].View.CellValueChanging += new CellValueChangedEventHandler(View_CellValueChanging);
 

@@ -19,60 +19,60 @@ namespace CynoVia.Settings.Forms
         {
             try
             {
-                this.tbxCollectExcelFileName.Text = VelnoVex.Settings.GeneralSettings.GetProjectSettingValue(LANROTROBlackpointGeneral.Definitions.ProjectSettingsKey.ADTF_CollectExcelFileName);
-                this.cbxCollectExcelWithModel.Checked = VelnoVex.Settings.GeneralSettings.GetProjectSettingValue<bool>(LANROTROBlackpointGeneral.Definitions.ProjectSettingsKey.ADTB_CollectExcelWithModel);
-                this.tbxConfigImages.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.CFIP_ConfigImages);
+                this.tbxCollectExcelFileName.Text = VelnoVex.Settings.GeneralSettings.GetProjectSettingValue(LANROTROBlackpointGeneral.Definitions.ProjectSettingsKey.CollectFile);
+                this.cbxCollectExcelWithModel.Checked = VelnoVex.Settings.GeneralSettings.GetProjectSettingValue<bool>(LANROTROBlackpointGeneral.Definitions.ProjectSettingsKey.CollectFormatWithModel);
+                this.tbxConfigImages.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.ConfigImagesFolder);
                 // The stored int is used directly as a list index; a value outside the combo's
                 // items throws and stops the load at this point.
-                this.cbxDecimalPlaces.SelectedIndex = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue<int>(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.CDeci_DecimalPlaces);
-                this.cbxCollectDirectFromDB.Checked = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue<bool>(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.CADB_CollectDirectFromDB);
-                this.cbxEnableBlockOverride.Checked = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue<bool>(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.COBO_OptionBlockOverride);
-                this.tbxOverrideBlockField.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.COBF_OptionBlockOverrideField);
-                this.tbxMainReportFormat.Text = VelnoVex.Settings.GeneralSettings.GetUserSettingValue(LANROTROBlackpointGeneral.Definitions.UserSettingsKey.RFMT_MainReportFormat);
-                this.tbxPlusMinusReportFormat.Text = VelnoVex.Settings.GeneralSettings.GetUserSettingValue(LANROTROBlackpointGeneral.Definitions.UserSettingsKey.RFMP_PlusMinusReportFormat);
-                this.cbxBreakOutOptionCodes.Checked = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue<bool>(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.CSER_BreakOutOptionCodes);
+                this.cbxDecimalPlaces.SelectedIndex = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue<int>(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.DecimalPlaces);
+                this.cbxCollectDirectFromDB.Checked = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue<bool>(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.CollectDirectFromDB);
+                this.cbxEnableBlockOverride.Checked = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue<bool>(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.EnableBlockOverride);
+                this.tbxOverrideBlockField.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.OverrideBlockField);
+                this.tbxMainReportFormat.Text = VelnoVex.Settings.GeneralSettings.GetUserSettingValue(LANROTROBlackpointGeneral.Definitions.UserSettingsKey.MainReportFormat);
+                this.tbxPlusMinusReportFormat.Text = VelnoVex.Settings.GeneralSettings.GetUserSettingValue(LANROTROBlackpointGeneral.Definitions.UserSettingsKey.PlusMinusReportFormat);
+                this.cbxBreakOutOptionCodes.Checked = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue<bool>(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.BreakOutOptionCodes);
                 // The project's mirror option is assigned as the lookup's EditValue as stored,
                 // without checking it against the lookup's items.
-                this.luMirrorCode.EditValue = VelnoVex.Settings.GeneralSettings.GetProjectSettingValue(LANROTROBlackpointGeneral.Definitions.ProjectSettingsKey.ADTM_MirrorOption);
-                this.tbxAutoDimLayer.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.CABL_AutoDimLayer);
-                this.tbxAutoDimStyle.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.CADS_AutoDimStyle);
-                this.tbxAutoDimBaseOffset.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.CADO_AutoDimBaseOffset);
-                this.tbxAutoDimWallOffset.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.CADW_AutoDimWallOffset);
-                this.tbxAutoDimOverallOffset.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.CADA_AutoDimOverallOffset);
-                this.tbxAutoDimBlockName.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.CABN_AutoDimBlockName);
-                this.tbxFoundationDiagonalBlockName.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.CFDB_FoundationDiagonal);
-                this.tbxAutoDimInteriorBlockName.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.CAIB_AutoDimInteriorBlockName);
-                this.tbxAutoDimInteriorIgnoreLimit.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.CAII_AutoDimInteriorIgnorelimit);
-                this.tbxAutoDimOpeningBlockName.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.CAOP_AutoDimOpeningBlockName);
-                this.tbxAutoDimBlockLayer.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.CAUP_AutoDimBlockUpdate);
+                this.luMirrorCode.EditValue = VelnoVex.Settings.GeneralSettings.GetProjectSettingValue(LANROTROBlackpointGeneral.Definitions.ProjectSettingsKey.MirrorCode);
+                this.tbxAutoDimLayer.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.AutoDimLayer);
+                this.tbxAutoDimStyle.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.AutoDimStyle);
+                this.tbxAutoDimBaseOffset.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.AutoDimBaseOffset);
+                this.tbxAutoDimWallOffset.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.AutoDimWallOffset);
+                this.tbxAutoDimOverallOffset.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.AutoDimOverallOffset);
+                this.tbxAutoDimBlockName.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.AutoDimBlockName);
+                this.tbxFoundationDiagonalBlockName.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.FoundationDiagonalBlockName);
+                this.tbxAutoDimInteriorBlockName.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.AutoDimInteriorBlockName);
+                this.tbxAutoDimInteriorIgnoreLimit.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.AutoDimInteriorIgnoreLimit);
+                this.tbxAutoDimOpeningBlockName.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.AutoDimOpeningBlockName);
+                this.tbxAutoDimBlockLayer.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.AutoDimBlockLayer);
                 // This reads the raw string and uses Convert.ToBoolean instead of the typed
                 // getter, so a stored value other than "True" or "False" (any case) throws and
                 // ends the load here.
-                this.cbxSkipDuplicateDim.Checked = Convert.ToBoolean(VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.CADS_AutoDimSkipDuplicate));
-                this.cbxEnableTooltips.Checked = VelnoVex.Settings.GeneralSettings.GetUserSettingValue<bool>(LANROTROBlackpointGeneral.Definitions.UserSettingsKey.CTTT_ControlToolTips);
+                this.cbxSkipDuplicateDim.Checked = Convert.ToBoolean(VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.SkipDuplicateDim));
+                this.cbxEnableTooltips.Checked = VelnoVex.Settings.GeneralSettings.GetUserSettingValue<bool>(LANROTROBlackpointGeneral.Definitions.UserSettingsKey.Tooltips);
 
                 //Options
-                this.tbxOptionLayer.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.COPL_OptionLayer);
-                this.tbxOptionInfoLayer.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.COIL_OptionInfoLayer);
-                this.tbxOptionInfoStyle.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.COIS_OptionInfoStyle);
-                this.tbxBasePointBlockName.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.COBP_OptionBasePoint);
-                this.tbxOptionPointBlockName.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.COOP_OptionPoint);
-                this.tbxOptionInfoTextSize.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.COIT_OptionInfoTextSize);
-                this.tbxOptionInfoTextStyle.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.COED_OptionInfoTextStyle);
-                this.tbxGhostOptionLayer.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.CGLY_GhostOptionLayer);
+                this.tbxOptionLayer.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.OptionLayer);
+                this.tbxOptionInfoLayer.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.OptionInfoLayer);
+                this.tbxOptionInfoStyle.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.OptionInfoStyle);
+                this.tbxBasePointBlockName.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.BasePointBlockName);
+                this.tbxOptionPointBlockName.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.OptionPointBlockName);
+                this.tbxOptionInfoTextSize.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.OptionInfoTextSize);
+                this.tbxOptionInfoTextStyle.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.OptionInfoTextStyle);
+                this.tbxGhostOptionLayer.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.GhostOptionLayer);
                 // Same conversion as the duplicate-dimension flag above: a non-boolean string
                 // throws here.
-                this.cbxIgnoreZ.Checked = Convert.ToBoolean(VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.CADH_2DOptions));
+                this.cbxIgnoreZ.Checked = Convert.ToBoolean(VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.IgnoreZ));
 
                 //Roof Styles
-                this.cbxCloneRoofStyles.Checked = VelnoVex.Settings.GeneralSettings.GetProjectSettingValue<bool>(LANROTROBlackpointGeneral.Definitions.ProjectSettingsKey.ADTS_CloneStyles);
-                this.tbxCloneRoofStyleFormat.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.CASR_AutoLabelFormat);
-                this.cbxMastersetUpdateSheetTime.Checked = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue<bool>(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.CMST_MastersetOnSheetOpen);
+                this.cbxCloneRoofStyles.Checked = VelnoVex.Settings.GeneralSettings.GetProjectSettingValue<bool>(LANROTROBlackpointGeneral.Definitions.ProjectSettingsKey.CloneRoofStyles);
+                this.tbxCloneRoofStyleFormat.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.CloneRoofStyleFormat);
+                this.cbxMastersetUpdateSheetTime.Checked = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue<bool>(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.MastersetUpdateSheetTime);
 
                 //OptionSetSource
                 if ((dynamic)this.ucOptionSetSources1 != null)
                 {
-                    ((dynamic)this.ucOptionSetSources1).cbxOptionSetSource.Checked = VelnoVex.Settings.GeneralSettings.GetProjectSettingValue<bool>(LANROTROBlackpointGeneral.Definitions.ProjectSettingsKey.ADTO_UpdateOptions);
+                    ((dynamic)this.ucOptionSetSources1).cbxOptionSetSource.Checked = VelnoVex.Settings.GeneralSettings.GetProjectSettingValue<bool>(LANROTROBlackpointGeneral.Definitions.ProjectSettingsKey.DefaultCodeSet);
                 }
 
                 //Box Options
@@ -80,7 +80,7 @@ namespace CynoVia.Settings.Forms
                 // The stored text is upper-cased before parsing, so "code_above_desc" and
                 // "CODE_ABOVE_DESC" both match; if parsing fails, TryParse sets labelMethod to the
                 // enum's default value, not the CODE_ABOVE_DESC assigned just above.
-                Enum.TryParse(VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.CABO_AutoLabelOptionsMethod).ToString().ToUpper(), out labelMethod);
+                Enum.TryParse(VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.BoxOptionLabelDescriptionType).ToString().ToUpper(), out labelMethod);
                 switch (labelMethod)
                 {
                     case LANROTROBlackpointGeneral.Options.BoxOptionLabel.Type.CODE: cbxBoxOptionAutoLabelDescription.Text = "Code"; break; //Codes only
@@ -90,31 +90,31 @@ namespace CynoVia.Settings.Forms
                     // An unmatched value leaves the combo text unchanged rather than clearing it.
                     default: break;
                 }
-                this.tbxMinBoxOptionTextSize.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.CASS_AutoLabelMinText);
-                this.tbxMaxBoxOptionTextSize.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.CALH_AutoLabelHeight);
-                this.tbxBoxOptionLayer.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.CABL_AutoLabelLayer);
-                this.cbxAutoLabelDefault.Checked = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue<bool>(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.CABD_AutoLabelDefault);
-                this.cbxAutoLabelDelta.Checked = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue<bool>(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.CADI_AutoLabelDeltas);
-                this.cbxAutoLabelHandle.Checked = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue<bool>(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.CAHN_AutoLabelHandle);
+                this.tbxMinBoxOptionTextSize.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.MinBoxOptionTextSize);
+                this.tbxMaxBoxOptionTextSize.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.MaxBoxOptionTextSize);
+                this.tbxBoxOptionLayer.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.BoxOptionLayer);
+                this.cbxAutoLabelDefault.Checked = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue<bool>(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.AutoLabelBoxOptionDefault);
+                this.cbxAutoLabelDelta.Checked = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue<bool>(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.AutoLabelBoxOptionDelta);
+                this.cbxAutoLabelHandle.Checked = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue<bool>(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.AutoLabelBoxOptionHandle);
 
                 //Join Walls
-                this.tbxJoinWallsBlock.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.CJWN_CAD_JoinWalls_BlockName);
-                this.tbxJoinWallsTol.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.CJWT_CAD_JoinWallsTolerance);
+                this.tbxJoinWallsBlock.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.JoinWallsBlock);
+                this.tbxJoinWallsTol.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.JoinWallsTol);
 
                 //Machine Code Creation files
-                this.tbxMissingBlockFile.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.CMBF_MissingBlockOutputFile);
-                this.tbxFramingBlockFile.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.CFBF_FramingBlockOutputFile);
-                this.cbxOPSWriteZipFiles.Checked = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue<bool>(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.CZIP_OPSWriteZipFiles);
+                this.tbxMissingBlockFile.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.MissingBlockFile);
+                this.tbxFramingBlockFile.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.FramingBlockFile);
+                this.cbxOPSWriteZipFiles.Checked = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue<bool>(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.OPSWriteZipFiles);
 
-                this.tbxWebTrafficCopServiceInterval.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.CDBRS_TransferServiceInterval);
+                this.tbxWebTrafficCopServiceInterval.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.WebTrafficCopServiceInterval);
                 // Web portal controls are enabled only when the CAD type matches this name
                 // exactly, ignoring case; any other CAD type disables both controls.
-                bool blnUseWebPortalVisible = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.CCAD_CADType).Equals("Sapphire Build", StringComparison.InvariantCultureIgnoreCase);
+                bool blnUseWebPortalVisible = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.SelectedPortal).Equals("Sapphire Build", StringComparison.InvariantCultureIgnoreCase);
                 this.luActiveModelId.Enabled = this.cbxUseWebPortal.Enabled = blnUseWebPortalVisible;
 
                 // The stored model id is shown as the lookup's null text, so it appears while no
                 // EditValue is chosen.
-                this.luActiveModelId.Properties.NullText = VelnoVex.Settings.GeneralSettings.GetProjectSettingValue(LANROTROBlackpointGeneral.Definitions.ProjectSettingsKey.CUMAID_ActiveMaterialmodel);
+                this.luActiveModelId.Properties.NullText = VelnoVex.Settings.GeneralSettings.GetProjectSettingValue(LANROTROBlackpointGeneral.Definitions.ProjectSettingsKey.MelvofenActiveModelID);
 
                 // The same flag is reused: it first holds whether the portal is available, then
                 // the parsed project setting. A value that is not "true" or "false" parses to
@@ -122,16 +122,16 @@ namespace CynoVia.Settings.Forms
                 if (blnUseWebPortalVisible)
                 {
                     //Set WebPortal
-                    bool.TryParse(VelnoVex.Settings.GeneralSettings.GetProjectSettingValue(LANROTROBlackpointGeneral.Definitions.ProjectSettingsKey.CUWPT_UseWebPortal), out blnUseWebPortalVisible);
+                    bool.TryParse(VelnoVex.Settings.GeneralSettings.GetProjectSettingValue(LANROTROBlackpointGeneral.Definitions.ProjectSettingsKey.UseWebPortal), out blnUseWebPortalVisible);
                     this.cbxUseWebPortal.Checked = blnUseWebPortalVisible;
                 }
 
-                this.txtExtOptAutoFolder.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.EOAP_AutoSavepath);
-                this.txtExtOptAutoOptionPoint.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.EOAI_ImportOptionBlock);
-                this.txtExtOptAutoBasePoint.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.EOAB_ImportBasePointLayer);
+                this.txtExtOptAutoFolder.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.ExtOptAutoFolder);
+                this.txtExtOptAutoOptionPoint.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.ExtOptAutoOptionPoint);
+                this.txtExtOptAutoBasePoint.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.ExtOptAutoBasePoint);
 
                 //Set Messaging Level
-                int intLevel = VelnoVex.Settings.GeneralSettings.GetUserSettingValue<int>(LANROTROBlackpointGeneral.Definitions.UserSettingsKey.CIML_ControlMessageLevel);
+                int intLevel = VelnoVex.Settings.GeneralSettings.GetUserSettingValue<int>(LANROTROBlackpointGeneral.Definitions.UserSettingsKey.Messaging);
 
                 //Create Bound List
                 List<LANROTROBlackpointGeneral.ErrorControls.eErrorType> errorLevels = ((LANROTROBlackpointGeneral.ErrorControls.eErrorType[])Enum.GetValues(typeof(LANROTROBlackpointGeneral.ErrorControls.eErrorType))).Cast<LANROTROBlackpointGeneral.ErrorControls.eErrorType>().ToList();

@@ -120,17 +120,17 @@ namespace CynoVia.Settings.Forms
 					labelType = BoxOptionLabel.Type.CODE;
 					break;
 				case "Description":
-					labelType = BoxOptionLabel.Type.DESCRIPTION;
+					labelType = BoxOptionLabel.Type.DESC;
 					break;
 				case "Code above Description":
-					labelType = BoxOptionLabel.Type.CODE_ABOVE_DESCRIPTION;
+					labelType = BoxOptionLabel.Type.CODE_ABOVE_DESC;
 					break;
 				case "Description above Code":
-					labelType = BoxOptionLabel.Type.DESCRIPTION_ABOVE_CODE;
+					labelType = BoxOptionLabel.Type.DESC_ABOVE_CODE;
 					break;
 			}
 
-			// Stored upper-cased, so CODE_ABOVE_DESCRIPTION is written as "CODE_ABOVE_DESCRIPTION"
+			// Stored upper-cased, so CODE_ABOVE_DESC is written as "CODE_ABOVE_DESC"
 			// regardless of the enum name's casing.
 			GeneralSettings.UpdateCompanySettingValue(CompanySettingsKey.BoxOptionLabelDescriptionType, labelType.ToString().ToUpper(), false);
 

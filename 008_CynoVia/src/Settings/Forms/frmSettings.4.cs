@@ -60,7 +60,7 @@ namespace CynoVia.Settings.Forms
             GeneralSettings.UpdateProjectSettingValue(ProjectSettingsKey.CollectFormatWithModel, cbxCollectExcelWithModel.Checked.ToString());
             GeneralSettings.UpdateProjectSettingValue(ProjectSettingsKey.UseWebPortal, cbxUseWebPortal.Checked.ToString());
             
-            if(GeneralSettings.GetCompanySettingValue(CompanySettingsKey.ShearActiveMelvofen) == "Sapphire Build")
+            if(GeneralSettings.GetCompanySettingValue(CompanySettingsKey.SelectedPortal) == "Sapphire Build")
             {
                 // If the portal is unreachable, the stored active model ID and full ID stay
                 // unchanged and no message is shown.
@@ -221,7 +221,7 @@ namespace CynoVia.Settings.Forms
                     // Only the first selected unit is used; with no selection the current unit is
                     // kept and the label is still rebuilt.
                     var selectedUnit = frm.SelectedUnitList.First();
-                    _activeBusinessUnit = new BusinessUnit(selectedUnit);
+                    _activeBusinessUnit = new VelnoVex.BOM.BusinessUnit(selectedUnit);
                     
                 }
                 BuildActiveBusinessUnitLabel();
@@ -253,8 +253,8 @@ namespace CynoVia.Settings.Forms
             var outerCursor = Cursor.Current;
             Cursor.Current = Cursors.WaitCursor;
 
-            var prtlUrl = GeneralSettings.GetCompanySettingValue(CompanySettingsKey.PortalApiAddress);
-            var apiKey = GeneralSettings.GetUserSettingValue(UserSettingsKey.Token);
+            var prtlUrl = GeneralSettings.GetCompanySettingValue(CompanySettingsKey.SapphireBuildPortalAddress);
+            var apiKey = GeneralSettings.GetUserSettingValue(UserSettingsKey.SapphireWebPortalToken);
 
             if (!string.IsNullOrEmpty(prtlUrl) && !string.IsNullOrEmpty(apiKey))
             {

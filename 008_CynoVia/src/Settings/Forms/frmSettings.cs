@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 
+using LANROTROBlackpointGeneral;
 using static LANROTROBlackpointGeneral.Definitions;
 using VelnoVex;
 using VelnoVex.BOM;
@@ -386,7 +387,7 @@ namespace CynoVia.Settings.Forms
         {
             // Any program other than BlackPoint loses the BlackPoint-only pages and groups,
             // including some that are nested inside tpMaterials and tabTools.
-            if (MasterData.RootProgram != MasterData.RootProgramType.BlackPoint)
+            if (MasterData.RootProgram != MasterData.RootProgramType.ACA)
             {
                 tabctrlSettings.TabPages.Remove(tpConfigImages);
                 tabctrlSettings.TabPages.Remove(tabOptions);
@@ -406,7 +407,7 @@ namespace CynoVia.Settings.Forms
                 // company setting is exactly "Sapphire Build"; the comparison is case-sensitive
                 // and ordinal.
                 if (GeneralSettings.GetCompanySettingValue(
-                    CompanySettingsKey.CompanyGivesOptionSetOnBuildSheet) != "Sapphire Build")
+                    CompanySettingsKey.SelectedPortal) != "Sapphire Build")
                 {
                     tabctrlSettings.TabPages.Remove(tpProjectSettings);
                 }

@@ -28,7 +28,7 @@ namespace CynoVia.Tools.UIExtensions
 				}
 				catch (XmlException ex)
 				{
-					SBErrorLog.CreateEntryAndNotify(eErrorType.ERROR, "TREELISTTOOLS", "LoadLayout", "Error restoring layout to tree.", ex);
+					SBErrorLog.CreateEntryAndNotify(eErrorType.Error, "TREELISTTOOLS", "LoadLayout", "Error restoring layout to tree.", ex);
 				}
 			}
 			return false;
@@ -53,7 +53,7 @@ namespace CynoVia.Tools.UIExtensions
 			}
 			catch (XmlException ex)
 			{
-				SBErrorLog.CreateEntryAndNotify(eErrorType.ERROR, "TREELISTTOOLS", "SaveLayout", "Error saving tree's layout.", ex);
+				SBErrorLog.CreateEntryAndNotify(eErrorType.Error, "TREELISTTOOLS", "SaveLayout", "Error saving tree's layout.", ex);
 			}
 
 			return false;

@@ -49,6 +49,18 @@ namespace LANROTROBlackpointGeneral.Tools.Extensions
         }
 
         /// <summary>
+        /// The column's value as text, or defaultValue when the column is missing or empty.
+        /// </summary>
+        public static string GetFieldAsString(this DataRow row, string columnName, string defaultValue)
+        {
+            if (row.Table.Columns.Contains(columnName) && row[columnName] != DBNull.Value)
+            {
+                return Convert.ToString(row[columnName], CultureInfo.InvariantCulture);
+            }
+            return defaultValue;
+        }
+
+        /// <summary>
         /// True when both tables have the same columns (names and order) and the same rows with
         /// equal values in the same order.
         /// </summary>
