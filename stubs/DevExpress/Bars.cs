@@ -459,6 +459,8 @@ namespace DevExpress.XtraBars
         /// <summary>Puts a tool strip item for each link on the strip.</summary>
         internal void BuildStrip()
         {
+            // A bar of a window that has closed is not built again.
+            if (Strip.IsDisposed) return;
             Strip.SuspendLayout();
             foreach (ToolStripItem old in Strip.Items)
             {

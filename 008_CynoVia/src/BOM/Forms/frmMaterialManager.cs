@@ -269,7 +269,7 @@ namespace CynoVia.BOM.Forms
         {
             // The root program is set before anything else so that InitalizeForStandalone and the
             // Load handler see it. The match ignores case because the file name is upper-cased.
-            if (System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName.ToUpper().Contains("MATERIALMANAGER"))
+            if ((System.Reflection.Assembly.GetEntryAssembly()?.Location ?? "").ToUpper().Contains("MATERIALMANAGER"))
             {
                 VelnoVex.MasterData.RootProgram = VelnoVex.MasterData.RootProgramType.STANDALONE;
             }
@@ -314,16 +314,16 @@ namespace CynoVia.BOM.Forms
             fprog.lblProgressText.Text = "loading defaults...";
             fprog.progressBar1.PerformStep();
             fprog.Refresh();
-            VelnoVex.Settings.GeneralSettings.ResetSettings();
             // Without a valid connection the form closes before any pane is built, so every grid
             // field stays null.
-            if (VelnoVex.MasterData.IsValidDatabaseConnection == false)
+            if (VelnoVex.MasterData.IsValidDataLoaded == false)
             {
                 fprog.Dispose();
                 this.Close();
             }
             else
             {
+                VelnoVex.Settings.GeneralSettings.ResetSettings();
                 fprog.lblProgressText.Text = "building modules...";
                 fprog.progressBar1.PerformStep();
                 fprog.Refresh();

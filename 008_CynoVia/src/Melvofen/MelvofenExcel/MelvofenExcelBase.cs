@@ -95,12 +95,12 @@ namespace CynoVia.Melvofen.MelvofenExcel
             // Objects are released sheet first, then the workbook, then the application after
             // Quit. The GC calls that follow finalize the remaining wrappers so the Excel process
             // can exit.
-            Marshal.ReleaseComObject(ExcelFirstWorkSheet);
+            if (Marshal.IsComObject(ExcelFirstWorkSheet)) Marshal.ReleaseComObject(ExcelFirstWorkSheet);
             ExcelFirstWorkSheet = null;
-            Marshal.ReleaseComObject(ExcelWorkBook);
+            if (Marshal.IsComObject(ExcelWorkBook)) Marshal.ReleaseComObject(ExcelWorkBook);
             ExcelWorkBook = null;
             _excelApp.Quit();
-            Marshal.ReleaseComObject(_excelApp);
+            if (Marshal.IsComObject(_excelApp)) Marshal.ReleaseComObject(_excelApp);
             _excelApp = null;
             GC.WaitForPendingFinalizers();
             GC.Collect();
