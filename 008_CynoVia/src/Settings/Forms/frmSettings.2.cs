@@ -107,8 +107,8 @@ namespace CynoVia.Settings.Forms
                 this.cbxOPSWriteZipFiles.Checked = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue<bool>(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.OPSWriteZipFiles);
 
                 this.tbxWebTrafficCopServiceInterval.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.WebTrafficCopServiceInterval);
-                // Web portal controls are enabled only when the CAD type matches this name
-                // exactly, ignoring case; any other CAD type disables both controls.
+                // Web portal controls are enabled only when the selected portal matches this name
+                // exactly, ignoring case; any other portal disables both controls.
                 bool blnUseWebPortalVisible = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.SelectedPortal).Equals("Sapphire Build", StringComparison.InvariantCultureIgnoreCase);
                 this.luActiveModelId.Enabled = this.cbxUseWebPortal.Enabled = blnUseWebPortalVisible;
 
