@@ -199,6 +199,7 @@ namespace DevExpress.XtraEditors
         public LookUpEdit()
         {
             Properties.Changed += (s, e) => OnPropertiesChanged();
+            Combo.MouseDown += (s, e) => ButtonPressed?.Invoke(this, new ButtonPressedEventArgs(Properties.Buttons.FirstOrDefault() ?? new EditorButton(ButtonPredefines.Combo)));
         }
 
         public RepositoryItemLookUpEdit Properties { get; } = new RepositoryItemLookUpEdit();
@@ -206,6 +207,9 @@ namespace DevExpress.XtraEditors
         internal override RepositoryItemLookUpEditBase LookUp => Properties;
 
         public event CustomDisplayTextEventHandler CustomDisplayText;
+
+        /// <summary>Raised when the user presses the editor's drop-down button.</summary>
+        public event ButtonPressedEventHandler ButtonPressed;
 
         internal override string GetDisplayText(object value, string text)
         {
