@@ -11,7 +11,6 @@ using System.Windows.Forms;
 using DevExpress.XtraGrid;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
-using DevExpress.XtraTreeList.Data;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList.Nodes.Operations;
 using LANROTROBlackpointGeneral.ErrorControls;
@@ -1641,7 +1640,7 @@ namespace CynoVia.BOM.Forms
                     {
                         commentLine += "\n\nDeleting from the database.";
                     }
-                    SBErrorLog.CreateEntryAndNotify(eErrorType.StandardMessage, "BlackpointTreeList", "BuildSubComponents", "Found Bad Record", commentLine);
+                    SBErrorLog.CreateEntryAndNotify(eErrorType.Message, "BlackpointTreeList", "BuildSubComponents", "Found Bad Record", commentLine);
                     if (GeneralSettings.IsComponentView == false)
                     {
                         DatabaseServiceWrapper.DeleteSubComponentCustomData(subComponentId);

@@ -10,19 +10,12 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Base;
-using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
-using DevExpress.XtraTreeList.ViewInfo;
-using CynoVia.BlackpointUC.Forms;
-using CynoVia.BlackpointUC.SystemSetup.StatusGrids;
-using CynoVia.BlackpointUC.UCExtends;
-using CynoVia.BOM.SupportForms.OverAllList;
 using CynoVia.Properties;
-using CynoVia.WinFormMDI.BlackpointToolBoxDB.BlackpointAgreementParameters2;
 using SyneTo.BOM;
 using VelnoVex;
 using VelnoVex.Tools;
@@ -261,7 +254,7 @@ namespace CynoVia.BOM.Forms
             {
                 GridView.Columns["BusinessUnitAssigned"].ColumnEdit = _treeLookUp;
                 DataRow[] businessUnitLinks = MasterData.BusinessUnitDataSet.Tables["BusinessUnitLinks"].Select("TableID = " +
-                     Tools.BusinessUnitTools.GetTableID("ActivityUse") + " AND RecordID = " +
+                     VelnoVex.Tools.BusinessUnitTools.GetTableID("ActivityUse") + " AND RecordID = " +
                      Convert.ToInt32((_gridControl.DataSource as DataTable).Rows[e.RowHandle]["ActivityUseID"]));
                 // Clears the checks left by the previous row, because the tree list is shared
                 // across rows.
@@ -377,7 +370,7 @@ namespace CynoVia.BOM.Forms
         private void SaveBusinessUnit(DataTable dataTableBusinessUnitLinks, TreeListNode node, int recordID)
         {
             DataRow dataRow = dataTableBusinessUnitLinks.NewRow();
-            dataRow["TableID"] = Tools.BusinessUnitTools.GetTableID("ActivityUse");
+            dataRow["TableID"] = VelnoVex.Tools.BusinessUnitTools.GetTableID("ActivityUse");
             dataRow["RecordID"] = recordID;
             dataRow["BusinessUnitID"] = node["BusinessUnitID"];
             dataTableBusinessUnitLinks.Rows.Add(dataRow);
@@ -389,7 +382,7 @@ namespace CynoVia.BOM.Forms
 
         private void ClearBusinessUnit(DataTable dataTableBusinessUnitLinks, int recordID)
         {
-            int tableID = Tools.BusinessUnitTools.GetTableID("ActivityUse");
+            int tableID = VelnoVex.Tools.BusinessUnitTools.GetTableID("ActivityUse");
             List<DataRow> delete = new List<DataRow>();
             // Rows are gathered first and deleted afterwards. Deleting a row still in the Added
             // state removes it from Rows immediately, which would break the enumeration.
@@ -417,7 +410,7 @@ namespace CynoVia.BOM.Forms
         {
             for (int i = 0; i < (_gridControl.DataSource as DataTable).Rows.Count; i++)
             {
-                int tableID = Tools.BusinessUnitTools.GetTableID("ActivityUse");
+                int tableID = VelnoVex.Tools.BusinessUnitTools.GetTableID("ActivityUse");
                 int recordID = Convert.ToInt32((_gridControl.DataSource as DataTable).Rows[i]["ActivityUseID"]);
                 DataView dataView = new DataView(MasterData.BusinessUnitDataSet.Tables["BusinessUnitLinks"])
                 {
@@ -446,7 +439,7 @@ namespace CynoVia.BOM.Forms
         private string SetBusinessUnitText(int rowHandle, int recordID)
         {
             DataRow[] businessUnitLinks = MasterData.BusinessUnitDataSet.Tables["BusinessUnitLinks"].Select("TableID = " +
-               Tools.BusinessUnitTools.GetTableID("ActivityUse") + " AND RecordID = " +
+               VelnoVex.Tools.BusinessUnitTools.GetTableID("ActivityUse") + " AND RecordID = " +
                Convert.ToInt32((_gridControl.DataSource as DataTable).Rows[rowHandle]["ActivityUseID"]));
             string businessUnitText = string.Empty;
             foreach (DataRow businessUnitLink in businessUnitLinks)

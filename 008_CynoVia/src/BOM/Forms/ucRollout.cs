@@ -11,7 +11,6 @@ using SyneTo.BOM;
 using SyneTo.Tools;
 using LANROTROBlackpointGeneral.Tools;
 using CynoVia.BOM.Forms;
-using CynoVia.BOM.Reports;
 using CynoVia.Melvofen;
 using CynoVia.Melvofen.Utilities;
 using CynoVia.Options.Forms;
@@ -275,7 +274,7 @@ namespace CynoVia.BOM.Forms
             var collected = RollBOM.CollectedObjects;
             var directory = Path.Combine(collected.ProjectRootDirectory, Definitions.ORDER_OUTPUT_FOLDER);
 
-            if (FileTools.SelectDirectory(ref directory) != DialogResult.OK) return;
+            if (Tools.FileTools.SelectDirectory(ref directory) != DialogResult.OK) return;
 
             var watch = new Stopwatch();
             watch.Start();
