@@ -64,7 +64,7 @@ namespace VelnoVex.Melvofen
         private const string _optionGroupList = "/api/v4/OptGroup/ExportList/";
         private const string _optionLocation = "/api/v3/OptLoctn/ExportDetails/";
         private const string _optionLocationList = "/api/v4/OptLoctn/ExportList/";
-        private const string _optionMenuValue = "/api/v3/OptMenuVal/ExportDetails";
+        private const string _optionMenuValue = "/api/v3/OptMenuVal/ExportDetails/";
         private const string _optionMenuValueList = "/api/v4/OptMenuVal/ExportList/";
         private const string _optionSelection = "api/v3/OptSel/ExportDetails/";
         private const string _optionSelectionList = "/api/v4/OptSel/ExportList/";
@@ -74,7 +74,7 @@ namespace VelnoVex.Melvofen
         private const string _optionValueClass = "/api/v3/OptValClass/ExportDetails/";
         private const string _optionValueClassList = "/api/v4/OptValClass/ExportList/";
         private const string _optionValueList = "/api/v4/OptVal/ExportList/";
-        private const string _optionValueType = "/api/v3/OptValType/ExportDetails";
+        private const string _optionValueType = "/api/v3/OptValType/ExportDetails/";
         private const string _optionValueTypeList = "/api/v4/OptValType/ExportList/";
         private const string _releaseList = "/api/v3/BP/ListReleases/";
         private const string _section = "/api/v3/Section/ExportDetails/";

@@ -306,8 +306,12 @@ namespace VelnoVex.Melvofen.Utilities
             };
 
             // The body is added before the query parameters; PostDump reads Parameters[0] and
-            // relies on the body coming first.
-            request.AddBody(requestBody);
+            // relies on the body coming first. A string body (the CAD objects' XML) is already
+            // written in its format and goes as it is.
+            if (requestBody is string text)
+                request.AddParameter(format == DataFormat.Xml ? "application/xml" : "application/json", text, ParameterType.RequestBody);
+            else
+                request.AddBody(requestBody);
 
             if (queryParams != null)
             {
