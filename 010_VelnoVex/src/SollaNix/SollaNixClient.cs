@@ -77,7 +77,9 @@ namespace VelnoVex.SollaNix
 		{
 			// Every logon builds a new ClientManager, so every other call needs Logon to have run
 			// first, or _client is null.
-			_client = new ClientManager(new HttpClient(), _baseUrl, false, "");
+			// The base address ends with '/' so that it keeps its last segment (e.g. api/v1) when the
+			// resource paths are resolved against it.
+			_client = new ClientManager(new HttpClient(), _baseUrl.TrimEnd('/') + "/", false, "");
 			var logonResource = new LogonResource { CompanyNumber = _companyNumber, UserName = _userName, Password = _password };
 
 			_client.IncludeLinks = false;
@@ -423,9 +425,9 @@ namespace VelnoVex.SollaNix
 					}
 				}
 			}
-			// The estimate is written as indented JSON to a fixed local file before it is posted.
+			// The estimate is written as indented JSON to a file in the temp folder before it is posted.
 			string jobJson = JsonConvert.SerializeObject(jobEstimate, Newtonsoft.Json.Formatting.Indented);
-			File.WriteAllText(@"C:\temp\SApphireBuildJobSample.json", jobJson);
+			File.WriteAllText(Path.Combine(Path.GetTempPath(), "SApphireBuildJobSample.json"), jobJson);
 
 			// The upload blocks until the post finishes; the method returns true whatever the
 			// server answers.
@@ -500,7 +502,7 @@ namespace VelnoVex.SollaNix
 			}
 
 			string json = JsonConvert.SerializeObject(modelEstimate, Newtonsoft.Json.Formatting.Indented);
-			File.WriteAllText(@"C:\temp\SApphireBuildModelSample.json", json);
+			File.WriteAllText(Path.Combine(Path.GetTempPath(), "SApphireBuildModelSample.json"), json);
 			var x = Task.Run(() => _client.ModelTakeoffEstimatesClient.PutAsync(modelEstimate)).Result;
 
 			return success;

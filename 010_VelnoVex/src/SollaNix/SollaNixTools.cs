@@ -205,6 +205,8 @@ namespace VelnoVex.SollaNix
             dtComponents.Columns.Add("RolloutLocation", typeof(bool));
             dtComponents.Columns.Add("RolloutUse", typeof(bool));
             dtComponents.Columns.Add("WmsPurchasingActivityId", typeof(int));
+            // Keyed like the database's Components table: the upload finds each component by its ID.
+            dtComponents.PrimaryKey = new[] { dtComponents.Columns["ComponentID"] };
 
             for (int i = 0; i < itemsTable.Rows.Count; i++)
             {
