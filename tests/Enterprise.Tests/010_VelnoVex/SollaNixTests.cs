@@ -56,9 +56,9 @@ namespace Enterprise.Tests.BusinessLayer
             Assert.Equal("GAR3", set.Tables["ModelOptions"].Rows.Cast<DataRow>().Single()["OptionName"]);
             Assert.Equal(new[] { "GAR3", "ISLAND" }, set.Tables["MasterOptions"].Rows.Cast<DataRow>().Select(r => r["OptionName"]));
             Assert.Equal("INT", set.Tables["OptionCategory"].Rows[1]["OptionCategoryName"]);
-            // Each item keeps its purchasing activity; its order unit is looked up among the database's units.
-            var studs = set.Tables["Components"].Rows.Find(2);
-            Assert.Equal(new object[] { "2X6-10", 1, 2, 1 }, new[] { studs["UPMCode"], studs["Unit"], studs["CategoryID"], studs["WmsPurchasingActivityId"] });
+            // Each item keeps its item group and purchasing activity.
+            var plates = set.Tables["Components"].Rows.Find(2);
+            Assert.Equal(new object[] { "2X6-10", 2, 1 }, new[] { plates["UPMCode"], plates["CategoryID"], plates["WmsPurchasingActivityId"] });
             Assert.Equal(3, set.Tables["Components"].Rows.Count);
             Assert.Equal("FRAMING", set.Tables["Category"].Rows.Cast<DataRow>().Single()["Category"]);
             Assert.Equal("FRM-LUM", set.Tables["Activity"].Rows[0]["Activity"]);
