@@ -63,12 +63,13 @@ namespace BlackpointHost
         /// <summary>
         /// The full path of the executable this process runs: the entry assembly (BlackpointHost.exe,
         /// or the test runner when hosted in a test), since under Mono the process's main module is
-        /// mono itself.
+        /// mono itself; BlackpointHost.exe where the entry assembly is not known (a test runner's
+        /// own application domain).
         /// </summary>
         public string GetProcessExecutableLocation()
         {
             Count();
-            return Assembly.GetEntryAssembly().Location;
+            return (Assembly.GetEntryAssembly() ?? typeof(BlackpointService).Assembly).Location;
         }
 
         /// <summary>

@@ -26,10 +26,13 @@ namespace VelnoVex.ServiceClients
                 return result;
             }
 
-            IClientChannel proxy = (IClientChannel)GetChannelFactory(uri).CreateChannel();
+            IClientChannel proxy = null;
 
             try
             {
+                // Inside the try: Mono connects when the channel is made, so a service that is not
+                // listening fails here.
+                proxy = (IClientChannel)GetChannelFactory(uri).CreateChannel();
                 serviceCall((T)proxy);
 
                 proxy.Close();
@@ -44,7 +47,7 @@ namespace VelnoVex.ServiceClients
             {
                 if(result.Success == false)
                 {
-                    proxy.Abort();
+                    proxy?.Abort();
                 }
             }
 
