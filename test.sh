@@ -20,6 +20,8 @@ if [ -z "${DISPLAY:-}" ]; then
   export DISPLAY=:$n; sleep 1
 fi
 export MONO_IOMAP=all
+# The program's per-user files (service address, layouts, error log) go to a new folder each run.
+rm -rf test-output/config; export XDG_CONFIG_HOME="$PWD/test-output/config"
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
 mkdir -p test-output
 mono "$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \

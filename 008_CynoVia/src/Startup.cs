@@ -66,6 +66,7 @@ namespace CynoVia
             {
                 frmSettingDatabaseConnection frm = new frmSettingDatabaseConnection();
                 frm.SaveEvent += new EventHandler<ProjectSettingsSaveEventArgs>(ProjectSettingChange_Received);
+                frm.ShowDialog();
             } 
           
             // On a successful load the settings are reset and the method returns; any failure

@@ -317,7 +317,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         /// <summary>Binds a view that has no grid control (a lookup's list) to a data source.</summary>
         internal void SetPopupSource(object source)
         {
-            if (GridControl != null || ReferenceEquals(source, _popupSource) && !_rowsDirty) return;
+            // A plain list tells no one of its changes, so it is read again each time.
+            if (GridControl != null || ReferenceEquals(source, _popupSource) && !_rowsDirty && (_view != null || _bindingList != null)) return;
             _popupSource = source;
             OnDataSourceChanged();
         }
@@ -1257,14 +1258,15 @@ namespace DevExpress.XtraGrid.Views.Grid
                     : DataGridViewSelectionMode.FullRowSelect;
                 grid.ColumnHeadersVisible = OptionsView.ShowColumnHeaders;
                 grid.RowHeadersVisible = OptionsView.ShowIndicator;
-                if (grid.RowCount != _rows.Count)
+                // A grid without columns takes no rows (Mono's DataGridView refuses them).
+                if (grid.RowCount != _rows.Count && grid.ColumnCount > 0)
                 {
                     grid.RowCount = 0;
                     grid.RowCount = _rows.Count;
                 }
                 if (CalcRowHeight != null)
                 {
-                    for (var i = 0; i < _rows.Count; i++)
+                    for (var i = 0; i < grid.RowCount; i++)
                     {
                         var args = new RowHeightEventArgs(i, grid.RowTemplate.Height);
                         CalcRowHeight(this, args);

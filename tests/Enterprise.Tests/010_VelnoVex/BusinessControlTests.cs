@@ -86,12 +86,12 @@ namespace Enterprise.Tests.BusinessLayer
             SBErrorLog.Load(model, new UserBC().CreateOrAttach(Environment.UserName), new MachineBC().CreateOrAttach(Environment.MachineName), null, "1.0");
 
             Assert.True(SBErrorLog.CreateEntry(eErrorType.Error, "ROLLOUT", "Run", "no packages", false));
-            GeneralSettings.UpdateCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.WebPortalUrl, "http://127.0.0.1:1/");
+            GeneralSettings.UpdateCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.SettingsCompanyNameReplace, "Lot 16 Homes");
 
             var entries = new ErrorLogBC().ReadErrorLogViewModel(model).ToList();
             Assert.Contains(entries, e => e.ErrorType == "Error" && e.MainFunction == "ROLLOUT" && e.Description == "no packages" && e.ModelName == "Lot 16");
             // A setting that is not in the store is logged with its function names in their places.
-            Assert.Contains(entries, e => e.ErrorType == "CriticalLogic" && e.MainFunction == "SETTINGS" && e.SubFunction == "SAVING" && e.Description.Contains("WebPortalUrl"));
+            Assert.Contains(entries, e => e.ErrorType == "CriticalLogic" && e.MainFunction == "SETTINGS" && e.SubFunction == "SAVING" && e.Description.Contains("SettingsCompanyNameReplace"));
 
             SBErrorLog.Clear();
             Assert.Empty(new ErrorLogBC().ReadErrorLogViewModel(model));

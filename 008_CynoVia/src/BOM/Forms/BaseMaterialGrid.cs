@@ -96,9 +96,10 @@ namespace CynoVia.BOM.Forms
         {
             GeneralFormTools.SetWaitCursor();
 
-            // With no data source, or a DataTable without a name, there is nothing to set up, so
-            // the layout is neither saved nor loaded.
-            if (_gridControl.DataSource == null || (_gridControl.DataSource is DataTable && string.IsNullOrEmpty((_gridControl.DataSource as DataTable).TableName)))
+            // With no grid yet (ucRollout builds its grid when first shown), no data source, or a
+            // DataTable without a name, there is nothing to set up, so the layout is neither saved
+            // nor loaded.
+            if (_gridControl?.DataSource == null || (_gridControl.DataSource is DataTable && string.IsNullOrEmpty((_gridControl.DataSource as DataTable).TableName)))
             {
                 return;
             }

@@ -1,0 +1,184 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace Enterprise.Tests.MaterialManager
+{
+    /// <summary>
+    /// The one UI thread (STA, with a message loop) that every Material Manager test runs its
+    /// windows on: WinForms under Mono must stay on one thread. <see cref="Run{T}"/> runs test code
+    /// there and hands back its result or exception. Modal windows (MessageBox and the program's
+    /// own forms) are answered from a queue filled with <see cref="OnNextModal"/>; a modal window
+    /// that opens with no answer queued is closed and fails the run.
+    /// </summary>
+    public static class Ui
+    {
+        private static readonly Control Invoker;
+        private static readonly Queue<Action<Form>> Answers = new Queue<Action<Form>>();
+        private static readonly HashSet<Form> Answered = new HashSet<Form>();
+        private static readonly List<string> Unanswered = new List<string>();
+        private static Exception _loopError;
+
+        static Ui()
+        {
+            Control invoker = null;
+            var ready = new ManualResetEventSlim();
+            var thread = new Thread(() =>
+            {
+                Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);
+                Application.ThreadException += (s, e) => _loopError = _loopError ?? e.Exception;
+                invoker = new Control();
+                invoker.CreateControl();
+                var timer = new System.Windows.Forms.Timer { Interval = 50 };
+                timer.Tick += (s, e) => AnswerModals();
+                timer.Start();
+                ready.Set();
+                Application.Run();
+            }) { IsBackground = true, Name = "Material Manager UI" };
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            ready.Wait();
+            Invoker = invoker;
+        }
+
+        /// <summary>Runs the action on the UI thread.</summary>
+        public static void Run(Action action) => Run<object>(() => { action(); return null; });
+
+        /// <summary>
+        /// Runs the function on the UI thread and returns its result. Throws what it threw, what a
+        /// handler threw in the message loop meanwhile, or when a queued answer found no modal
+        /// window to answer or a modal window found no answer.
+        /// </summary>
+        public static T Run<T>(Func<T> function, int timeoutSeconds = 120)
+        {
+            T result = default(T);
+            Exception error = null;
+            var done = new ManualResetEventSlim();
+            Invoker.BeginInvoke((MethodInvoker)(() =>
+            {
+                try { result = function(); }
+                catch (Exception e) { error = e; }
+                finally { done.Set(); }
+            }));
+            if (!done.Wait(TimeSpan.FromSeconds(timeoutSeconds)))
+                throw new TimeoutException("The UI did not finish; open windows: " + string.Join(", ", Application.OpenForms.Cast<Form>().Select(f => f.Text)));
+            string[] unanswered;
+            int unused;
+            lock (Answers)
+            {
+                unanswered = Unanswered.ToArray();
+                Unanswered.Clear();
+                unused = Answers.Count;
+                Answers.Clear();
+            }
+            Exception loopError = Interlocked.Exchange(ref _loopError, null);
+            if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
+            if (loopError != null) throw new InvalidOperationException("A handler failed in the message loop.", loopError);
+            if (unanswered.Length > 0) throw new InvalidOperationException("Modal windows opened with no answer: " + string.Join(" | ", unanswered));
+            if (unused > 0) throw new InvalidOperationException(unused + " queued answers found no modal window.");
+            return result;
+        }
+
+        /// <summary>
+        /// Queues the answer for the next modal window that opens: it gets the window (on the UI
+        /// thread) and closes it, e.g. <c>f => Ui.Click(f, "Yes")</c> or <c>f => f.DialogResult = DialogResult.OK</c>.
+        /// </summary>
+        public static void OnNextModal(Action<Form> answer)
+        {
+            lock (Answers) Answers.Enqueue(answer);
+        }
+
+        /// <summary>Runs in the UI thread's loop and in every modal loop opened on it.</summary>
+        private static void AnswerModals()
+        {
+            Answered.RemoveWhere(f => f.IsDisposed || !f.Visible);
+            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !Answered.Contains(f)).ToList())
+            {
+                Answered.Add(form);
+                Action<Form> answer = null;
+                lock (Answers)
+                {
+                    if (Answers.Count > 0) answer = Answers.Dequeue();
+                    else Unanswered.Add(form.Text + ": " + MessageText(form));
+                }
+                try
+                {
+                    if (answer != null) answer(form);
+                    else form.Close();
+                }
+                catch (Exception e)
+                {
+                    _loopError = _loopError ?? e;
+                    form.Close();
+                }
+            }
+        }
+
+        /// <summary>The text of a message box (Mono's MessageBoxForm keeps it in a field), else the window's caption.</summary>
+        public static string MessageText(Form form)
+        {
+            FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+            return text != null ? (string)text.GetValue(form) : form.Text;
+        }
+
+        /// <summary>
+        /// Clicks what a user sees under this text in the window or control: a button, or a tool
+        /// strip or menu item (bar items of the DevExpress stand-in are tool strip items whose
+        /// text is their caption), searched through drop-down menus too; a menu entry before a
+        /// drop-down of the same text.
+        /// </summary>
+        public static void Click(Control root, string text)
+        {
+            string Plain(string s) => (s ?? string.Empty).Replace("&", string.Empty);
+            Button button = All<Button>(root).FirstOrDefault(b => Plain(b.Text) == text);
+            if (button != null)
+            {
+                button.PerformClick();
+                return;
+            }
+            IEnumerable<ToolStripItem> Items(ToolStripItemCollection items) =>
+                items.Cast<ToolStripItem>().SelectMany(i => new[] { i }.Concat(i is ToolStripDropDownItem d ? Items(d.DropDownItems) : Enumerable.Empty<ToolStripItem>()));
+            ToolStripItem item = All<ToolStrip>(root).SelectMany(s => Items(s.Items)).Where(i => Plain(i.Text) == text && i.Available)
+                .OrderBy(i => i is ToolStripDropDownItem d && d.HasDropDownItems).FirstOrDefault();
+            if (item == null) throw new InvalidOperationException("Nothing to click shows \"" + text + "\" in " + root.Text);
+            item.PerformClick();
+        }
+
+        /// <summary>The control of that name (and type) in the window or control, at any depth.</summary>
+        public static T Find<T>(Control root, string name) where T : Control
+        {
+            return All<T>(root).FirstOrDefault(c => c.Name == name) ?? throw new InvalidOperationException("No " + typeof(T).Name + " named " + name + " in " + root.Text);
+        }
+
+        /// <summary>The controls of the type in the window or control, at any depth.</summary>
+        public static IEnumerable<T> All<T>(Control root) where T : Control
+        {
+            foreach (Control child in root.Controls)
+            {
+                if (child is T found) yield return found;
+                foreach (T inner in All<T>(child)) yield return inner;
+            }
+        }
+
+        /// <summary>The open window of the type, or null.</summary>
+        public static T OpenForm<T>() where T : Form => Application.OpenForms.OfType<T>().LastOrDefault();
+
+        /// <summary>
+        /// Lets the UI thread's loop run (background workers complete, timers tick) until the
+        /// condition, tested on the UI thread, holds.
+        /// </summary>
+        public static void WaitUntil(Func<bool> condition, int timeoutSeconds = 30)
+        {
+            DateTime end = DateTime.UtcNow.AddSeconds(timeoutSeconds);
+            while (!Run(condition))
+            {
+                if (DateTime.UtcNow > end) throw new TimeoutException("The UI did not reach the state waited for.");
+                Thread.Sleep(20);
+            }
+        }
+    }
+}
