@@ -39,7 +39,6 @@ namespace LANROTROBlackpointGeneral
             DEFAULT_USER_OptionStringAutoExpandOn,
             DEFAULT_USER_PlusMinusReportFormat,
             DEFAULT_USER_RolloutReport,
-            DEFAULT_USER_SapphireWebPortalToken,
             DEFAULT_USER_Tooltips,
             DEFAULT_PROJECT_CloneRoofStyles,
             DEFAULT_PROJECT_CollectFile,
@@ -101,7 +100,6 @@ namespace LANROTROBlackpointGeneral
             OptionPointBlockName,
             OverrideBlockField,
             PrecisionInPackaging,
-            SapphireBuildPortalAddress,
             SelectedPortal,
             SkipDuplicateDim,
             WebTrafficCopServiceInterval
@@ -119,7 +117,6 @@ namespace LANROTROBlackpointGeneral
             OptionStringAutoExpandOn,
             PlusMinusReportFormat,
             RolloutReport,
-            SapphireWebPortalToken,
             Tooltips
         }
 

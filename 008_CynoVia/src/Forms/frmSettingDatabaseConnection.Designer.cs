@@ -248,6 +248,7 @@ namespace CynoVia.Forms {
             this.Name = "frmSettingDatabaseConnection";
             this.Text = "Connection Settings";
             this.Load += new System.EventHandler(this.frmSettingDatabaseConnection_Load);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.frmSettingDatabaseConnection_FormClosing);
             ((System.ComponentModel.ISupportInitialize)(this.dropdownServiceAddress.Properties)).EndInit();
             this.gbPortalIntegration.ResumeLayout(false);
             this.gbPortalIntegration.PerformLayout();
@@ -430,8 +431,8 @@ namespace CynoVia.Forms {
                 string selectedPortal = cbSelectedPortal.SelectedItem.ToString();
                 string portalAddress = LANROTROBlackpointGeneral.Tools.WebTools.RebuildPortalUri(tbxPortalServiceAddress.Text);
                 VelnoVex.Settings.GeneralSettings.UpdateCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.SelectedPortal, selectedPortal, false);
-                VelnoVex.Settings.GeneralSettings.UpdateCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.SapphireBuildPortalAddress, portalAddress, false);
-                VelnoVex.Settings.GeneralSettings.UpdateUserSettingValue(LANROTROBlackpointGeneral.Definitions.UserSettingsKey.SapphireWebPortalToken, token , false);
+                VelnoVex.Settings.GeneralSettings.UpdateCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.WebPortalUrl, portalAddress, false);
+                VelnoVex.Settings.GeneralSettings.UpdateUserSettingValue(LANROTROBlackpointGeneral.Definitions.UserSettingsKey.AWPAuthToken, token , false);
                 VelnoVex.Settings.GeneralSettings.SaveSettingChanges();
             }
             catch (Exception)
@@ -533,8 +534,8 @@ namespace CynoVia.Forms {
         
         private void LoadSBPortalSettings()
         {
-            tbxPortalServiceAddress.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.SapphireBuildPortalAddress);
-            tbxPortalToken.Text = VelnoVex.Settings.GeneralSettings.GetUserSettingValue(LANROTROBlackpointGeneral.Definitions.UserSettingsKey.SapphireWebPortalToken);
+            tbxPortalServiceAddress.Text = VelnoVex.Settings.GeneralSettings.GetCompanySettingValue(LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.WebPortalUrl);
+            tbxPortalToken.Text = VelnoVex.Settings.GeneralSettings.GetUserSettingValue(LANROTROBlackpointGeneral.Definitions.UserSettingsKey.AWPAuthToken);
         }
 
         private void ShowDatabaseInformation()
@@ -591,8 +592,8 @@ namespace CynoVia.Forms {
                     cbSelectedPortal.SelectedItem = "None";
                 }
 
-                tbxPortalServiceAddress.Text = LANROTRODatabaseWrapper.DatabaseServiceWrapper.GetCompanySetting(serviceAddress, LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.SapphireBuildPortalAddress.ToString());
-                tbxPortalToken.Text = LANROTRODatabaseWrapper.DatabaseServiceWrapper.GetUserSetting(serviceAddress, LANROTROBlackpointGeneral.Definitions.UserSettingsKey.SapphireWebPortalToken.ToString());
+                tbxPortalServiceAddress.Text = LANROTRODatabaseWrapper.DatabaseServiceWrapper.GetCompanySetting(serviceAddress, LANROTROBlackpointGeneral.Definitions.CompanySettingsKey.WebPortalUrl.ToString());
+                tbxPortalToken.Text = LANROTRODatabaseWrapper.DatabaseServiceWrapper.GetUserSetting(serviceAddress, LANROTROBlackpointGeneral.Definitions.UserSettingsKey.AWPAuthToken.ToString());
                 gbPortalIntegration.Enabled = true;
                 btnSaveServiceAddress.Enabled = true;
                 btnTest.Enabled = true;

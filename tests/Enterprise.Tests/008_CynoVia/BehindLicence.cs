@@ -48,7 +48,8 @@ namespace Enterprise.Tests.MaterialManager
             formAbout.ShowDialog();
         }
 
-        private static void StartupStep(string name)
+        /// <summary>Runs a private step of Startup by name (on the UI thread).</summary>
+        public static void StartupStep(string name)
         {
             typeof(Startup).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
         }

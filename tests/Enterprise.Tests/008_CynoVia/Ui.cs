@@ -105,16 +105,21 @@ namespace Enterprise.Tests.MaterialManager
                     if (Answers.Count > 0) answer = Answers.Dequeue();
                     else Unanswered.Add(form.Text + ": " + MessageText(form));
                 }
-                try
+                // Posted, so that a modal window the answer opens is answered too (Mono's timer
+                // does not tick again while its handler runs).
+                Invoker.BeginInvoke((MethodInvoker)(() =>
                 {
-                    if (answer != null) answer(form);
-                    else form.Close();
-                }
-                catch (Exception e)
-                {
-                    _loopError = _loopError ?? e;
-                    form.Close();
-                }
+                    try
+                    {
+                        if (answer != null) answer(form);
+                        else form.Close();
+                    }
+                    catch (Exception e)
+                    {
+                        _loopError = _loopError ?? e;
+                        form.Close();
+                    }
+                }));
             }
         }
 

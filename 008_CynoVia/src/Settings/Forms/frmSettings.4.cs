@@ -253,8 +253,8 @@ namespace CynoVia.Settings.Forms
             var outerCursor = Cursor.Current;
             Cursor.Current = Cursors.WaitCursor;
 
-            var prtlUrl = GeneralSettings.GetCompanySettingValue(CompanySettingsKey.SapphireBuildPortalAddress);
-            var apiKey = GeneralSettings.GetUserSettingValue(UserSettingsKey.SapphireWebPortalToken);
+            var prtlUrl = GeneralSettings.GetCompanySettingValue(CompanySettingsKey.WebPortalUrl);
+            var apiKey = GeneralSettings.GetUserSettingValue(UserSettingsKey.AWPAuthToken);
 
             if (!string.IsNullOrEmpty(prtlUrl) && !string.IsNullOrEmpty(apiKey))
             {
