@@ -1259,14 +1259,15 @@ namespace DevExpress.XtraGrid.Views.Grid
                 grid.ColumnHeadersVisible = OptionsView.ShowColumnHeaders;
                 grid.RowHeadersVisible = OptionsView.ShowIndicator;
                 // A grid without columns takes no rows (Mono's DataGridView refuses them).
-                if (grid.RowCount != _rows.Count && grid.ColumnCount > 0)
+                var shown = _rows.Count + (HasNewItemRow ? 1 : 0);
+                if (grid.RowCount != shown && grid.ColumnCount > 0)
                 {
                     grid.RowCount = 0;
-                    grid.RowCount = _rows.Count;
+                    grid.RowCount = shown;
                 }
                 if (CalcRowHeight != null)
                 {
-                    for (var i = 0; i < grid.RowCount; i++)
+                    for (var i = 0; i < _rows.Count && i < grid.RowCount; i++)
                     {
                         var args = new RowHeightEventArgs(i, grid.RowTemplate.Height);
                         CalcRowHeight(this, args);
@@ -1338,10 +1339,13 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
 
         /// <summary>The value a DataGridView cell shows.</summary>
+        /// <summary>Whether an empty row below the rows takes new rows (NewItemRowPosition Bottom, AllowAddRows).</summary>
+        private bool HasNewItemRow => OptionsView.NewItemRowPosition == NewItemRowPosition.Bottom && OptionsBehavior.AllowAddRows == DefaultBoolean.True;
+
         internal object GetGridCellValue(int rowHandle, int columnIndex)
         {
             var grid = Grid;
-            if (grid == null || columnIndex < 0 || columnIndex >= grid.ColumnCount) return null;
+            if (grid == null || columnIndex < 0 || columnIndex >= grid.ColumnCount || rowHandle >= _rows.Count) return null;
             var column = (GridColumn)grid.Columns[columnIndex].Tag;
             var edit = GetCellEdit(rowHandle, column);
             if (edit != null && edit.ShowsValue) return edit.ToCellValue(GetRowCellValue(rowHandle, column));
@@ -1354,6 +1358,13 @@ namespace DevExpress.XtraGrid.Views.Grid
             var grid = Grid;
             var column = (GridColumn)grid.Columns[columnIndex].Tag;
             if (!IsEditable(column)) return;
+            if (rowHandle >= _rows.Count)
+            {
+                // A value typed into the new item row adds the row it goes to.
+                if (!HasNewItemRow) return;
+                AppendRow();
+                rowHandle = FocusedRowHandle;
+            }
             var edit = GetCellEdit(rowHandle, column);
             object value;
             if (edit != null)

@@ -31,6 +31,21 @@ namespace Enterprise.Tests.MaterialManager
         }
 
         /// <summary>
+        /// The same on a data-service stand-in of the test's own, whose rows the test may change;
+        /// dispose it and call <see cref="Start(DataServiceFixture)"/> to go back.
+        /// </summary>
+        public static DataService.DataServiceHost StartOwnService()
+        {
+            var host = new DataService.DataServiceHost(0);
+            host.Start();
+            Settings.WebServiceAddress = host.BaseAddress;
+            DatabaseServiceWrapper.Initalize();
+            Assert.True(MasterData.Load(true, true));
+            GeneralSettings.ResetSettings();
+            return host;
+        }
+
+        /// <summary>
         /// Startup.StartupStuff's steps after its licence check, each the program's own code (its
         /// private steps called by name): the stored service address or the connection dialog,
         /// DatabaseServiceWrapper.Initalize, the data load, and the About box. Run on the UI thread.

@@ -31,7 +31,8 @@ namespace Enterprise.Tests.MaterialManager
         [Fact]
         public void ConnectionDialog_ValidatesTheServiceShowsItsDatabaseTestsThePortalAndSavesTheSettings()
         {
-            string address = _service.Host.BaseAddress;
+            var own = BehindLicence.StartOwnService();
+            string address = own.BaseAddress;
             File.WriteAllText(Definitions.DIR_PATH_BLACKPOINT_HOST_SERVICE_HISTORY,
                 new XElement("HostServiceAddresses", new XElement("Host", new XAttribute("Address", DeadAddress)), new XElement("Host", new XAttribute("Address", address))).ToString());
             var window = BehindLicence.OpenMainWindow();
@@ -73,8 +74,9 @@ namespace Enterprise.Tests.MaterialManager
                 }
                 finally
                 {
-                    GeneralSettings.UpdateCompanySettingValue(Definitions.CompanySettingsKey.SelectedPortal, "None", true);
                     Ui.Run(window.Close);
+                    own.Dispose();
+                    BehindLicence.Start(_service);
                 }
             }
         }

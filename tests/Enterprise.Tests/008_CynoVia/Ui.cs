@@ -84,8 +84,9 @@ namespace Enterprise.Tests.MaterialManager
         }
 
         /// <summary>
-        /// Queues the answer for the next modal window that opens: it gets the window (on the UI
-        /// thread) and closes it, e.g. <c>f => Ui.Click(f, "Yes")</c> or <c>f => f.DialogResult = DialogResult.OK</c>.
+        /// Queues the answer for the next modal window that opens in the next <see cref="Run{T}"/>:
+        /// it gets the window (on the UI thread) and closes it, e.g. <c>f => Ui.Click(f, "Yes")</c>
+        /// or <c>f => f.DialogResult = DialogResult.OK</c>.
         /// </summary>
         public static void OnNextModal(Action<Form> answer)
         {
@@ -151,6 +152,22 @@ namespace Enterprise.Tests.MaterialManager
                 .OrderBy(i => i is ToolStripDropDownItem d && d.HasDropDownItems).FirstOrDefault();
             if (item == null) throw new InvalidOperationException("Nothing to click shows \"" + text + "\" in " + root.Text);
             item.PerformClick();
+        }
+
+        /// <summary>
+        /// Types into a cell of a grid as a user does: the cell is made current, edited and
+        /// committed (grids of the DevExpress stand-in are drawn by a DataGridView; a list cell
+        /// takes the text of an item). Row -1 is the last row, a grid's new item row where it
+        /// has one.
+        /// </summary>
+        public static void TypeIntoCell(Control grid, int row, string column, string text)
+        {
+            DataGridView view = grid as DataGridView ?? All<DataGridView>(grid).First();
+            view.Focus();
+            view.CurrentCell = view.Rows[row < 0 ? view.RowCount + row : row].Cells[column];
+            view.BeginEdit(true);
+            view.EditingControl.Text = text;
+            view.EndEdit();
         }
 
         /// <summary>The control of that name (and type) in the window or control, at any depth.</summary>
