@@ -170,6 +170,12 @@ namespace Enterprise.Tests.MaterialManager
             view.EndEdit();
         }
 
+        /// <summary>A key pressed while the window or control has the focus (its KeyDown is raised).</summary>
+        public static void PressKey(Control control, Keys key)
+        {
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { new KeyEventArgs(key) });
+        }
+
         /// <summary>The control of that name (and type) in the window or control, at any depth.</summary>
         public static T Find<T>(Control root, string name) where T : Control
         {
