@@ -6,7 +6,6 @@ using Enterprise.Tests.DataAccess;
 using LANROTROBlackpointGeneral;
 using MelvofenPortal;
 using Newtonsoft.Json.Linq;
-using VelnoVex.EntityFramework;
 using VelnoVex.Melvofen;
 using VelnoVex.Melvofen.MelvofenObjects;
 using VelnoVex.Settings;
@@ -26,19 +25,15 @@ namespace Enterprise.Tests.BusinessLayer
             service.Connect();
             GeneralSettings.ResetSettings();
             GeneralSettings.ClearProjectSettings();
-            // The portal address is a company setting the store holds only once it is set.
-            var settings = new CompanySettingsBC();
-            settings.Create(new SelraLin.EntityFramework.CompanySettings { SettingKey = nameof(Definitions.CompanySettingsKey.WebPortalUrl), SettingValue = _portal.RootUri, SettingScope = nameof(Definitions.SettingScope.Company), SettingCategory = "General" });
-            settings.SaveChanges();
-            GeneralSettings.ResetSettings();
+            GeneralSettings.GetCompanySettingValue(Definitions.CompanySettingsKey.WebPortalUrl);
+            GeneralSettings.UpdateCompanySettingValue(Definitions.CompanySettingsKey.WebPortalUrl, _portal.RootUri, true);
             GeneralSettings.GetUserSettingValue(Definitions.UserSettingsKey.AWPAuthToken);
             GeneralSettings.UpdateUserSettingValue(Definitions.UserSettingsKey.AWPAuthToken, Token, true);
         }
 
         public void Dispose()
         {
-            var settings = new RenlaDex.EntityFrameworkDAC.CompanySettingsDAC();
-            settings.ImmediateDelete(settings.Read(s => s.SettingKey == nameof(Definitions.CompanySettingsKey.WebPortalUrl)));
+            GeneralSettings.UpdateCompanySettingValue(Definitions.CompanySettingsKey.WebPortalUrl, "", true);
             GeneralSettings.UpdateUserSettingValue(Definitions.UserSettingsKey.AWPAuthToken, "", true);
             GeneralSettings.ClearProjectSettings();
             _portal.Dispose();
