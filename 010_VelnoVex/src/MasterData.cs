@@ -1381,7 +1381,6 @@ namespace VelnoVex
                     case ("ActivityUse"):
                     case ("BOMPhase"):
                     case ("BOMUse"):
-                    case ("BusinessUnitLinks"):
                     case ("CalcRules"):
                     case ("Category"):
                     case ("Components"):
@@ -1399,6 +1398,12 @@ namespace VelnoVex
                     case ("CompanySettings"):
 
                         DatabaseServiceWrapper.UpdateTable(SettingsDataSet.Tables[tableName]);
+
+                        break;
+
+                    case ("BusinessUnitLinks"):
+
+                        DatabaseServiceWrapper.UpdateTable(_businessUnitDataSet.Tables[tableName]);
 
                         break;
 

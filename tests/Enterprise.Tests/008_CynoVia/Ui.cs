@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
@@ -170,10 +171,71 @@ namespace Enterprise.Tests.MaterialManager
             view.EndEdit();
         }
 
+        /// <summary>A left click on a cell of a grid (a cell with its own editor opens it once the click is over).</summary>
+        public static void ClickCell(Control grid, int row, string column)
+        {
+            DataGridView view = grid as DataGridView ?? All<DataGridView>(grid).First();
+            DataGridViewCell cell = view.Rows[row].Cells[column];
+            view.CurrentCell = cell;
+            typeof(DataGridView).GetMethod("OnCellMouseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[]
+            {
+                new DataGridViewCellMouseEventArgs(cell.ColumnIndex, row, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)),
+            });
+        }
+
         /// <summary>A key pressed while the window or control has the focus (its KeyDown is raised).</summary>
         public static void PressKey(Control control, Keys key)
         {
             typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { new KeyEventArgs(key) });
+        }
+
+        /// <summary>
+        /// Right-clicks the row of a grid or tree (of the DevExpress stand-in) that shows this text,
+        /// with the mouse pointer moved onto it, and clicks the entry of that text in the context
+        /// menu it opens.
+        /// </summary>
+        public static void ChooseFromMenu(Control gridOrTree, string rowText, string entry)
+        {
+            DataGridView view = All<DataGridView>(gridOrTree).First();
+            Point at = PointOf(view, rowText);
+            Cursor.Position = view.PointToScreen(at);
+            typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { new MouseEventArgs(MouseButtons.Right, 1, at.X, at.Y, 0) });
+            // Mono keeps every tool strip in a list; the context menu is the one shown.
+            var strips = (List<WeakReference>)typeof(ToolStripManager).GetField("toolstrips", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            ContextMenuStrip menu = strips.Select(w => w.Target).OfType<ContextMenuStrip>().LastOrDefault(m => m.Visible)
+                ?? throw new InvalidOperationException("No context menu opened on " + rowText);
+            ToolStripItem item = menu.Items.Cast<ToolStripItem>().FirstOrDefault(i => i.Text == entry);
+            menu.Close();
+            if (item == null) throw new InvalidOperationException("The context menu on " + rowText + " has no " + entry + ": " + string.Join(", ", menu.Items.Cast<ToolStripItem>().Select(i => i.Text)));
+            item.PerformClick();
+        }
+
+        /// <summary>
+        /// Drops the data (a dragged grid row or tree node) onto the row of a grid or tree that shows
+        /// this text, as a drag ends there; with Ctrl held when copy is true.
+        /// </summary>
+        public static void Drop(Control gridOrTree, object data, string rowText, bool copy = false)
+        {
+            DataGridView view = All<DataGridView>(gridOrTree).First();
+            Point at = view.PointToScreen(PointOf(view, rowText));
+            var args = new DragEventArgs(new DataObject(data), copy ? 9 : 1, at.X, at.Y, DragDropEffects.Copy | DragDropEffects.Move, DragDropEffects.Move);
+            typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { args });
+        }
+
+        /// <summary>The middle of the first cell whose text (a tree's expand mark aside) is this text.</summary>
+        private static Point PointOf(DataGridView view, string text)
+        {
+            foreach (DataGridViewRow row in view.Rows)
+            {
+                foreach (DataGridViewCell cell in row.Cells)
+                {
+                    if (Convert.ToString(cell.FormattedValue).Trim().TrimStart('+', '-').Trim() != text) continue;
+                    view.FirstDisplayedScrollingRowIndex = row.Index;
+                    Rectangle bounds = view.GetCellDisplayRectangle(cell.ColumnIndex, row.Index, false);
+                    return new Point(bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2);
+                }
+            }
+            throw new InvalidOperationException("No row shows " + text);
         }
 
         /// <summary>The control of that name (and type) in the window or control, at any depth.</summary>

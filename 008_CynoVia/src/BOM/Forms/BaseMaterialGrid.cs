@@ -655,7 +655,7 @@ namespace CynoVia.BOM.Forms
         {
             this.DeleteSelectedRows();    
         }
-        protected void DeleteSelectedRows()
+        protected virtual void DeleteSelectedRows()
         {
             // With nothing selected, no prompt is shown.
             if (_gridView.SelectedRowsCount == 0)

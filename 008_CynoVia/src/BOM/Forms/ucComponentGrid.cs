@@ -261,7 +261,7 @@ namespace CynoVia.BOM.Forms
         /// <summary>
         /// Called from multiple sources, deletes selected rows; components that are used in a package are not deleted. 
         /// </summary>
-        protected new void DeleteSelectedRows()
+        protected override void DeleteSelectedRows()
         {
             if (_newRowEdit == false) return;
             if (GridView.SelectedRowsCount == 0) return;

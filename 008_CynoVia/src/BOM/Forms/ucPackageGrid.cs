@@ -130,7 +130,7 @@ namespace CynoVia.BOM.Forms
             DeleteSelectedRows();
         }
 
-        protected void DeleteSelectedRows()
+        protected override void DeleteSelectedRows()
         {
             if (!_newRowEdit)
                 return;

@@ -117,7 +117,7 @@ namespace CynoVia.BOM.Forms
 
             foreach (int row in gvUnits.GetSelectedRows())
             {
-                Units unit = _units[row];
+                Units unit = gvUnits.GetRow(row) as Units;
                 _unitsBC.Delete(unit);
             }
             // A false result is reported as the unit still being referenced. The grid is reloaded

@@ -1,0 +1,55 @@
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using CynoVia.BOM.Forms;
+using LANROTROBlackpointGeneral;
+using LANROTRODatabaseWrapper;
+
+namespace Enterprise.Tests.MaterialManager
+{
+    /// <summary>
+    /// What the material tree, master grid and units tests share: the main window opened with no
+    /// panel arrangement left by an earlier test, a panel shown through its bar item, and the rows
+    /// of the data-service stand-in.
+    /// </summary>
+    internal static class Material
+    {
+        private static string Arrangement => Path.Combine(Definitions.DIR_PATH_BLACKPOINT_APPDATA_USER, "materialmanagersettings.xml");
+
+        public static frmMaterialManager OpenWindow()
+        {
+            File.Delete(Arrangement);
+            return BehindLicence.OpenMainWindow();
+        }
+
+        /// <summary>Closes the window; its panel arrangement is not left for the next test.</summary>
+        public static void Close(Form window)
+        {
+            Ui.Run(window.Close);
+            File.Delete(Arrangement);
+        }
+
+        /// <summary>
+        /// Clicks the bar item and returns the control its panel shows; a panel docked on top is
+        /// made tall enough to show its rows, as a user drags its edge.
+        /// </summary>
+        public static T Show<T>(Form window, string caption) where T : Control
+        {
+            return Ui.Run(() =>
+            {
+                Ui.Click(window, caption);
+                T control = Ui.All<T>(window).Single();
+                if (control.Parent.Dock == DockStyle.Top) control.Parent.Height = 400;
+                return control;
+            });
+        }
+
+        /// <summary>The rows of the stand-in's entity set, read through the service.</summary>
+        public static List<DataRow> Rows(string table)
+        {
+            return DatabaseServiceWrapper.GetDataTable(table).Rows.Cast<DataRow>().ToList();
+        }
+    }
+}
