@@ -73,6 +73,9 @@ namespace DevExpress.XtraGrid
                 RowHeadersWidth = 24,
             };
             _navigator = new ControlNavigator(this);
+            // A binding context from the start: Mono makes one when a list cell first reads its
+            // items, and the grid then rebinds and loses its current cell.
+            BindingContext = new BindingContext();
             Controls.Add(Grid);
             Controls.Add(_navigator.Strip);
             Grid.MouseClick += (s, e) => OnMouseClick(Translate(e));

@@ -338,6 +338,9 @@ namespace DevExpress.XtraGrid.Views.Grid
             // An edited value keeps the row order until the data is refreshed; additions,
             // removals and moves rebuild the rows.
             if (e.ListChangedType != ListChangedType.ItemChanged) _rowsDirty = true;
+            // A row added to the source takes the focus when AutoFocusNewRow is set.
+            var list = (IList)sender;
+            if (e.ListChangedType == ListChangedType.ItemAdded && OptionsNavigation.AutoFocusNewRow && e.NewIndex >= 0 && e.NewIndex < list.Count) _focusedKey = KeyOf(list[e.NewIndex]);
             ScheduleRefresh();
         }
 
@@ -1229,7 +1232,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             try
             {
                 var columns = VisibleColumns;
-                var signature = string.Join("|", columns.Select(c => c.FieldName + ":" + c.Caption + ":" + c.Width + ":" + (c.ColumnEdit?.GetHashCode() ?? 0) + ":" + c.SortOrder));
+                var signature = string.Join("|", columns.Select(c => c.GetHashCode() + ":" + c.FieldName + ":" + c.Caption + ":" + c.Width + ":" + (c.ColumnEdit?.GetHashCode() ?? 0) + ":" + c.SortOrder));
                 if (signature != _columnSignature || grid.ColumnCount != columns.Count)
                 {
                     grid.RowCount = 0;
@@ -1264,6 +1267,21 @@ namespace DevExpress.XtraGrid.Views.Grid
                 {
                     grid.RowCount = 0;
                     grid.RowCount = shown;
+                }
+                if (CustomRowCellEdit != null)
+                {
+                    // A list cell whose editor CustomRowCellEdit chooses offers that editor's items.
+                    for (var c = 0; c < grid.ColumnCount; c++)
+                    {
+                        for (var i = 0; i < _rows.Count && grid.Columns[c] is DataGridViewComboBoxColumn; i++)
+                        {
+                            var edit = GetCellEdit(i, columns[c]) as RepositoryItemLookUpEditBase;
+                            if (edit == null || edit == columns[c].ColumnEdit) continue;
+                            var cell = (DataGridViewComboBoxCell)grid.Rows[i].Cells[c];
+                            cell.Items.Clear();
+                            cell.Items.AddRange(edit.GetCellItems());
+                        }
+                    }
                 }
                 if (CalcRowHeight != null)
                 {

@@ -400,12 +400,14 @@ namespace DevExpress.XtraEditors.Repository
         internal override DataGridViewColumn CreateGridColumn()
         {
             var column = new DataGridViewComboBoxColumn { DisplayStyle = DataGridViewComboBoxDisplayStyle.DropDownButton, FlatStyle = FlatStyle.Flat };
-            column.Items.Add(NullText ?? string.Empty);
-            foreach (var text in GetSourceItems().Select(GetItemText).Distinct())
-            {
-                if (text != (NullText ?? string.Empty)) column.Items.Add(text);
-            }
+            column.Items.AddRange(GetCellItems());
             return column;
+        }
+
+        /// <summary>The texts a list cell offers: the null text, then each item's text.</summary>
+        internal object[] GetCellItems()
+        {
+            return new[] { NullText ?? string.Empty }.Concat(GetSourceItems().Select(GetItemText).Distinct().Where(t => t != (NullText ?? string.Empty))).ToArray<object>();
         }
     }
 

@@ -139,6 +139,41 @@ namespace Enterprise.Tests.MaterialManager
         }
 
         [Fact]
+        public void ActivityAndCategoryGrids_ACategoryOffersOnlyItsOwnActivitiesAsItsDefault()
+        {
+            using (BehindLicence.StartOwnService())
+            {
+                var window = Material.OpenWindow();
+                try
+                {
+                    var activities = Material.Show<CynoVia.BOM.ucActivityGrid>(window, "Activities");
+                    Ui.Run(() => Ui.Click(activities, "Add Row"));
+                    int added = Ui.Run(() => activities.GridView.FocusedRowHandle);
+                    Ui.Run(() => Ui.TypeIntoCell(activities, added, "Activity", "Fasten"));
+                    Ui.Run(() => Ui.TypeIntoCell(activities, added, "Description", "Fastening"));
+                    Ui.Run(() => Ui.TypeIntoCell(activities, added, "CategoryID", "2"));
+                    Ui.Run(() => LeaveRow(activities));
+                    Assert.Equal(2, Material.Rows("Activity").Single(r => r["Activity"].Equals("Fasten"))["CategoryID"]);
+                    Assert.Equal("Hardware", Ui.Run(() => activities.GridView.GetRowCellDisplayText(RowOf(activities, "Activity", "Fasten"), "Synced_Category_CategoryID")));
+
+                    var categories = Material.Show<ucCategoryGrid>(window, "Categories");
+                    object[] Offered(string category) => Ui.Run(() => ((DataGridViewComboBoxCell)Ui.All<DataGridView>(categories).First()
+                        .Rows[RowOf(categories, "Category", category)].Cells["DefaultActivityID"]).Items.Cast<object>().Skip(1).ToArray());
+                    Assert.Equal(new object[] { "Framing" }, Offered("Framing"));
+                    Assert.Equal(new object[] { "Fastening" }, Offered("Hardware"));
+                    Ui.Run(() => Ui.TypeIntoCell(categories, RowOf(categories, "Category", "Hardware"), "DefaultActivityID", "Fastening"));
+                    Ui.Run(() => LeaveRow(categories));
+                    Assert.Equal(2, Material.Rows("Category").Single(r => r["Category"].Equals("Hardware"))["DefaultActivityID"]);
+                }
+                finally
+                {
+                    Material.Close(window);
+                    BehindLicence.Start(_service);
+                }
+            }
+        }
+
+        [Fact]
         public void ActivityUseGrid_BusinessUnitsCheckedForARowAreSavedAsItsLinks()
         {
             using (BehindLicence.StartOwnService())

@@ -32,8 +32,9 @@ namespace Enterprise.Tests.MaterialManager
         }
 
         /// <summary>
-        /// Clicks the bar item and returns the control its panel shows; a panel docked on top is
-        /// made tall enough to show its rows, as a user drags its edge.
+        /// Clicks the bar item and returns the control its panel shows, with the focus in it (the
+        /// panel active); a panel docked on top is made tall enough to show its rows, as a user
+        /// drags its edge.
         /// </summary>
         public static T Show<T>(Form window, string caption) where T : Control
         {
@@ -42,6 +43,7 @@ namespace Enterprise.Tests.MaterialManager
                 Ui.Click(window, caption);
                 T control = Ui.All<T>(window).Single();
                 if (control.Parent.Dock == DockStyle.Top) control.Parent.Height = 400;
+                Ui.All<DataGridView>(control).First().Focus();
                 return control;
             });
         }

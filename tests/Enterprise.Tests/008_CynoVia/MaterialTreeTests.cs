@@ -173,7 +173,11 @@ namespace Enterprise.Tests.MaterialManager
                 Assert.Equal("2x4 stud wall", Ui.Run(() => links.GridView.GetRowCellDisplayText(0, "Synced_PackageDescription_PackageID")));
                 string asked = null;
                 Ui.OnNextModal(f => { asked = Ui.MessageText(f); Ui.Click(f, "Yes"); });
-                Ui.Run(() => Ui.ChooseFromMenu(links, "Wall corner", "Apply Filter to Material Tree"));
+                Ui.Run(() =>
+                {
+                    Ui.ClickCell(links, 0, "SubPackageID");
+                    Ui.ChooseFromMenu(links, "Wall corner", "Apply Filter to Material Tree");
+                });
                 Assert.StartsWith("Expand Material Tree before applying filter?", asked);
 
                 string printed = null;
