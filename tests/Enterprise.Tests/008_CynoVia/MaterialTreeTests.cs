@@ -94,7 +94,7 @@ namespace Enterprise.Tests.MaterialManager
         }
 
         [Fact]
-        public void MaterialTree_ComponentsAreAddedDeletedAndDroppedFromTheComponentGrid()
+        public void MaterialTree_ComponentsAreAddedEditedDeletedAndDroppedFromTheComponentGrid()
         {
             using (BehindLicence.StartOwnService())
             {
@@ -114,6 +114,14 @@ namespace Enterprise.Tests.MaterialManager
                     DataRow nails = Material.Rows("SubComponents").Single(r => r["PackageID"].Equals(1) && r["ComponentID"].Equals(2));
                     Assert.Equal("30", nails["Quantity"]);
                     Assert.Equal(new[] { "WALL-CORNER", "STUD-2X4-8", "NAIL-16D" }, Ui.Run(() => Codes(Node(tree, "WALL-2X4"))));
+
+                    Ui.OnNextModal(f =>
+                    {
+                        Ui.Find<TextBox>(f, "tbxQuantity").Text = "16";
+                        Ui.Click(f, "OK");
+                    });
+                    Ui.Run(() => Ui.ChooseFromMenu(tree, "STUD-2X4-8", "Edit Component"));
+                    Assert.Equal("16", Material.Rows("SubComponents").Single(r => r["SubComponentID"].Equals(1))["Quantity"]);
 
                     Ui.Run(() => Ui.ChooseFromMenu(tree, "NAIL-16D", "Delete"));
                     Assert.DoesNotContain(Material.Rows("SubComponents"), r => r["SubComponentID"].Equals(nails["SubComponentID"]));

@@ -140,7 +140,7 @@ namespace Enterprise.Tests.DatabaseWrapper
             Assert.Equal(("Blackpoint", "GOOD"), (database, status));
             Assert.Equal(new System.Version(3, 0, 0), DatabaseServiceWrapper.ServiceVersion);
             Assert.True(DatabaseServiceWrapper.IsClientTablePresent("Components"));
-            Assert.False(DatabaseServiceWrapper.IsClientTablePresent("Units"));
+            Assert.False(DatabaseServiceWrapper.IsClientTablePresent("Location"));
             Assert.Equal("False", DatabaseServiceWrapper.GetCompanySetting(_service.Host.BaseAddress, "CompanyHasUsers"));
         }
 
