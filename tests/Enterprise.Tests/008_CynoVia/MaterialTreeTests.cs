@@ -170,29 +170,31 @@ namespace Enterprise.Tests.MaterialManager
             }
         }
 
-        [Fact]
-        public void MaterialTree_IsFilteredFromAPackageLinkAndPrinted()
+        /// <summary>A package or component link's "Apply Filter to Material Tree" leaves its nodes shown, which the print preview lists.</summary>
+        [Theory]
+        [InlineData("Package Links", "SubPackageID", "Wall corner", new[] { "Wall", "WALL-2X4", "WALL-CORNER" })]
+        [InlineData("Component Links", "SubComponentID", "2x4x8 stud", new[] { "Wall", "WALL-2X4", "STUD-2X4-8" })]
+        public void MaterialTree_IsFilteredFromALinkAndPrinted(string caption, string idColumn, string rowText, string[] shown)
         {
             var window = Material.OpenWindow();
             try
             {
                 BlackpointTreeList tree = OpenTree(window);
-                var links = Material.Show<ucSubPackageGrid>(window, "Package Links");
-                Assert.Equal("2x4 stud wall", Ui.Run(() => links.GridView.GetRowCellDisplayText(0, "Synced_PackageDescription_PackageID")));
+                var links = Material.Show<BaseMaterialGrid>(window, caption);
                 string asked = null;
                 Ui.OnNextModal(f => { asked = Ui.MessageText(f); Ui.Click(f, "Yes"); });
                 Ui.Run(() =>
                 {
-                    Ui.ClickCell(links, 0, "SubPackageID");
-                    Ui.ChooseFromMenu(links, "Wall corner", "Apply Filter to Material Tree");
+                    Ui.ClickCell(links, 0, idColumn);
+                    Ui.ChooseFromMenu(links, rowText, "Apply Filter to Material Tree");
                 });
                 Assert.StartsWith("Expand Material Tree before applying filter?", asked);
 
                 string printed = null;
                 Ui.OnNextModal(f => { printed = Ui.All<TextBox>(f).Single().Text; f.Close(); });
-                Ui.Run(() => Ui.ChooseFromMenu(tree, "WALL-CORNER", "Print Preview"));
+                Ui.Run(() => Ui.ChooseFromMenu(tree, shown.Last(), "Print Preview"));
                 string[] lines = printed.Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries).Skip(1).Select(l => l.Split('\t')[0].Trim()).ToArray();
-                Assert.Equal(new[] { "Wall", "WALL-2X4", "WALL-CORNER" }, lines);
+                Assert.Equal(shown, lines);
             }
             finally
             {
