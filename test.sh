@@ -25,7 +25,7 @@ rm -rf test-output/config; export XDG_CONFIG_HOME="$PWD/test-output/config"
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
 mkdir -p test-output
 timeout 2400 mono "$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
-  tests/Enterprise.Tests/bin/Release/net48/Enterprise.Tests.dll -noshadow -xml test-output/results.xml "$@"
+  tests/Enterprise.Tests/bin/Release/net48/Enterprise.Tests.dll -noshadow -appdomains denied -xml test-output/results.xml "$@"
 rc=$?
 passed=$(grep -o 'passed="[0-9]*"' test-output/results.xml 2>/dev/null | head -1 | tr -dc 0-9)
 failed=$(grep -o 'failed="[0-9]*"' test-output/results.xml 2>/dev/null | head -1 | tr -dc 0-9)

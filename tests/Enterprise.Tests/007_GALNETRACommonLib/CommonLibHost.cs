@@ -18,7 +18,7 @@ namespace Enterprise.Tests.GalnetraCommonLib
 		{
 			string config = Path.Combine(Path.GetTempPath(), "galnetra-" + Guid.NewGuid().ToString("N") + ".config");
 			File.WriteAllText(config, configXml ?? "<configuration/>");
-			var setup = new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config };
+			var setup = new AppDomainSetup { ApplicationBase = Path.GetDirectoryName(typeof(CommonLibHost).Assembly.Location), ConfigurationFile = config };
 			AppDomain domain = AppDomain.CreateDomain("host", null, setup);
 			try
 			{

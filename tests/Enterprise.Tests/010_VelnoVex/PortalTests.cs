@@ -18,7 +18,7 @@ namespace Enterprise.Tests.BusinessLayer
     public sealed class PortalTests : IDisposable
     {
         private const string Token = "portal-token";
-        private readonly PortalServer _portal = PortalServer.Start("--seed", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PortalSeed.json"));
+        private readonly PortalServer _portal = PortalServer.Start("--seed", Path.Combine(Path.GetDirectoryName(typeof(PortalTests).Assembly.Location), "PortalSeed.json"));
 
         public PortalTests(DataServiceFixture service)
         {

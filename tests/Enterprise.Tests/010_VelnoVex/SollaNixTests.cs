@@ -21,7 +21,7 @@ namespace Enterprise.Tests.BusinessLayer
     public sealed class SollaNixTests : IDisposable
     {
         private static readonly string[] Keys = { "WMS_SERVICE_ADDRESS", "WMS_COMPANY_NUMBER", "WMS_USER_NAME", "WMS_USER_PASSWORD" };
-        private readonly WebApiServer _server = WebApiServer.Start("--port", "5010", "--seed", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "seed.json"));
+        private readonly WebApiServer _server = WebApiServer.Start("--port", "5010", "--seed", Path.Combine(Path.GetDirectoryName(typeof(SollaNixTests).Assembly.Location), "seed.json"));
 
         public SollaNixTests(DataServiceFixture service)
         {
