@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
@@ -93,6 +94,27 @@ namespace Enterprise.Tests.MaterialManager
             lock (Answers) Answers.Enqueue(answer);
         }
 
+        /// <summary>
+        /// Answers the next modal window, a file prompt, with the file name: typed into the
+        /// program's own prompt (frmGetFileName) and confirmed with OK, or into the name box of a
+        /// save or open dialog and confirmed with Save or Open.
+        /// </summary>
+        public static void OnNextFileName(string fileName)
+        {
+            OnNextModal(f =>
+            {
+                TextBox box = All<TextBox>(f).FirstOrDefault(t => t.Name == "tbxFileName");
+                if (box != null)
+                {
+                    box.Text = fileName;
+                    Click(f, "OK");
+                    return;
+                }
+                All<ComboBox>(f).Single(c => c.DropDownStyle != ComboBoxStyle.DropDownList).Text = fileName;
+                Click(f, All<Button>(f).Any(b => b.Text == "&Save" || b.Text == "Save") ? "Save" : "Open");
+            });
+        }
+
         /// <summary>Runs in the UI thread's loop and in every modal loop opened on it.</summary>
         private static void AnswerModals()
         {
@@ -151,7 +173,21 @@ namespace Enterprise.Tests.MaterialManager
             ToolStripItem item = All<ToolStrip>(root).SelectMany(s => Items(s.Items)).Where(i => Plain(i.Text) == text && i.Available)
                 .OrderBy(i => i is ToolStripDropDownItem d && d.HasDropDownItems).FirstOrDefault();
             if (item == null) throw new InvalidOperationException("Nothing to click shows \"" + text + "\" in " + root.Text);
-            item.PerformClick();
+            // A click on a drop-down button opens its list (a bar list item fills it then).
+            if (item is ToolStripDropDownButton dropDown) dropDown.ShowDropDown();
+            else item.PerformClick();
+        }
+
+        /// <summary>
+        /// Chooses the entry of that text in a list of a bar (a tool strip combo box of the
+        /// DevExpress stand-in's bar edit item), opening the list first as a user does.
+        /// </summary>
+        public static void Choose(Control root, string text)
+        {
+            ToolStripComboBox list = All<ToolStrip>(root).SelectMany(s => s.Items.OfType<ToolStripComboBox>())
+                .FirstOrDefault(c => { c.ComboBox.DroppedDown = true; c.ComboBox.DroppedDown = false; return c.Items.Contains(text); });
+            if (list == null) throw new InvalidOperationException("No list offers \"" + text + "\" in " + root.Text);
+            list.SelectedItem = text;
         }
 
         /// <summary>
@@ -168,6 +204,29 @@ namespace Enterprise.Tests.MaterialManager
             view.BeginEdit(true);
             view.EditingControl.Text = text;
             view.EndEdit();
+        }
+
+        /// <summary>
+        /// Right-clicks a row of a grid or tree (drawn by a DataGridView) and clicks the entry of
+        /// that text in the context menu that opens.
+        /// </summary>
+        public static void ContextMenu(Control grid, int row, string text)
+        {
+            DataGridView view = grid as DataGridView ?? All<DataGridView>(grid).First();
+            int column = view.Columns.Cast<DataGridViewColumn>().First(c => c.Visible).Index;
+            view.CurrentCell = view.Rows[row].Cells[column];
+            Rectangle cell = view.GetCellDisplayRectangle(column, row, false);
+            typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { new MouseEventArgs(MouseButtons.Right, 1, cell.X + 2, cell.Y + 2, 0) });
+            // Mono keeps each window it made in this table; the context menu is the one shown.
+            var windows = (System.Collections.Hashtable)typeof(Control).Assembly.GetType("System.Windows.Forms.Hwnd").GetField("windows", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            ContextMenuStrip menu = windows.Keys.Cast<IntPtr>().Select(Control.FromHandle).OfType<ContextMenuStrip>().Last(m => m.Visible);
+            ToolStripItem item = menu.Items.Cast<ToolStripItem>().FirstOrDefault(i => i.Text == text);
+            if (item == null)
+            {
+                menu.Close();
+                throw new InvalidOperationException("The context menu has no \"" + text + "\"");
+            }
+            item.PerformClick();
         }
 
         /// <summary>A key pressed while the window or control has the focus (its KeyDown is raised).</summary>

@@ -91,7 +91,7 @@ namespace Enterprise.Tests.BomEngine
         }
 
         /// <summary>The plainest xlsx: one sheet of inline strings, numbers where they parse.</summary>
-        private static void WriteWorkbook(string file, string sheet, params string[][] rows)
+        internal static void WriteWorkbook(string file, string sheet, params string[][] rows)
         {
             Func<string, int, string> cell = (value, column) => decimal.TryParse(value, out _)
                 ? string.Format("<c r=\"{0}\"><v>{1}</v></c>", (char)('A' + column), value)
