@@ -26,6 +26,9 @@ namespace Enterprise.Tests.MaterialManager
 
         static Ui()
         {
+            // Mono's file dialogs open on the last folder used (kept in ~/.mono/mwf_config), else
+            // on the Desktop, and show an error box first where neither exists.
+            System.IO.Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
             Control invoker = null;
             var ready = new ManualResetEventSlim();
             var thread = new Thread(() =>
@@ -227,6 +230,18 @@ namespace Enterprise.Tests.MaterialManager
                 throw new InvalidOperationException("The context menu has no \"" + text + "\"");
             }
             item.PerformClick();
+        }
+
+        /// <summary>
+        /// Ticks (or clears) the check box of the tree row that shows this text, as a user does
+        /// with the keyboard: the row is made current and Space pressed.
+        /// </summary>
+        public static void CheckRow(Control tree, string text)
+        {
+            DataGridView view = tree as DataGridView ?? All<DataGridView>(tree).First();
+            DataGridViewRow row = view.Rows.Cast<DataGridViewRow>().First(r => r.Cells.Cast<DataGridViewCell>().Any(c => Convert.ToString(c.Value).Trim().EndsWith(text)));
+            view.CurrentCell = row.Cells[view.Columns.Cast<DataGridViewColumn>().First(c => c.Visible).Index];
+            PressKey(view, Keys.Space);
         }
 
         /// <summary>A key pressed while the window or control has the focus (its KeyDown is raised).</summary>

@@ -95,6 +95,8 @@ namespace CynoVia.BOM.Forms
         {
             InitializeComponent();
             InitialFormSettings();
+            // InitializeComponent adds ucRollout_Load to the Load being raised now, too late to run.
+            ucRollout_Load(sender, e);
         }
 
         private void ucRollout_Load(object sender, EventArgs e)
@@ -407,7 +409,7 @@ namespace CynoVia.BOM.Forms
                 // kept.
                 if (reportFile.Length <= 0) return;
 
-                GeneralSettings.UpdateUserSettingValue(Definitions.UserSettingsKey.RolloutReport, reportFile);
+                GeneralSettings.UpdateUserSettingValue(Definitions.UserSettingsKey.RolloutReport, reportFile, true);
                 reportFile = reportFile.Substring(reportFile.LastIndexOf("\\") + 1);
                 reportFile = reportFile.Replace(".repx", string.Empty);
             }
@@ -752,7 +754,7 @@ namespace CynoVia.BOM.Forms
 
         private void bbtnImportRollout_ItemClick(object sender, ItemClickEventArgs e)
         {
-            var fileName = UITools.GetFileName(false, string.Empty, "XML | *.xml", "xml", RollBOM.CollectedObjects.ProjectRootDirectory);
+            var fileName = UITools.GetFileName(false, "XML | *.xml", string.Empty, "xml", RollBOM.CollectedObjects.ProjectRootDirectory);
             if (!string.IsNullOrEmpty(fileName))
             {
                 // The collected data is cleared before reading, so afterwards the screen holds
