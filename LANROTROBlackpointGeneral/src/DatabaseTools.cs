@@ -25,9 +25,10 @@ namespace LANROTROBlackpointGeneral
         }
 
         /// <summary>
-        /// Left join: every row of dtA, with the columns of dtB that dtA does not have, filled from
-        /// the first dtB row whose keyB value equals the row's keyA value (compared as text); left
-        /// empty when there is none.
+        /// Left join: every row of dtA, with the columns of dtB, filled from the first dtB row
+        /// whose keyB value equals the row's keyA value (compared as text); left empty when there
+        /// is none. A dtB column whose name dtA has is named after its table too, e.g.
+        /// "Components_Description".
         /// </summary>
         public static DataTable DataTableJoin(DataTable dtA, DataTable dtB, string keyA, string keyB)
         {
@@ -46,13 +47,11 @@ namespace LANROTROBlackpointGeneral
         {
             DataTable result = dtA.Clone();
             result.PrimaryKey = null;
-            List<DataColumn> added = new List<DataColumn>();
+            List<KeyValuePair<DataColumn, DataColumn>> added = new List<KeyValuePair<DataColumn, DataColumn>>();
             foreach (DataColumn column in dtB.Columns)
             {
-                if (!result.Columns.Contains(column.ColumnName))
-                {
-                    added.Add(result.Columns.Add(column.ColumnName, column.DataType));
-                }
+                string name = result.Columns.Contains(column.ColumnName) ? dtB.TableName + "_" + column.ColumnName : column.ColumnName;
+                added.Add(new KeyValuePair<DataColumn, DataColumn>(result.Columns.Add(name, column.DataType), column));
             }
 
             Dictionary<object, DataRow> lookup = new Dictionary<object, DataRow>();
@@ -79,9 +78,9 @@ namespace LANROTROBlackpointGeneral
                 DataRow rowB;
                 if (rowA[keyA] != DBNull.Value && lookup.TryGetValue(key(rowA[keyA]), out rowB))
                 {
-                    foreach (DataColumn column in added)
+                    foreach (KeyValuePair<DataColumn, DataColumn> column in added)
                     {
-                        row[column] = rowB[column.ColumnName];
+                        row[column.Key] = rowB[column.Value];
                     }
                 }
                 result.Rows.Add(row);

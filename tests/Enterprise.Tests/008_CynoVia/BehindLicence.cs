@@ -1,9 +1,11 @@
 using System;
+using System.IO;
 using System.Reflection;
 using CynoVia;
 using CynoVia.BOM.Forms;
 using CynoVia.Forms;
 using Enterprise.Tests.DataAccess;
+using LANROTROBlackpointGeneral;
 using LANROTRODatabaseWrapper;
 using SelraLin.EntityFramework;
 using SyneTo.BOM;
@@ -78,6 +80,17 @@ namespace Enterprise.Tests.MaterialManager
             Model model = new ModelBC().CreateOrAttach(modelName, "/projects/" + modelName);
             SBErrorLog.Load(model, new UserBC().CreateOrAttach(Environment.UserName), new MachineBC().CreateOrAttach(Environment.MachineName), null, "1.0");
             return model;
+        }
+
+        /// <summary>
+        /// Forgets the panel arrangement the last main window saved (in the user's folder, which
+        /// the start made), so the next one opens with no panels and a toolbar button shows its
+        /// panel rather than hiding it.
+        /// </summary>
+        public static void ClearPanelArrangement()
+        {
+            Directory.CreateDirectory(Definitions.DIR_PATH_BLACKPOINT_APPDATA_USER);
+            File.Delete(Path.Combine(Definitions.DIR_PATH_BLACKPOINT_APPDATA_USER, "materialmanagersettings.xml"));
         }
 
         /// <summary>

@@ -29,8 +29,7 @@ namespace Enterprise.Tests.MaterialManager
         public CollectedTests(DataServiceFixture service)
         {
             BehindLicence.Start(service);
-            // The start stored the service address in the user's folder, which holds the layouts.
-            Directory.CreateDirectory(Definitions.DIR_PATH_BLACKPOINT_APPDATA_USER);
+            BehindLicence.ClearPanelArrangement();
             Directory.CreateDirectory(_folder);
             // An order file of the CAD host: two walls, the second of a code no package has.
             DataSet order = RolloutTests.Walls(160m, "", 96m, "GARAGE");

@@ -47,7 +47,7 @@ namespace Enterprise.Tests.MaterialManager
             options.WriteXml(Path.Combine(_folder, Definitions.FILENAME_MODELOPTIONS), XmlWriteMode.WriteSchema);
             MasterData.ProjectRootDirectory = _folder;
             BehindLicence.Start(service);
-            Directory.CreateDirectory(Definitions.DIR_PATH_BLACKPOINT_APPDATA_USER);
+            BehindLicence.ClearPanelArrangement();
         }
 
         public void Dispose()

@@ -209,16 +209,22 @@ namespace Enterprise.Tests.MaterialManager
             view.EndEdit();
         }
 
+        /// <summary>Clicks a row of a grid or tree (drawn by a DataGridView): it becomes the current, selected row.</summary>
+        public static DataGridView ClickRow(Control grid, int row)
+        {
+            DataGridView view = grid as DataGridView ?? All<DataGridView>(grid).First();
+            view.CurrentCell = view.Rows[row].Cells[view.Columns.Cast<DataGridViewColumn>().First(c => c.Visible).Index];
+            return view;
+        }
+
         /// <summary>
         /// Right-clicks a row of a grid or tree (drawn by a DataGridView) and clicks the entry of
         /// that text in the context menu that opens.
         /// </summary>
         public static void ContextMenu(Control grid, int row, string text)
         {
-            DataGridView view = grid as DataGridView ?? All<DataGridView>(grid).First();
-            int column = view.Columns.Cast<DataGridViewColumn>().First(c => c.Visible).Index;
-            view.CurrentCell = view.Rows[row].Cells[column];
-            Rectangle cell = view.GetCellDisplayRectangle(column, row, false);
+            DataGridView view = ClickRow(grid, row);
+            Rectangle cell = view.GetCellDisplayRectangle(view.CurrentCell.ColumnIndex, row, false);
             typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { new MouseEventArgs(MouseButtons.Right, 1, cell.X + 2, cell.Y + 2, 0) });
             // Mono keeps each window it made in this table; the context menu is the one shown.
             var windows = (System.Collections.Hashtable)typeof(Control).Assembly.GetType("System.Windows.Forms.Hwnd").GetField("windows", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
@@ -239,9 +245,15 @@ namespace Enterprise.Tests.MaterialManager
         public static void CheckRow(Control tree, string text)
         {
             DataGridView view = tree as DataGridView ?? All<DataGridView>(tree).First();
-            DataGridViewRow row = view.Rows.Cast<DataGridViewRow>().First(r => r.Cells.Cast<DataGridViewCell>().Any(c => Convert.ToString(c.Value).Trim().EndsWith(text)));
-            view.CurrentCell = row.Cells[view.Columns.Cast<DataGridViewColumn>().First(c => c.Visible).Index];
-            PressKey(view, Keys.Space);
+            for (int row = 0; row < view.RowCount; row++)
+            {
+                if (view.Rows[row].Cells.Cast<DataGridViewCell>().Any(c => Convert.ToString(c.Value).Trim().EndsWith(text)))
+                {
+                    PressKey(ClickRow(view, row), Keys.Space);
+                    return;
+                }
+            }
+            throw new InvalidOperationException("No row shows \"" + text + "\" in " + tree.Name);
         }
 
         /// <summary>A key pressed while the window or control has the focus (its KeyDown is raised).</summary>

@@ -77,18 +77,19 @@ namespace Enterprise.Tests.General
             DataTable rollout = new DataTable();
             rollout.Columns.Add("UPMCode");
             rollout.Columns.Add("Category");
-            rollout.Rows.Add("STUD", "Framing");
-            rollout.Rows.Add("GLUE", "Other");
-            DataTable category = new DataTable();
+            rollout.Columns.Add("Description");
+            rollout.Rows.Add("STUD", "Framing", "2x4 stud");
+            rollout.Rows.Add("GLUE", "Other", "Glue");
+            DataTable category = new DataTable("Category");
             category.Columns.Add("Category");
             category.Columns.Add("Description");
             category.Rows.Add("Framing", "Framing lumber");
 
             DataTable joined = DatabaseTools.DataTableJoin(rollout, category, "Category", "Category");
 
-            Assert.Equal(new[] { "UPMCode", "Category", "Description" }, joined.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
-            Assert.Equal("Framing lumber", joined.Rows[0]["Description"]);
-            Assert.Equal(System.DBNull.Value, joined.Rows[1]["Description"]);
+            Assert.Equal(new[] { "UPMCode", "Category", "Description", "Category_Category", "Category_Description" }, joined.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
+            Assert.Equal(new object[] { "2x4 stud", "Framing lumber" }, new[] { joined.Rows[0]["Description"], joined.Rows[0]["Category_Description"] });
+            Assert.Equal(System.DBNull.Value, joined.Rows[1]["Category_Description"]);
         }
 
         [Fact]

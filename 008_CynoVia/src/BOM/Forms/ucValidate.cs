@@ -547,7 +547,7 @@ namespace CynoVia.BOM.Forms {
 
                 // Rows.Find looks up by primary key, so PackageInfo must be keyed on PackageID.
                 DataRow row = MasterData.MasterBOMDataSet.Tables["PackageInfo"].Rows.Find(iPackageID);
-                if (!row.Equals(DBNull.Value)) {
+                if (row != null) {
                     row.Delete();
                 }
 
