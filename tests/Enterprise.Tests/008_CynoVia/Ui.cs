@@ -26,6 +26,9 @@ namespace Enterprise.Tests.MaterialManager
 
         static Ui()
         {
+            // Mono's file dialogs open on the last folder used (kept in ~/.mono/mwf_config), else
+            // on the Desktop, and show an error box first where neither exists.
+            System.IO.Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
             Control invoker = null;
             var ready = new ManualResetEventSlim();
             var thread = new Thread(() =>
@@ -94,6 +97,27 @@ namespace Enterprise.Tests.MaterialManager
             lock (Answers) Answers.Enqueue(answer);
         }
 
+        /// <summary>
+        /// Answers the next modal window, a file prompt, with the file name: typed into the
+        /// program's own prompt (frmGetFileName) and confirmed with OK, or into the name box of a
+        /// save or open dialog and confirmed with Save or Open.
+        /// </summary>
+        public static void OnNextFileName(string fileName)
+        {
+            OnNextModal(f =>
+            {
+                TextBox box = All<TextBox>(f).FirstOrDefault(t => t.Name == "tbxFileName");
+                if (box != null)
+                {
+                    box.Text = fileName;
+                    Click(f, "OK");
+                    return;
+                }
+                All<ComboBox>(f).Single(c => c.DropDownStyle != ComboBoxStyle.DropDownList).Text = fileName;
+                Click(f, All<Button>(f).Any(b => b.Text == "&Save" || b.Text == "Save") ? "Save" : "Open");
+            });
+        }
+
         /// <summary>Runs in the UI thread's loop and in every modal loop opened on it.</summary>
         private static void AnswerModals()
         {
@@ -152,7 +176,21 @@ namespace Enterprise.Tests.MaterialManager
             ToolStripItem item = All<ToolStrip>(root).SelectMany(s => Items(s.Items)).Where(i => Plain(i.Text) == text && i.Available)
                 .OrderBy(i => i is ToolStripDropDownItem d && d.HasDropDownItems).FirstOrDefault();
             if (item == null) throw new InvalidOperationException("Nothing to click shows \"" + text + "\" in " + root.Text);
-            item.PerformClick();
+            // A click on a drop-down button opens its list (a bar list item fills it then).
+            if (item is ToolStripDropDownButton dropDown) dropDown.ShowDropDown();
+            else item.PerformClick();
+        }
+
+        /// <summary>
+        /// Chooses the entry of that text in a list of a bar (a tool strip combo box of the
+        /// DevExpress stand-in's bar edit item), opening the list first as a user does.
+        /// </summary>
+        public static void Choose(Control root, string text)
+        {
+            ToolStripComboBox list = All<ToolStrip>(root).SelectMany(s => s.Items.OfType<ToolStripComboBox>())
+                .FirstOrDefault(c => { c.ComboBox.DroppedDown = true; c.ComboBox.DroppedDown = false; return c.Items.Contains(text); });
+            if (list == null) throw new InvalidOperationException("No list offers \"" + text + "\" in " + root.Text);
+            list.SelectedItem = text;
         }
 
         /// <summary>
@@ -181,6 +219,51 @@ namespace Enterprise.Tests.MaterialManager
             {
                 new DataGridViewCellMouseEventArgs(cell.ColumnIndex, row, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)),
             });
+        /// <summary>Clicks a row of a grid or tree (drawn by a DataGridView): it becomes the current, selected row.</summary>
+        public static DataGridView ClickRow(Control grid, int row)
+        {
+            DataGridView view = grid as DataGridView ?? All<DataGridView>(grid).First();
+            view.CurrentCell = view.Rows[row].Cells[view.Columns.Cast<DataGridViewColumn>().First(c => c.Visible).Index];
+            return view;
+        }
+
+        /// <summary>
+        /// Right-clicks a row of a grid or tree (drawn by a DataGridView) and clicks the entry of
+        /// that text in the context menu that opens.
+        /// </summary>
+        public static void ContextMenu(Control grid, int row, string text)
+        {
+            DataGridView view = ClickRow(grid, row);
+            Rectangle cell = view.GetCellDisplayRectangle(view.CurrentCell.ColumnIndex, row, false);
+            typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { new MouseEventArgs(MouseButtons.Right, 1, cell.X + 2, cell.Y + 2, 0) });
+            // Mono keeps each window it made in this table; the context menu is the one shown.
+            var windows = (System.Collections.Hashtable)typeof(Control).Assembly.GetType("System.Windows.Forms.Hwnd").GetField("windows", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            ContextMenuStrip menu = windows.Keys.Cast<IntPtr>().Select(Control.FromHandle).OfType<ContextMenuStrip>().Last(m => m.Visible);
+            ToolStripItem item = menu.Items.Cast<ToolStripItem>().FirstOrDefault(i => i.Text == text);
+            if (item == null)
+            {
+                menu.Close();
+                throw new InvalidOperationException("The context menu has no \"" + text + "\"");
+            }
+            item.PerformClick();
+        }
+
+        /// <summary>
+        /// Ticks (or clears) the check box of the tree row that shows this text, as a user does
+        /// with the keyboard: the row is made current and Space pressed.
+        /// </summary>
+        public static void CheckRow(Control tree, string text)
+        {
+            DataGridView view = tree as DataGridView ?? All<DataGridView>(tree).First();
+            for (int row = 0; row < view.RowCount; row++)
+            {
+                if (view.Rows[row].Cells.Cast<DataGridViewCell>().Any(c => Convert.ToString(c.Value).Trim().EndsWith(text)))
+                {
+                    PressKey(ClickRow(view, row), Keys.Space);
+                    return;
+                }
+            }
+            throw new InvalidOperationException("No row shows \"" + text + "\" in " + tree.Name);
         }
 
         /// <summary>A key pressed while the window or control has the focus (its KeyDown is raised).</summary>
