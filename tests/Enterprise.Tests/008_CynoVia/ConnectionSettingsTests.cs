@@ -51,7 +51,7 @@ namespace Enterprise.Tests.MaterialManager
                         service.Text = address;
                         Ui.Click(f, "Read Service Info");
                         database = Ui.Find<Label>(f, "lblDatabase").Text;
-                        Ui.Find<ComboBox>(f, "cbSelectedPortal").SelectedItem = "Sapphire Build";
+                        Ui.Find<ComboBox>(f, "cbSelectedPortal").SelectedItem = Definitions.PORTAL_TYPES[1];
                         Ui.Find<TextBox>(f, "tbxPortalServiceAddress").Text = portal.RootUri;
                         Ui.Find<TextBox>(f, "tbxPortalToken").Text = "portal-token";
                         Ui.Click(f, "Test Portal Settings");
@@ -65,7 +65,7 @@ namespace Enterprise.Tests.MaterialManager
                     Assert.Equal("Unable to connect to Service Address: " + DeadAddress, dead);
                     Assert.EndsWith("Name:  Blackpoint", database);
                     Assert.Equal("Test was successful.\nService Version: 3.0.0\nPortal API Version: 4.1\nOData Online", test);
-                    Assert.Equal("Sapphire Build", DatabaseServiceWrapper.GetCompanySetting(address, "SelectedPortal"));
+                    Assert.Equal(Definitions.PORTAL_TYPES[1], DatabaseServiceWrapper.GetCompanySetting(address, "SelectedPortal"));
                     Assert.Equal(portal.RootUri, DatabaseServiceWrapper.GetCompanySetting(address, "WebPortalUrl"));
                     Assert.Equal("portal-token", DatabaseServiceWrapper.GetUserSetting(address, "AWPAuthToken"));
                     // The program reaches the portal through what the dialog saved.

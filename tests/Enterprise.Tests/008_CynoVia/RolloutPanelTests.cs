@@ -118,10 +118,10 @@ namespace Enterprise.Tests.MaterialManager
             using (BehindLicence.StartOwnService())
             {
                 var conditions = new OptionStringConditionsBC();
-                conditions.Create(new OptionStringConditions { ConditionID = 1, OptionString = "DECK" });
+                conditions.Create(new OptionStringConditions { ConditionID = 2, OptionString = "DECK" });
                 conditions.SaveChanges();
                 var subComponents = new SubComponentsBC();
-                subComponents.Create(new SubComponents { ComponentID = 2, PackageID = 1, Quantity = "10", ConditionID = 1 });
+                subComponents.Create(new SubComponents { ComponentID = 2, PackageID = 1, Quantity = "10", ConditionID = 2 });
                 subComponents.SaveChanges();
                 SetProjectSetting(Definitions.ProjectSettingsKey.CollectOptions, "True");
                 Open(false, 160m, "", 96m, "GARAGE");
@@ -213,7 +213,7 @@ namespace Enterprise.Tests.MaterialManager
         public void Rollout_WritesThe231And411UploadWorkbooksOfAPortalModel()
         {
             using (BehindLicence.StartOwnService())
-            using (PortalServer portal = PortalServer.Start("--seed", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PortalSeed.json")))
+            using (PortalServer portal = PortalServer.Start("--seed", Path.Combine(Path.GetDirectoryName(typeof(RolloutPanelTests).Assembly.Location), "PortalSeed.json")))
             {
                 var settings = new CompanySettingsBC();
                 settings.Create(new CompanySettings { SettingKey = "SettingsCompanyNameReplace", SettingValue = "Northfield Homes", SettingScope = "Company" });

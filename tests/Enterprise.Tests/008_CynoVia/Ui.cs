@@ -37,6 +37,10 @@ namespace Enterprise.Tests.MaterialManager
                 Application.ThreadException += (s, e) => _loopError = _loopError ?? e.Exception;
                 invoker = new Control();
                 invoker.CreateControl();
+                // Mono's WindowsFormsSynchronizationContext posts through one control, made on the
+                // thread that first used the class (a test's own thread where it made a control
+                // first): a BackgroundWorker's progress and completion go to this loop instead.
+                typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, invoker);
                 var timer = new System.Windows.Forms.Timer { Interval = 50 };
                 timer.Tick += (s, e) => AnswerModals();
                 timer.Start();
@@ -116,6 +120,25 @@ namespace Enterprise.Tests.MaterialManager
                 All<ComboBox>(f).Single(c => c.DropDownStyle != ComboBoxStyle.DropDownList).Text = fileName;
                 Click(f, All<Button>(f).Any(b => b.Text == "&Save" || b.Text == "Save") ? "Save" : "Open");
             });
+        }
+
+        /// <summary>
+        /// An answer that waits for the window to be ready (e.g. loaded in the background): it is
+        /// tried again every 50 ms until the condition holds.
+        /// </summary>
+        public static Action<Form> WhenReady(Func<Form, bool> ready, Action<Form> answer)
+        {
+            return f =>
+            {
+                var timer = new System.Windows.Forms.Timer { Interval = 50 };
+                timer.Tick += (s, e) =>
+                {
+                    if (!ready(f)) return;
+                    timer.Dispose();
+                    answer(f);
+                };
+                timer.Start();
+            };
         }
 
         /// <summary>Runs in the UI thread's loop and in every modal loop opened on it.</summary>
@@ -219,6 +242,8 @@ namespace Enterprise.Tests.MaterialManager
             {
                 new DataGridViewCellMouseEventArgs(cell.ColumnIndex, row, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)),
             });
+        }
+
         /// <summary>Clicks a row of a grid or tree (drawn by a DataGridView): it becomes the current, selected row.</summary>
         public static DataGridView ClickRow(Control grid, int row)
         {
