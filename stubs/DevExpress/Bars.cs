@@ -38,13 +38,11 @@ namespace DevExpress.XtraBars
 
     public class ListItemClickEventArgs : EventArgs
     {
-        internal ListItemClickEventArgs(BarItem item, int index)
+        internal ListItemClickEventArgs(int index)
         {
-            Item = item;
             Index = index;
         }
 
-        internal BarItem Item { get; }
         public int Index { get; }
     }
 
@@ -246,7 +244,7 @@ namespace DevExpress.XtraBars
             {
                 var index = i;
                 var item = new ToolStripMenuItem(Strings[i]);
-                item.Click += (s, e) => ListItemClick?.Invoke(this, new ListItemClickEventArgs(this, index));
+                item.Click += (s, e) => ListItemClick?.Invoke(this, new ListItemClickEventArgs(index));
                 items.Add(item);
             }
         }

@@ -22,14 +22,12 @@ namespace DevExpress.XtraBars.Docking
 
     public class ActivePanelChangedEventArgs : EventArgs
     {
-        internal ActivePanelChangedEventArgs(DockPanel panel, DockPanel oldPanel)
+        internal ActivePanelChangedEventArgs(DockPanel panel)
         {
             Panel = panel;
-            OldPanel = oldPanel;
         }
 
         public DockPanel Panel { get; }
-        internal DockPanel OldPanel { get; }
     }
 
     public delegate void ActivePanelChangedEventHandler(object sender, ActivePanelChangedEventArgs e);
@@ -228,9 +226,8 @@ namespace DevExpress.XtraBars.Docking
         internal void Activate(DockPanel panel)
         {
             if (panel == _activePanel) return;
-            var old = _activePanel;
             _activePanel = panel;
-            ActivePanelChanged?.Invoke(this, new ActivePanelChangedEventArgs(panel, old));
+            ActivePanelChanged?.Invoke(this, new ActivePanelChangedEventArgs(panel));
         }
 
         /// <summary>Removes every panel.</summary>

@@ -6,25 +6,17 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Data;
 using System.Drawing;
-using System.Globalization;
-using System.IO;
 using System.Linq;
-using System.Text;
 using System.Windows.Forms;
-using System.Xml;
 using DevExpress.Data;
-using DevExpress.Data.Filtering;
 using DevExpress.Utils;
 using DevExpress.Utils.Menu;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Menu;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraPrinting;
 
 namespace DevExpress.XtraGrid
@@ -402,18 +394,16 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public class CustomColumnDataEventArgs : EventArgs
     {
-        internal CustomColumnDataEventArgs(GridColumn column, object row, object value, bool isGetData)
+        internal CustomColumnDataEventArgs(GridColumn column, object row, object value)
         {
             Column = column;
             Row = row;
             Value = value;
-            IsGetData = isGetData;
         }
 
         public GridColumn Column { get; }
         public object Row { get; }
         public object Value { get; set; }
-        internal bool IsGetData { get; }
     }
 
     public delegate void CustomColumnDataEventHandler(object sender, CustomColumnDataEventArgs e);
@@ -649,8 +639,7 @@ namespace DevExpress.XtraGrid.Columns
         {
             get
             {
-                return _columns.FirstOrDefault(c => c.FieldName == fieldName)
-                       ?? _columns.FirstOrDefault(c => c.Name == fieldName);
+                return ColumnByFieldName(fieldName) ?? _columns.FirstOrDefault(c => c.Name == fieldName);
             }
         }
 

@@ -8,7 +8,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
@@ -577,7 +576,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             if (column.IsUnbound && !SourceHasField(column.FieldName))
             {
-                var args = new CustomColumnDataEventArgs(column, row, null, true);
+                var args = new CustomColumnDataEventArgs(column, row, null);
                 CustomUnboundColumnData?.Invoke(this, args);
                 return args.Value;
             }
@@ -588,7 +587,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             if (column.IsUnbound && !SourceHasField(column.FieldName))
             {
-                CustomUnboundColumnData?.Invoke(this, new CustomColumnDataEventArgs(column, row, value, false));
+                CustomUnboundColumnData?.Invoke(this, new CustomColumnDataEventArgs(column, row, value));
                 return;
             }
             var rowView = row as DataRowView;
@@ -1158,7 +1157,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                     if (Enum.TryParse(element.GetAttribute("sort"), out order)) column.SetSortOrder(order);
                     if (int.TryParse(element.GetAttribute("sortIndex"), NumberStyles.Integer, CultureInfo.InvariantCulture, out number)) column.SortIndex = number;
                 }
-                var visible = Columns.Where(c => c.VisibleIndex >= 0).OrderBy(c => c.VisibleIndex).ToList();
+                var visible = VisibleColumns;
                 for (var i = 0; i < visible.Count; i++) visible[i].SetVisibleIndex(i);
                 var filter = root.GetElementsByTagName("Filter").OfType<XmlElement>().FirstOrDefault();
                 if (filter != null)
@@ -1356,10 +1355,10 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
         }
 
-        /// <summary>The value a DataGridView cell shows.</summary>
         /// <summary>Whether an empty row below the rows takes new rows (NewItemRowPosition Bottom, AllowAddRows).</summary>
         private bool HasNewItemRow => OptionsView.NewItemRowPosition == NewItemRowPosition.Bottom && OptionsBehavior.AllowAddRows == DefaultBoolean.True;
 
+        /// <summary>The value a DataGridView cell shows.</summary>
         internal object GetGridCellValue(int rowHandle, int columnIndex)
         {
             var grid = Grid;

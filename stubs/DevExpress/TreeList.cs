@@ -80,16 +80,14 @@ namespace DevExpress.XtraTreeList
     /// <summary>The result of TreeList.CalcHitInfo.</summary>
     public class TreeListHitInfo
     {
-        internal TreeListHitInfo(HitInfoType hitInfoType, TreeListNode node, TreeListColumn column)
+        internal TreeListHitInfo(HitInfoType hitInfoType, TreeListNode node)
         {
             HitInfoType = hitInfoType;
             Node = node;
-            Column = column;
         }
 
         public HitInfoType HitInfoType { get; }
         public TreeListNode Node { get; }
-        internal TreeListColumn Column { get; }
     }
 
     /// <summary>The selected nodes.</summary>
@@ -144,15 +142,7 @@ namespace DevExpress.XtraTreeList
 
     public class CheckNodeEventArgs : NodeEventArgs
     {
-        internal CheckNodeEventArgs(TreeListNode node, CheckState prevState, CheckState state) : base(node)
-        {
-            PrevState = prevState;
-            State = state;
-        }
-
-        internal CheckState PrevState { get; }
-        internal CheckState State { get; set; }
-        internal bool CanCheck { get; set; } = true;
+        internal CheckNodeEventArgs(TreeListNode node) : base(node) { }
     }
 
     public delegate void CheckNodeEventHandler(object sender, CheckNodeEventArgs e);
@@ -160,24 +150,20 @@ namespace DevExpress.XtraTreeList
     public class BeforeExpandEventArgs : NodeEventArgs
     {
         internal BeforeExpandEventArgs(TreeListNode node) : base(node) { }
-
-        internal bool CanExpand { get; set; } = true;
     }
 
     public delegate void BeforeExpandEventHandler(object sender, BeforeExpandEventArgs e);
 
     public class CreateCustomNodeEventArgs : EventArgs
     {
-        internal CreateCustomNodeEventArgs(int nodeID, TreeListNodes owner, object tag)
+        internal CreateCustomNodeEventArgs(int nodeID, TreeListNodes owner)
         {
             NodeID = nodeID;
             Owner = owner;
-            Tag = tag;
         }
 
         public int NodeID { get; }
         public TreeListNodes Owner { get; }
-        internal object Tag { get; }
         public TreeListNode Node { get; set; }
     }
 
@@ -195,13 +181,11 @@ namespace DevExpress.XtraTreeList
 
     public class GetCustomNodeCellStyleEventArgs : NodeEventArgs
     {
-        internal GetCustomNodeCellStyleEventArgs(TreeListNode node, TreeListColumn column, AppearanceObject appearance) : base(node)
+        internal GetCustomNodeCellStyleEventArgs(TreeListNode node, AppearanceObject appearance) : base(node)
         {
-            Column = column;
             Appearance = appearance;
         }
 
-        internal TreeListColumn Column { get; }
         public AppearanceObject Appearance { get; }
     }
 
@@ -233,14 +217,12 @@ namespace DevExpress.XtraTreeList
 
     public class PopupMenuShowingEventArgs : EventArgs
     {
-        internal PopupMenuShowingEventArgs(TreeListMenu menu, Point point)
+        internal PopupMenuShowingEventArgs(TreeListMenu menu)
         {
             Menu = menu;
-            Point = point;
         }
 
         public TreeListMenu Menu { get; }
-        internal Point Point { get; }
     }
 
     public delegate void PopupMenuShowingEventHandler(object sender, PopupMenuShowingEventArgs e);
@@ -338,10 +320,10 @@ namespace DevExpress.XtraTreeList
 
         #region Nodes
 
-        internal TreeListNode NewNode(TreeListNodes owner, object tag)
+        internal TreeListNode NewNode(TreeListNodes owner)
         {
             var id = _nextNodeId++;
-            var args = new CreateCustomNodeEventArgs(id, owner, tag);
+            var args = new CreateCustomNodeEventArgs(id, owner);
             CreateCustomNode?.Invoke(this, args);
             return args.Node ?? new TreeListNode(id, owner);
         }
@@ -355,7 +337,7 @@ namespace DevExpress.XtraTreeList
         public TreeListNode AppendNode(object nodeData, TreeListNode parentNode, object tag)
         {
             var owner = parentNode == null ? Nodes : parentNode.Nodes;
-            var node = NewNode(owner, tag);
+            var node = NewNode(owner);
             node.Tag = tag;
             var values = nodeData as object[];
             if (values != null)
@@ -490,14 +472,12 @@ namespace DevExpress.XtraTreeList
         internal void ToggleCheck(TreeListNode node)
         {
             if (!CanCheck(node)) return;
-            var prev = node.CheckState;
-            var args = new CheckNodeEventArgs(node, prev, prev == CheckState.Checked ? CheckState.Unchecked : CheckState.Checked);
-            BeforeCheckNode?.Invoke(this, args);
-            if (!args.CanCheck) return;
-            node.SetCheckStateCore(args.State);
+            var state = node.CheckState == CheckState.Checked ? CheckState.Unchecked : CheckState.Checked;
+            BeforeCheckNode?.Invoke(this, new CheckNodeEventArgs(node));
+            node.SetCheckStateCore(state);
             if (OptionsBehavior.AllowRecursiveNodeChecking)
             {
-                foreach (var child in Descendants(node)) child.SetCheckStateCore(args.State);
+                foreach (var child in Descendants(node)) child.SetCheckStateCore(state);
                 for (var parent = node.ParentNode; parent != null; parent = parent.ParentNode)
                 {
                     var states = parent.Nodes.Select(c => c.CheckState).Distinct().ToList();
@@ -516,11 +496,9 @@ namespace DevExpress.XtraTreeList
             return !args.Handled;
         }
 
-        internal bool RaiseBeforeExpand(TreeListNode node)
+        internal void RaiseBeforeExpand(TreeListNode node)
         {
-            var args = new BeforeExpandEventArgs(node);
-            BeforeExpand?.Invoke(this, args);
-            return args.CanExpand;
+            BeforeExpand?.Invoke(this, new BeforeExpandEventArgs(node));
         }
 
         public void ExpandAll()
@@ -577,10 +555,12 @@ namespace DevExpress.XtraTreeList
 
         #region Bound nodes and filter
 
+        /// <summary>The DataView of the DataSource, or null.</summary>
+        private DataView SourceView => (_dataSource is IListSource ? ((IListSource)_dataSource).GetList() : _dataSource) as DataView;
+
         private void BuildBoundNodes()
         {
-            var source = _dataSource is IListSource ? ((IListSource)_dataSource).GetList() : _dataSource;
-            var view = source as DataView;
+            var view = SourceView;
             if (view == null) return;
             BeginUnboundLoad();
             try
@@ -590,7 +570,7 @@ namespace DevExpress.XtraTreeList
                 var pending = new List<KeyValuePair<TreeListNode, object>>();
                 foreach (DataRowView rowView in view)
                 {
-                    var node = NewNode(Nodes, null);
+                    var node = NewNode(Nodes);
                     foreach (DataColumn column in view.Table.Columns) node.SetValueCore(column.ColumnName, rowView.Row[column]);
                     var key = KeyFieldName.Length > 0 ? node.GetValue(KeyFieldName) : null;
                     if (key != null && key != DBNull.Value && !byKey.ContainsKey(key)) byKey[key] = node;
@@ -669,8 +649,7 @@ namespace DevExpress.XtraTreeList
         /// <summary>Creates a column for each field of the data source.</summary>
         public void PopulateColumns()
         {
-            var source = _dataSource is IListSource ? ((IListSource)_dataSource).GetList() : _dataSource;
-            var table = (source as DataView)?.Table;
+            var table = SourceView?.Table;
             if (table == null) return;
             Columns.Clear();
             foreach (DataColumn column in table.Columns)
@@ -929,9 +908,8 @@ namespace DevExpress.XtraTreeList
         internal void OnCellFormatting(DataGridViewCellFormattingEventArgs e)
         {
             if (NodeCellStyle == null || e.RowIndex < 0 || e.RowIndex >= _rows.Count) return;
-            var column = _grid.Columns[e.ColumnIndex].Tag as TreeListColumn;
             var appearance = new AppearanceObject { Font = e.CellStyle.Font ?? _grid.Font, BackColor = e.CellStyle.BackColor };
-            NodeCellStyle(this, new GetCustomNodeCellStyleEventArgs(_rows[e.RowIndex], column, appearance));
+            NodeCellStyle(this, new GetCustomNodeCellStyleEventArgs(_rows[e.RowIndex], appearance));
             e.CellStyle.Font = appearance.Font;
             e.CellStyle.BackColor = appearance.BackColor;
         }
@@ -954,17 +932,16 @@ namespace DevExpress.XtraTreeList
             var p = new Point(point.X - _grid.Left, point.Y - _grid.Top);
             var hit = _grid.HitTest(p.X, p.Y);
             var node = hit.RowIndex >= 0 && hit.RowIndex < _rows.Count ? _rows[hit.RowIndex] : null;
-            var column = hit.ColumnIndex >= 0 && hit.ColumnIndex < _grid.ColumnCount ? _grid.Columns[hit.ColumnIndex].Tag as TreeListColumn : null;
             switch (hit.Type)
             {
                 case DataGridViewHitTestType.Cell:
-                    return new TreeListHitInfo(HitInfoType.Cell, node, column);
+                    return new TreeListHitInfo(HitInfoType.Cell, node);
                 case DataGridViewHitTestType.RowHeader:
-                    return new TreeListHitInfo(HitInfoType.RowIndicator, node, null);
+                    return new TreeListHitInfo(HitInfoType.RowIndicator, node);
                 case DataGridViewHitTestType.ColumnHeader:
-                    return new TreeListHitInfo(HitInfoType.Column, null, column);
+                    return new TreeListHitInfo(HitInfoType.Column, null);
                 default:
-                    return new TreeListHitInfo(HitInfoType.Empty, null, null);
+                    return new TreeListHitInfo(HitInfoType.Empty, null);
             }
         }
 
@@ -974,7 +951,7 @@ namespace DevExpress.XtraTreeList
             var hit = CalcHitInfo(point);
             if (hit.Node != null && !Selection.Nodes.Contains(hit.Node)) SetFocusedNode(hit.Node);
             var menu = new TreeListMenu();
-            PopupMenuShowing?.Invoke(this, new PopupMenuShowingEventArgs(menu, point));
+            PopupMenuShowing?.Invoke(this, new PopupMenuShowingEventArgs(menu));
             menu.Show(_grid, gridPoint);
         }
 
@@ -1216,7 +1193,7 @@ namespace DevExpress.XtraTreeList.Nodes
             set
             {
                 if (value == _expanded) return;
-                if (value && TreeList != null && !TreeList.RaiseBeforeExpand(this)) return;
+                if (value) TreeList?.RaiseBeforeExpand(this);
                 _expanded = value;
                 TreeList?.RequestRefresh();
             }
