@@ -23,13 +23,12 @@ export MONO_IOMAP=all
 # The program's per-user files (service address, layouts, error log) go to a new folder each run.
 rm -rf test-output/config; export XDG_CONFIG_HOME="$PWD/test-output/config"
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
-mkdir -p test-output
+mkdir -p test-output; rm -f test-output/results.xml
 timeout 2400 mono "$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
   tests/Enterprise.Tests/bin/Release/net48/Enterprise.Tests.dll -noshadow -appdomains denied -xml test-output/results.xml "$@"
 rc=$?
-passed=$(grep -o 'passed="[0-9]*"' test-output/results.xml 2>/dev/null | head -1 | tr -dc 0-9)
-failed=$(grep -o 'failed="[0-9]*"' test-output/results.xml 2>/dev/null | head -1 | tr -dc 0-9)
-errors=$(grep -o 'errors="[0-9]*"' test-output/results.xml 2>/dev/null | head -1 | tr -dc 0-9)
+count() { grep -o "$1=\"[0-9]*\"" test-output/results.xml 2>/dev/null | head -1 | tr -dc 0-9; }
+passed=$(count passed); failed=$(count failed); errors=$(count errors)
 failed=$(( ${failed:-1} + ${errors:-0} ))
 echo "${passed:-0} passed, $failed failed"
 [ "$rc" = 0 ] && [ "$failed" = 0 ]

@@ -15,7 +15,7 @@ namespace Enterprise.Tests.GalnetraCommonLib
 	[Collection("SollaNix install")]
 	public class EnterpriseConfigTests
 	{
-		public const string Section =
+		const string Section =
 			"<configSections><section name=\"GalnetraNet\" type=\"Galnetra.Common.Lib.Settings.Enterprises.GalnetraNetConfigurationSection, Galnetra.Common.Lib\" /></configSections>";
 
 		public static string Config(string galnetraNet, string appSettings = "") =>

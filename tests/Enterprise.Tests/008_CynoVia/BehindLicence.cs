@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.IO;
 using System.Reflection;
 using CynoVia;
@@ -36,15 +37,27 @@ namespace Enterprise.Tests.MaterialManager
         /// The same on a data-service stand-in of the test's own, whose rows the test may change;
         /// dispose it and call <see cref="Start(DataServiceFixture)"/> to go back.
         /// </summary>
-        public static DataService.DataServiceHost StartOwnService()
+        public static DataServiceFixture StartOwnService()
         {
-            var host = new DataService.DataServiceHost(0);
-            host.Start();
-            Settings.WebServiceAddress = host.BaseAddress;
-            DatabaseServiceWrapper.Initalize();
-            Assert.True(MasterData.Load(true, true));
-            GeneralSettings.ResetSettings();
-            return host;
+            var own = new DataServiceFixture();
+            Start(own);
+            return own;
+        }
+
+        /// <summary>
+        /// The CAD host's project folder, made with the model's options (GARAGE and DECK), and
+        /// MasterData's project files read from it.
+        /// </summary>
+        public static void MakeProjectFolder(string folder)
+        {
+            Directory.CreateDirectory(folder);
+            var options = new DataTable("ModelOptions");
+            options.Columns.Add("OptionName");
+            options.Columns.Add("Description");
+            options.Rows.Add("GARAGE", "Three-car garage");
+            options.Rows.Add("DECK", "Rear deck");
+            options.WriteXml(Path.Combine(folder, Definitions.FILENAME_MODELOPTIONS), XmlWriteMode.WriteSchema);
+            MasterData.ProjectRootDirectory = folder;
         }
 
         /// <summary>

@@ -54,31 +54,9 @@ namespace Enterprise.Tests.MaterialManager
             Directory.Delete(_folder, true);
         }
 
-        private string Import(string entry, string file)
-        {
-            string message = null;
-            Ui.OnNextFileName(Path.Combine(_folder, file));
-            Ui.OnNextModal(f => { message = Ui.MessageText(f); f.Close(); });
-            Ui.Run(() =>
-            {
-                Ui.Click(_collected, "Import");
-                Ui.Click(_collected, entry);
-            });
-            return message;
-        }
+        private string Import(string entry, string file) => Ui.MessageAfter(_collected, "Import", entry, Path.Combine(_folder, file));
 
-        private string Report(string entry, string file)
-        {
-            string message = null;
-            Ui.OnNextFileName(Path.Combine(_folder, file));
-            Ui.OnNextModal(f => { message = Ui.MessageText(f); f.Close(); });
-            Ui.Run(() =>
-            {
-                Ui.Click(_collected, "Reports");
-                Ui.Click(_collected, entry);
-            });
-            return message;
-        }
+        private string Report(string entry, string file) => Ui.MessageAfter(_collected, "Reports", entry, Path.Combine(_folder, file));
 
         private GridView Grid => Ui.Run(() => (GridView)Ui.Find<GridControl>(_collected, "gcCollected").MainView);
 

@@ -32,7 +32,7 @@ namespace Enterprise.Tests.MaterialManager
         public void ConnectionDialog_ValidatesTheServiceShowsItsDatabaseTestsThePortalAndSavesTheSettings()
         {
             var own = BehindLicence.StartOwnService();
-            string address = own.BaseAddress;
+            string address = own.Host.BaseAddress;
             File.WriteAllText(Definitions.DIR_PATH_BLACKPOINT_HOST_SERVICE_HISTORY,
                 new XElement("HostServiceAddresses", new XElement("Host", new XAttribute("Address", DeadAddress)), new XElement("Host", new XAttribute("Address", address))).ToString());
             var window = BehindLicence.OpenMainWindow();

@@ -16,7 +16,6 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using Enterprise.Tests.BomEngine;
 using Enterprise.Tests.DataAccess;
-using LANROTROBlackpointGeneral;
 using LANROTROBlackpointGeneral.ErrorControls;
 using SyneTo.BOM;
 using VelnoVex;
@@ -40,15 +39,7 @@ namespace Enterprise.Tests.MaterialManager
         public DialogsForOtherProgramsTests(DataServiceFixture service)
         {
             _service = service;
-            Directory.CreateDirectory(_folder);
-            // The host's project folder, with the model's options.
-            var options = new DataTable("ModelOptions");
-            options.Columns.Add("OptionName");
-            options.Columns.Add("Description");
-            options.Rows.Add("GARAGE", "Three-car garage");
-            options.Rows.Add("DECK", "Rear deck");
-            options.WriteXml(Path.Combine(_folder, Definitions.FILENAME_MODELOPTIONS), XmlWriteMode.WriteSchema);
-            MasterData.ProjectRootDirectory = _folder;
+            BehindLicence.MakeProjectFolder(_folder);
             BehindLicence.Start(service);
             BehindLicence.ClearPanelArrangement();
         }

@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using System.Data;
-using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using CynoVia.BOM.Forms;
-using LANROTROBlackpointGeneral;
 using LANROTRODatabaseWrapper;
 
 namespace Enterprise.Tests.MaterialManager
@@ -16,11 +14,9 @@ namespace Enterprise.Tests.MaterialManager
     /// </summary>
     internal static class Material
     {
-        private static string Arrangement => Path.Combine(Definitions.DIR_PATH_BLACKPOINT_APPDATA_USER, "materialmanagersettings.xml");
-
         public static frmMaterialManager OpenWindow()
         {
-            File.Delete(Arrangement);
+            BehindLicence.ClearPanelArrangement();
             return BehindLicence.OpenMainWindow();
         }
 
@@ -28,7 +24,7 @@ namespace Enterprise.Tests.MaterialManager
         public static void Close(Form window)
         {
             Ui.Run(window.Close);
-            File.Delete(Arrangement);
+            BehindLicence.ClearPanelArrangement();
         }
 
         /// <summary>

@@ -37,15 +37,7 @@ namespace Enterprise.Tests.MaterialManager
         public RolloutPanelTests(DataServiceFixture service)
         {
             _service = service;
-            Directory.CreateDirectory(_folder);
-            // The CAD host's project folder, with the model's options.
-            var options = new DataTable("ModelOptions");
-            options.Columns.Add("OptionName");
-            options.Columns.Add("Description");
-            options.Rows.Add("GARAGE", "Three-car garage");
-            options.Rows.Add("DECK", "Rear deck");
-            options.WriteXml(Path.Combine(_folder, Definitions.FILENAME_MODELOPTIONS), XmlWriteMode.WriteSchema);
-            MasterData.ProjectRootDirectory = _folder;
+            BehindLicence.MakeProjectFolder(_folder);
             BehindLicence.Start(service);
             BehindLicence.ClearPanelArrangement();
         }
@@ -89,15 +81,7 @@ namespace Enterprise.Tests.MaterialManager
 
         private string Choose(string list, string entry, params string[] fileNames)
         {
-            string message = null;
-            foreach (string fileName in fileNames) Ui.OnNextFileName(Path.Combine(_folder, fileName));
-            Ui.OnNextModal(f => { message = Ui.MessageText(f); f.Close(); });
-            Ui.Run(() =>
-            {
-                Ui.Click(_rollout, list);
-                Ui.Click(_rollout, entry);
-            });
-            return message;
+            return Ui.MessageAfter(_rollout, list, entry, fileNames.Select(f => Path.Combine(_folder, f)).ToArray());
         }
 
         private static void SetProjectSetting(Definitions.ProjectSettingsKey key, string value)

@@ -51,7 +51,7 @@ namespace Enterprise.Tests.MaterialManager
                     BehindLicence.Start(_service);
                 }
 
-                string address = own.BaseAddress;
+                string address = own.Host.BaseAddress;
                 Assert.Equal("3", DatabaseServiceWrapper.GetCompanySetting(address, "DecimalPlaces"));
                 Assert.Equal("True", DatabaseServiceWrapper.GetCompanySetting(address, "CollectDirectFromDB"));
                 Assert.Equal("{Style} copy", DatabaseServiceWrapper.GetCompanySetting(address, "CloneRoofStyleFormat"));

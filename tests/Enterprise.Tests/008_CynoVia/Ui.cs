@@ -123,6 +123,23 @@ namespace Enterprise.Tests.MaterialManager
         }
 
         /// <summary>
+        /// Clicks an entry of a bar's drop-down, answers the file prompts that follow with the file
+        /// names, and returns the text of the message shown at the end (which it closes).
+        /// </summary>
+        public static string MessageAfter(Control root, string dropDown, string entry, params string[] fileNames)
+        {
+            string message = null;
+            foreach (string fileName in fileNames) OnNextFileName(fileName);
+            OnNextModal(f => { message = MessageText(f); f.Close(); });
+            Run(() =>
+            {
+                Click(root, dropDown);
+                Click(root, entry);
+            });
+            return message;
+        }
+
+        /// <summary>
         /// An answer that waits for the window to be ready (e.g. loaded in the background): it is
         /// tried again every 50 ms until the condition holds.
         /// </summary>

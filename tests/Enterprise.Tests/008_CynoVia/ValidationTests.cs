@@ -26,7 +26,7 @@ namespace Enterprise.Tests.MaterialManager
     public class ValidationTests : IDisposable
     {
         private readonly DataServiceFixture _service;
-        private readonly DataService.DataServiceHost _own;
+        private readonly DataServiceFixture _own;
         private readonly frmMaterialManager _window;
         private readonly ucValidate _validate;
 
