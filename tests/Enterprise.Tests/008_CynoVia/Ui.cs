@@ -117,9 +117,23 @@ namespace Enterprise.Tests.MaterialManager
                     Click(f, "OK");
                     return;
                 }
-                All<ComboBox>(f).Single(c => c.DropDownStyle != ComboBoxStyle.DropDownList).Text = fileName;
-                Click(f, All<Button>(f).Any(b => b.Text == "&Save" || b.Text == "Save") ? "Save" : "Open");
+                // Mono's file dialog lists its folder on a thread of its own, which fails (and ends
+                // the process) when the dialog is closed before the listing is done.
+                WhenReady(FolderListed, d =>
+                {
+                    All<ComboBox>(d).Single(c => c.DropDownStyle != ComboBoxStyle.DropDownList).Text = fileName;
+                    Click(d, All<Button>(d).Any(b => b.Text == "&Save" || b.Text == "Save") ? "Save" : "Open");
+                })(f);
             });
+        }
+
+        /// <summary>Whether the folder listing of Mono's file dialog shown in the window is done.</summary>
+        private static bool FolderListed(Form dialog)
+        {
+            Control view = All<Control>(dialog).First(c => c.GetType().Name == "MWFFileView");
+            object listing = view.GetType().GetField("vfs", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
+            var worker = (Thread)listing.GetType().GetField("worker", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(listing);
+            return worker != null && !worker.IsAlive;
         }
 
         /// <summary>
