@@ -48,12 +48,10 @@ namespace RenviNix.Geometry
         public Point2d Start
         {
             get { return _Start; }
-            set { _Start = value; }
         }
         public Point2d End
         {
             get { return _End; }
-            set { _End = value; }
         }
         /// <summary>The distance from Start to End.</summary>
         public double Length

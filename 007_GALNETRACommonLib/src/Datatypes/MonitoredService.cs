@@ -5,14 +5,11 @@ namespace Galnetra.Common.Datatypes
     /// </summary>
     public class MonitoredService
     {
-        private bool isProtected;
-
         public MonitoredService(string serviceName, bool start, bool stop, bool isProtected)
         {
             ServiceName = serviceName;
             Start = start;
             Stop = stop;
-            this.isProtected = isProtected;
         }
 
         public string ServiceName { get; private set; }

@@ -10,14 +10,12 @@ namespace Galnetra.Common.Datatypes
         private string name;
         private int uses;
         private DateTime? demoExpiration;
-        private string guid;
 
         public ProductData(string name, int uses, DateTime? demoExpiration, string guid)
         {
             this.name = name;
             this.uses = uses;
             this.demoExpiration = demoExpiration;
-            this.guid = guid;
         }
 
         public string Name

@@ -88,10 +88,7 @@ namespace LANROTROBlackpointGeneral.Tools
         /// </summary>
         public static int EvalToInteger(string expression, ref bool success)
         {
-            bool evaluated;
-            double value = EvalToDouble(expression, out evaluated);
-            success = evaluated;
-            return evaluated ? Convert.ToInt32(value) : 0;
+            return Convert.ToInt32(EvalToDouble(expression, out success));
         }
 
         /// <summary>
