@@ -57,7 +57,7 @@ namespace CynoVia.BOM.Forms
         /// Shows the package's values; a new package starts empty with a quantity of 1 and the
         /// active business unit checked.
         /// </summary>
-        public void LoadData()
+        private void LoadData()
         {
             Text = string.Format("{0} {1}", IsNewPackage ? "New" : "Edit", BlackpointTreeList.GetTypeDescription(ActiveNode.NodeType));
 
