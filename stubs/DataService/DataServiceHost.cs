@@ -358,7 +358,7 @@ namespace DataService
                 switch (method)
                 {
                     case "GET":
-                        return new Response { ContentType = "application/atom+xml;charset=utf-8", Body = Xml(AtomFormat.TopLevel(AtomFormat.Entry(type, row, baseUri, Select(query)), baseUri)) };
+                        return EntryResponse(type, row, baseUri, Select(query));
                     case "MERGE":
                     case "PUT":
                     case "PATCH":
@@ -539,13 +539,16 @@ namespace DataService
             {
                 scope.ContentIds[contentId] = location;
             }
-            return new Response
-            {
-                Status = 201,
-                ContentType = "application/atom+xml;charset=utf-8",
-                Body = Xml(AtomFormat.TopLevel(AtomFormat.Entry(type, row, baseUri, null), baseUri)),
-                Headers = { new KeyValuePair<string, string>("Location", location) },
-            };
+            var response = EntryResponse(type, row, baseUri, null);
+            response.Status = 201;
+            response.Headers.Add(new KeyValuePair<string, string>("Location", location));
+            return response;
+        }
+
+        /// <summary>One row as a top-level Atom entry.</summary>
+        private static Response EntryResponse(EntityType type, Row row, string baseUri, ICollection<string> select)
+        {
+            return new Response { ContentType = "application/atom+xml;charset=utf-8", Body = Xml(AtomFormat.TopLevel(AtomFormat.Entry(type, row, baseUri, select), baseUri)) };
         }
 
         /// <summary>MERGE changes the properties sent; PUT also resets those not sent. Keys stay.</summary>
@@ -601,7 +604,7 @@ namespace DataService
                 {
                     return new Response { Status = 204 };
                 }
-                return new Response { ContentType = "application/atom+xml;charset=utf-8", Body = Xml(AtomFormat.TopLevel(AtomFormat.Entry(target, related, baseUri, Select(query)), baseUri)) };
+                return EntryResponse(target, related, baseUri, Select(query));
             }
             string targetKey = null;
             if (type.Keys.Length == 1)
@@ -712,15 +715,7 @@ namespace DataService
                         string body;
                         Headers(operation, out body);
                         var inner = ReadHttpRequest(body, root);
-                        Response answer;
-                        try
-                        {
-                            answer = Handle(inner, changeset);
-                        }
-                        catch (Exception ex)
-                        {
-                            answer = ErrorResponse(ex);
-                        }
+                        var answer = Answer(inner, changeset);
                         if (answer.Status >= 400)
                         {
                             changeset.Undo.Reverse();
@@ -747,21 +742,25 @@ namespace DataService
                 }
                 else
                 {
-                    var inner = ReadHttpRequest(content, root);
-                    Response answer;
-                    try
-                    {
-                        answer = Handle(inner, new Scope { Authority = scope.Authority, Company = scope.Company });
-                    }
-                    catch (Exception ex)
-                    {
-                        answer = ErrorResponse(ex);
-                    }
+                    var answer = Answer(ReadHttpRequest(content, root), new Scope { Authority = scope.Authority, Company = scope.Company });
                     output.Append(HttpPart(answer, null, nl));
                 }
             }
             output.Append("--" + batchBoundary + "--" + nl);
             return new Response { Status = 202, ContentType = "multipart/mixed; boundary=" + batchBoundary, Body = output.ToString() };
+        }
+
+        /// <summary>Answers one part of a batch; a failure becomes its error answer.</summary>
+        private Response Answer(Request request, Scope scope)
+        {
+            try
+            {
+                return Handle(request, scope);
+            }
+            catch (Exception ex)
+            {
+                return ErrorResponse(ex);
+            }
         }
 
         private static string Boundary(string contentType)

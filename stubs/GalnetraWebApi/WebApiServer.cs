@@ -257,8 +257,7 @@ namespace GalnetraWebApi
         {
             if (collection.Name == "Estimates")
                 return Estimate(Read<TakeoffWorksheetResource>(request));
-            using (var reader = new StreamReader(request.InputStream, Encoding.UTF8))
-                return JsonConvert.DeserializeObject(reader.ReadToEnd(), collection.Type);
+            return Read(request, collection.Type);
         }
 
         /// <summary>
@@ -295,8 +294,13 @@ namespace GalnetraWebApi
 
         private static T Read<T>(HttpListenerRequest request)
         {
+            return (T)Read(request, typeof(T));
+        }
+
+        private static object Read(HttpListenerRequest request, Type type)
+        {
             using (var reader = new StreamReader(request.InputStream, Encoding.UTF8))
-                return JsonConvert.DeserializeObject<T>(reader.ReadToEnd());
+                return JsonConvert.DeserializeObject(reader.ReadToEnd(), type);
         }
 
         private static string Value(Dictionary<string, string> query, string name, string otherwise)

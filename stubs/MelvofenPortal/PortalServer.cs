@@ -155,8 +155,7 @@ namespace MelvofenPortal
             int odata = path.FindIndex(s => Is(s, "odata"));
             if (odata >= 0)
                 return OData(request, path.Skip(odata + 1).ToList(), query, out body);
-            body = Message($"No route for {request.HttpMethod} {request.Url.AbsolutePath}");
-            return 404;
+            return NoRoute(request, out body);
         }
 
         private int Rest(HttpListenerRequest request, List<string> route, Dictionary<string, string> query, out JToken body)
@@ -202,8 +201,7 @@ namespace MelvofenPortal
                 if (route.Count == 3 && Is(route[1], "ExportDetails"))
                     return Found(out body, Details(rows, route[2]), $"No {route[0]} with id {route[2]}");
             }
-            body = Message($"No route for {method} {request.Url.AbsolutePath}");
-            return 404;
+            return NoRoute(request, out body);
         }
 
         /// <summary>
@@ -252,8 +250,7 @@ namespace MelvofenPortal
                 Store.Rows("CadObjects").Add(new JObject { ["ReleaseFullId"] = args[1], ["Objects"] = objects, ["Xml"] = xml });
                 return Ok(out body, $"{objects} CAD objects imported into release {args[1]}");
             }
-            body = Message($"No route for {method} {request.Url.AbsolutePath}");
-            return 404;
+            return NoRoute(request, out body);
         }
 
         /// <summary>
@@ -434,6 +431,12 @@ namespace MelvofenPortal
         private static JObject Error(string text)
         {
             return new JObject { ["error"] = new JObject { ["message"] = text } };
+        }
+
+        private static int NoRoute(HttpListenerRequest request, out JToken body)
+        {
+            body = Message($"No route for {request.HttpMethod} {request.Url.AbsolutePath}");
+            return 404;
         }
 
         private static int Ok(out JToken body, JToken value)

@@ -125,7 +125,7 @@ namespace Microsoft.Office.Interop.Excel
             {
                 throw new ArgumentException(string.Format("The workbook already has a style named {0}.", Name), "Name");
             }
-            Style style = new Style(Name);
+            Style style = new Style();
             _styles.Add(Name, style);
             return style;
         }
@@ -136,17 +136,11 @@ namespace Microsoft.Office.Interop.Excel
     /// </summary>
     public class Style
     {
-        internal Style(string name)
+        internal Style()
         {
-            Name = name;
             Font = new Font();
             Interior = new Interior();
         }
-
-        /// <summary>
-        /// Gets the style name.
-        /// </summary>
-        public string Name { get; private set; }
 
         /// <summary>
         /// Gets the font.

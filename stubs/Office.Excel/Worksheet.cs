@@ -122,17 +122,10 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         /// <summary>
-        /// Gets the cell at [row, column] from 1, counted from the range's first cell, as a
-        /// <see cref="Range"/>; setting it sets that cell's value.
+        /// Sets the value of the cell at [row, column] from 1, counted from the range's first cell.
         /// </summary>
         public object this[object RowIndex, object ColumnIndex]
         {
-            get
-            {
-                int row = _firstRow + Convert.ToInt32(RowIndex) - 1;
-                int column = _firstColumn + Convert.ToInt32(ColumnIndex) - 1;
-                return new Range(_sheet, row, column, row, column);
-            }
             set
             {
                 _sheet.GetCell(_firstRow + Convert.ToInt32(RowIndex) - 1, _firstColumn + Convert.ToInt32(ColumnIndex) - 1, true).Value = value;
@@ -148,15 +141,10 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         /// <summary>
-        /// Gets or sets the named style (a <see cref="Microsoft.Office.Interop.Excel.Style"/>) of the cells.
+        /// Sets the named style (a <see cref="Microsoft.Office.Interop.Excel.Style"/>) of the cells.
         /// </summary>
         public object Style
         {
-            get
-            {
-                Cell first = _sheet.GetCell(_firstRow, _firstColumn, false);
-                return first == null ? null : first.Style;
-            }
             set
             {
                 foreach (Cell cell in EachCell(true))
