@@ -184,7 +184,7 @@ namespace Enterprise.Tests.MaterialManager
                 Ui.Find<TextBox>(f, "tbxFileName").Text = Path.Combine(_folder, "direct.xml");
                 Ui.Click(f, "OK");
             });
-            Ui.OnNextModal(b => { browsed = Ui.All<ComboBox>(b).Select(c => c.Text).ToArray(); Ui.Click(b, "Cancel"); });
+            Ui.OnNextModal(Ui.WhenReady(Ui.FolderListed, b => { browsed = Ui.All<ComboBox>(b).Select(c => c.Text).ToArray(); Ui.Click(b, "Cancel"); }));
             Ui.OnNextModal(f => { imported = Ui.MessageText(f); f.Close(); });
             Ui.Run(() => Ui.Click(_rollout, "Import Rollout"));
             Assert.Contains("XML ", browsed);

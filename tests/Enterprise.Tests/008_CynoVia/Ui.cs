@@ -128,7 +128,7 @@ namespace Enterprise.Tests.MaterialManager
         }
 
         /// <summary>Whether the folder listing of Mono's file dialog shown in the window is done.</summary>
-        private static bool FolderListed(Form dialog)
+        public static bool FolderListed(Form dialog)
         {
             Control view = All<Control>(dialog).First(c => c.GetType().Name == "MWFFileView");
             object listing = view.GetType().GetField("vfs", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
