@@ -10,7 +10,8 @@
 //                                      per CompanyName request header
 // Each root answers: GET of the service document, a set, Set(key), Set(key)/Navigation,
 // Set(key)/Property[/$value], Set/$count, with $filter, $orderby, $top, $skip, $select and
-// $inlinecount; POST (a single integer key of 0 gets the next number), MERGE and PUT, DELETE;
+// $inlinecount; POST (a single integer key of 0 gets the next number), MERGE and PUT, DELETE
+// (refused while a row of seed.xml's foreign keys still references the row);
 // $batch with changesets (all or nothing, Content-ID echoed).
 namespace DataService
 {
@@ -55,6 +56,13 @@ namespace DataService
             _galridor = new EntityStore(new EntityModel(assembly, "SelraLin.EntityFramework"));
             _core = new EntityStore(new EntityModel(assembly, "SelraLin.Core"));
             _companyModel = new EntityModel(assembly, "SelraLin.Company");
+            foreach (var model in new[] { _galridor.Model, _core.Model, _companyModel })
+            {
+                foreach (var fk in seed.Elements("ForeignKey").Where(k => model.Sets.ContainsKey((string)k.Attribute("Set")) && model.Sets.ContainsKey((string)k.Attribute("References"))))
+                {
+                    model.Sets[(string)fk.Attribute("References")].ReferencedBy.Add(new KeyValuePair<EntityType, string>(model.Sets[(string)fk.Attribute("Set")], (string)fk.Attribute("Property")));
+                }
+            }
             _databaseVersion = seed.Element("DatabaseVersion") ?? new XElement("DatabaseVersion");
             Load(_galridor, seed.Element("GalridorModel"));
             Load(_core, seed.Element("BlackpointCoreModel"));
@@ -576,8 +584,19 @@ namespace DataService
             }
         }
 
+        /// <summary>
+        /// Deletes the row; refused, as the database refuses it, while a stored row still holds its
+        /// key in a foreign key.
+        /// </summary>
         private static void Remove(EntityStore store, EntityType type, Row row, Scope scope)
         {
+            foreach (var fk in type.ReferencedBy)
+            {
+                if (store.Rows(fk.Key).Any(r => r[fk.Value] != null && Edm.Compare(r[fk.Value], row[type.Keys[0]]) == 0))
+                {
+                    throw new DataServiceError(409, "The DELETE conflicted with the foreign key " + fk.Key.SetName + "." + fk.Value + " referencing " + type.SetName + ".");
+                }
+            }
             var rows = store.Rows(type);
             int index = rows.IndexOf(row);
             rows.RemoveAt(index);

@@ -24,6 +24,8 @@ namespace DataService
         public List<KeyValuePair<string, Type>> Properties = new List<KeyValuePair<string, Type>>();
         /// <summary>Navigation properties: name to (target CLR type, is collection).</summary>
         public Dictionary<string, KeyValuePair<Type, bool>> Navigations = new Dictionary<string, KeyValuePair<Type, bool>>();
+        /// <summary>Foreign keys into this set (seed.xml's ForeignKey elements): referencing set to the property holding this set's key.</summary>
+        public List<KeyValuePair<EntityType, string>> ReferencedBy = new List<KeyValuePair<EntityType, string>>();
 
         public Type PropertyType(string name)
         {

@@ -115,6 +115,33 @@ namespace Enterprise.Tests.MaterialManager
             }
         }
 
+        /// <summary>A category that a component uses is kept: the service refuses the delete and the grid reloads it.</summary>
+        [Fact]
+        public void CategoryGrid_KeepsACategoryComponentsUse()
+        {
+            using (BehindLicence.StartOwnService())
+            {
+                var window = Material.OpenWindow();
+                try
+                {
+                    var grid = Material.Show<ucCategoryGrid>(window, "Categories");
+                    Ui.OnNextModal(f => Ui.Click(f, "Yes"));
+                    Ui.Run(() =>
+                    {
+                        Ui.ClickCell(grid, RowOf(grid, "Category", "Hardware"), "Category");
+                        Ui.ChooseFromMenu(grid, "Hardware", "Delete Selected Rows");
+                    });
+                    Assert.Single(Material.Rows("Category"), r => r["Category"].Equals("Hardware"));
+                    Ui.Run(() => RowOf(grid, "Category", "Hardware"));
+                }
+                finally
+                {
+                    Material.Close(window);
+                    BehindLicence.Start(_service);
+                }
+            }
+        }
+
         [Fact]
         public void ComponentGrid_NewComponentWithoutUnitIsSavedAsEach()
         {

@@ -19,7 +19,7 @@ namespace Enterprise.Tests.MaterialManager
         }
 
         [Fact]
-        public void Units_AreAddedAndEdited_TheUnitSelectedInTheSortedGridIsDeleted()
+        public void Units_AreAddedAndEdited_TheUnitSelectedInTheSortedGridIsDeletedUnlessComponentsUseIt()
         {
             using (BehindLicence.StartOwnService())
             {
@@ -39,6 +39,14 @@ namespace Enterprise.Tests.MaterialManager
                     Ui.Run(() => Ui.ChooseFromMenu(grid, "SF", "Delete Selected Unit"));
                     Assert.Equal("Delete 1 rows?", asked);
                     Assert.Equal(new[] { "BF", "EA", "LF", "PC" }, Material.Rows("Units").Select(r => (string)r["Name"]).OrderBy(n => n).ToArray());
+
+                    // PC is the unit of every seed component: the service refuses the delete.
+                    string told = null;
+                    Ui.OnNextModal(f => Ui.Click(f, "Yes"));
+                    Ui.OnNextModal(f => { told = Ui.MessageText(f); Ui.Click(f, "OK"); });
+                    Ui.Run(() => Ui.ChooseFromMenu(grid, "PC", "Delete Selected Unit"));
+                    Assert.StartsWith("This unit is in use and cannot be deleted.", told);
+                    Assert.Single(Material.Rows("Units"), r => r["Name"].Equals("PC"));
                 }
                 finally
                 {

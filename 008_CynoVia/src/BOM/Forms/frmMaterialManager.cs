@@ -628,6 +628,7 @@ namespace CynoVia.BOM.Forms
             // file.
             if (!File.Exists(_materialManagerSettingsFile))
             {
+                Directory.CreateDirectory(Path.GetDirectoryName(_materialManagerSettingsFile));
                 File.Create(_materialManagerSettingsFile).Close();
             }
             dockManager.SaveLayoutToXml(_materialManagerSettingsFile);
