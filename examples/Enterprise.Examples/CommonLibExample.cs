@@ -8,7 +8,7 @@ namespace Enterprise.Examples
 {
 	/// <summary>
 	/// 007 common library: encrypts and decrypts a string, writes and reads an INI file and parses
-	/// a settings string. Usage: common [text] [folder]
+	/// a settings string. Usage: common [text] [folder] (the folder is made when missing)
 	/// </summary>
 	public static class CommonLibExample
 	{
@@ -22,6 +22,7 @@ namespace Enterprise.Examples
 			Console.WriteLine("decrypted: " + StringEncryption.Decrypt(cipher));
 			Console.WriteLine("md5:       " + Encryption.GenerateHashString(text));
 
+			Directory.CreateDirectory(folder);
 			string iniFile = Path.Combine(folder, "PMServer.ini");
 			IniSettings ini = IniSettings.ReadIni(iniFile);
 			ini.AddValue("COMPANY01", "CompanyName", text);

@@ -15,12 +15,25 @@ namespace Enterprise.Examples
 	{
 		public static int Run(string[] args)
 		{
-			if (args.Length < 2)
+			if (args.Length < 2 || args.Length == 3 || args.Length == 4)
 			{
 				Console.WriteLine("usage: webapi http://127.0.0.1:5080/ [company user password]");
 				return 1;
 			}
-			string root = args[1].EndsWith("/") ? args[1] : args[1] + "/";
+			try
+			{
+				return Show(args[1].EndsWith("/") ? args[1] : args[1] + "/", args);
+			}
+			catch (Exception e)
+			{
+				// A refused logon, or no server at the address.
+				Console.Error.WriteLine(e.GetBaseException().Message);
+				return 1;
+			}
+		}
+
+		private static int Show(string root, string[] args)
+		{
 			var client = new ClientManager(new HttpClient(), root);
 			Console.WriteLine("Server version " + client.VersionClient.Get().Version);
 			client.Logon(args.Length > 4 ? int.Parse(args[2]) : 1, args.Length > 4 ? args[3] : "estimator", args.Length > 4 ? args[4] : "takeoff");
