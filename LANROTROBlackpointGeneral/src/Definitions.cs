@@ -207,11 +207,11 @@ namespace LANROTROBlackpointGeneral
         /// <summary>
         /// Folder the program runs from; set at start-up by SetBlackpointDir.
         /// </summary>
-        public static string DIR_PATH_BLACKPOINT { get; private set; } = AppDomain.CurrentDomain.BaseDirectory;
+        private static string _dirPathBlackpoint = AppDomain.CurrentDomain.BaseDirectory;
 
         public static void SetBlackpointDir(string directory)
         {
-            DIR_PATH_BLACKPOINT = directory;
+            _dirPathBlackpoint = directory;
         }
     }
 }

@@ -75,9 +75,9 @@ namespace MelvofenPortal
         public PortalStore Store { get; } = new PortalStore();
 
         /// <summary>
-        /// What the test routes answer ("ApiVersion" of the seed, else 4.1).
+        /// What the test routes answer: "ApiVersion" of the seed.
         /// </summary>
-        public string ApiVersion { get; private set; } = "4.1";
+        public string ApiVersion { get; private set; }
 
         public static PortalServer Start(params string[] args)
         {

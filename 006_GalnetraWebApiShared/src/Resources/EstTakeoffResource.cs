@@ -7,8 +7,6 @@ namespace Galnetra.WebApi.Shared.Resources
     /// </summary>
     public class EstTakeoffResource
     {
-        public int EstTakeoffId { get; set; }
-
         public Guid CubitId { get; set; }
 
         public int CollectionElementId { get; set; }

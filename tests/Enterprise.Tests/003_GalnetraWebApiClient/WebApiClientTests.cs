@@ -10,7 +10,7 @@ using Xunit;
 namespace Enterprise.Tests.GalnetraWebApiClient
 {
 	/// <summary>
-	/// Job W1: the Web API client through ClientManager against the stand-in server hosted here.
+	/// The Web API client through ClientManager against the stand-in server hosted here.
 	/// </summary>
 	public class WebApiClientTests : IDisposable
 	{

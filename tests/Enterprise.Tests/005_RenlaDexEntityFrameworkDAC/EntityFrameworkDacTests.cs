@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Enterprise.Tests.DataAccess
 {
-    /// <summary>Jobs D1–D3 and D5: the 005 DACs against the data-service stand-in.</summary>
+    /// <summary>The 005 DACs against the data-service stand-in.</summary>
     [Collection("DataService")]
     public class EntityFrameworkDacTests
     {

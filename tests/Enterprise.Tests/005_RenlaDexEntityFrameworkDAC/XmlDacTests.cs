@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Enterprise.Tests.DataAccess
 {
-    /// <summary>Job D4: the XML DACs, each over its own file.</summary>
+    /// <summary>The XML DACs, each over its own file.</summary>
     public class XmlDacTests
     {
         [Fact]

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Enterprise.Tests.GalnetraCommonLib
 {
-	/// <summary>C1: string, file and password encryption, random passwords and MD5 hashes.</summary>
+	/// <summary>String, file and password encryption, random passwords and MD5 hashes.</summary>
 	public class EncryptionTests
 	{
 		[Fact]

@@ -9,7 +9,7 @@ using EnterpriseSettings = Galnetra.Common.Lib.Settings.Enterprises.Enterprise;
 namespace Enterprise.Tests.GalnetraCommonLib
 {
 	/// <summary>
-	/// C4: the GalnetraNet section of the host's .config (client credentials, enterprise server,
+	/// The GalnetraNet section of the host's .config (client credentials, enterprise server,
 	/// monitored services, debug flag) read and saved by Enterprise; GalnetraNetConfig paths.
 	/// </summary>
 	[Collection("SollaNix install")]

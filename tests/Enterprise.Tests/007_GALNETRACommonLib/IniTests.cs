@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Enterprise.Tests.GalnetraCommonLib
 {
-	/// <summary>C3: PMServer.ini (found through the registry) and the company settings in it.</summary>
+	/// <summary>PMServer.ini (found through the registry) and the company settings in it.</summary>
 	[Collection("SollaNix install")]
 	public class IniTests
 	{

@@ -7,7 +7,7 @@ using Xunit;
 namespace Enterprise.Tests.GalnetraCommonLib
 {
 	/// <summary>
-	/// C5: the licensing API stays in force. Without its server it refuses: no client id, no
+	/// The licensing API stays in force. Without its server it refuses: no client id, no
 	/// account data, and (through a proxy setting at a closed loopback port) no connection.
 	/// </summary>
 	public class LicensingTests

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Enterprise.Tests.GalnetraCommonLib
 {
-	/// <summary>C2: the process log with its rollover, and the text log writer.</summary>
+	/// <summary>The process log with its rollover, and the text log writer.</summary>
 	public class LogTests
 	{
 		[Fact]

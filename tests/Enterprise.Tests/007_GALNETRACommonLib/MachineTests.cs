@@ -8,7 +8,7 @@ using Xunit;
 namespace Enterprise.Tests.GalnetraCommonLib
 {
 	/// <summary>
-	/// C8: machine information, service control, service URLs and database values. WMI (IIS
+	/// Machine information, service control, service URLs and database values. WMI (IIS
 	/// version, network status), the ODBC DSN calls and service status are Windows-only: under
 	/// Mono the service checks answer false as for a service that cannot be queried.
 	/// </summary>

@@ -12,7 +12,7 @@ using EnterpriseSettings = Galnetra.Common.Lib.Settings.Enterprises.Enterprise;
 
 namespace Enterprise.Tests.GalnetraCommonLib
 {
-	/// <summary>C6: mail sent with the enterprise SMTP settings to an SMTP receiver on 127.0.0.1.</summary>
+	/// <summary>Mail sent with the enterprise SMTP settings to an SMTP receiver on 127.0.0.1.</summary>
 	public class MailTests
 	{
 		/// <summary>Accepts the given number of SMTP sessions and returns the DATA of each.</summary>

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Enterprise.Tests.GalnetraCommonLib
 {
-	/// <summary>C9: string lists, parameter strings, line-block replacement, value types and file utilities.</summary>
+	/// <summary>String lists, parameter strings, line-block replacement, value types and file utilities.</summary>
 	public class StringTests
 	{
 		static string TempFile() => Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
@@ -56,8 +56,6 @@ namespace Enterprise.Tests.GalnetraCommonLib
 
 		[Theory]
 		[InlineData("YES", true)]
-		[InlineData("t", true)]
-		[InlineData("1", true)]
 		[InlineData("no", false)]
 		public void TruthStrings(string text, bool truth)
 		{

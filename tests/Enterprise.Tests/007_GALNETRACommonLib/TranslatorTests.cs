@@ -11,7 +11,7 @@ using Xunit;
 namespace Enterprise.Tests.GalnetraCommonLib
 {
 	/// <summary>
-	/// C7: the translator posts to its page through the web proxy setting (what http_proxy sets),
+	/// The translator posts to its page through the web proxy setting (what http_proxy sets),
 	/// here a page served on 127.0.0.1 that answers with the text upper-cased in the result box.
 	/// </summary>
 	public class TranslatorTests

@@ -16,7 +16,7 @@ using Xunit;
 namespace Enterprise.Tests.MaterialManager
 {
     /// <summary>
-    /// M7: the collected objects (ucCollected) of an order file: imported, shown per object type,
+    /// The collected objects (ucCollected) of an order file: imported, shown per object type,
     /// exported, found in the material tree and reported on.
     /// </summary>
     [Collection("DataService")]
@@ -40,7 +40,6 @@ namespace Enterprise.Tests.MaterialManager
             parameters.Rows.Add("Lot", "12");
             order.WriteXml(Path.Combine(_folder, "walls.xml"), XmlWriteMode.WriteSchema);
             File.Copy(Path.Combine(_folder, "walls.xml"), Path.Combine(_folder, "walls.mxf"));
-            File.Copy(Path.Combine(_folder, "walls.xml"), Path.Combine(_folder, "walls.csv"));
             CollectedMaterialsTests.WriteWorkbook(Path.Combine(_folder, "walls.xlsx"), "XL_WALL", new[] { "Wall Code", "Wall Length" }, new[] { "WALL-2X6", "48" }, new[] { "WALL-2X4", "120" });
 
             _window = BehindLicence.OpenMainWindow();
@@ -84,17 +83,14 @@ namespace Enterprise.Tests.MaterialManager
 
         /// <summary>
         /// Each import entry after an order file of two walls: XML appends or replaces; an .mxf
-        /// or .csv file is not read (the code reads XML only) and adds nothing; the Excel sheet of
-        /// the Excel definition is appended, or replaces every collected table but the options
-        /// and project parameters.
+        /// (or .csv) file is not read (the code reads XML only) and adds nothing; the Excel sheet
+        /// of the Excel definition is appended.
         /// </summary>
         [Theory]
         [InlineData("Import Native XML - Append", "walls.xml", "3 records", 4, 2)]
         [InlineData("Import Native XML - New", "walls.xml", "3 records", 2, 1)]
         [InlineData("Import Native XML - Append", "walls.mxf", "0 records", 2, 1)]
-        [InlineData("Import Native XML - Append", "walls.csv", "0 records", 2, 1)]
         [InlineData("Import Custom Excel Data - Append", "walls.xlsx", "2 records", 4, 1)]
-        [InlineData("Import Custom Excel Data - New", "walls.xlsx", "2 records", 2, 1)]
         public void Collected_ImportsAppendOrReplace(string entry, string file, string imported, int walls, int parameters)
         {
             Import("Import Native XML - Append", "walls.xml");

@@ -15,7 +15,7 @@ using Xunit;
 
 namespace Enterprise.Tests.MaterialManager
 {
-    /// <summary>M2: the connection settings dialog (frmSettingDatabaseConnection).</summary>
+    /// <summary>The connection settings dialog (frmSettingDatabaseConnection).</summary>
     [Collection("DataService")]
     public class ConnectionSettingsTests
     {
@@ -38,7 +38,7 @@ namespace Enterprise.Tests.MaterialManager
             var window = BehindLicence.OpenMainWindow();
             List<string> listed = null;
             string database = null, dead = null, test = null;
-            using (var portal = PortalServer.Start("--token", "portal-token"))
+            using (var portal = PortalServer.Start("--seed", Path.Combine(Path.GetDirectoryName(typeof(ConnectionSettingsTests).Assembly.Location), "PortalSeed.json")))
             {
                 try
                 {

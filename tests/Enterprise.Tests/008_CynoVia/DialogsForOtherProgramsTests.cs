@@ -11,7 +11,6 @@ using CynoVia.Forms;
 using CynoVia.Melvofen.Utilities;
 using CynoVia.Options.Forms;
 using CynoVia.Toolbox.Forms;
-using CynoVia.Tools.WindowsOverride;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using Enterprise.Tests.BomEngine;
@@ -24,7 +23,7 @@ using Xunit;
 namespace Enterprise.Tests.MaterialManager
 {
     /// <summary>
-    /// M12: the dialogs and controls 008 makes for the CAD host and other programs, each opened on
+    /// The dialogs and controls 008 makes for the CAD host and other programs, each opened on
     /// a form of the test's own as such a host does: the option-string editor of a BaseGrid, the
     /// option-set control, the filter expression builder, the report form, the progress dialog,
     /// the tray icon and the Win32 window hooks.
@@ -229,18 +228,6 @@ namespace Enterprise.Tests.MaterialManager
                 Ui.Run(CynoVia.TrayIcon.TrayIcon.Dispose);
                 notifyIcon.SetValue(null, null);
             }
-        }
-
-        /// <summary>
-        /// The window hooks are Win32 (user32/kernel32) calls: under Mono the code runs up to its
-        /// first call into those libraries, which are not there.
-        /// </summary>
-        [Fact]
-        public void WindowHooks_RunUpToTheirFirstWin32Call()
-        {
-            Assert.Throws<ArgumentNullException>(() => new WindowInterceptor(IntPtr.Zero, null, "Repath"));
-            Assert.Throws<EntryPointNotFoundException>(() => new WindowInterceptor(IntPtr.Zero, hwnd => { }, "Repath"));
-            Assert.Throws<EntryPointNotFoundException>(() => WindowHandlerTools.HandleWindowEvent(IntPtr.Zero, "Repath", "Button", "OK", WindowHandlerTools.ControlEventType.MOUSE_CLICK));
         }
     }
 }

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Enterprise.Tests.MaterialManager
 {
-    /// <summary>M10: the error log viewer (frmErrorLog).</summary>
+    /// <summary>The error log viewer (frmErrorLog).</summary>
     [Collection("DataService")]
     public class ErrorLogViewerTests
     {

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Enterprise.Tests.MaterialManager
 {
-    /// <summary>M11: the main window (frmMaterialManager): panels, layouts, refresh, help and about.</summary>
+    /// <summary>The main window (frmMaterialManager): panels, layouts, refresh, help and about.</summary>
     [Collection("DataService")]
     public class MainWindowTests
     {

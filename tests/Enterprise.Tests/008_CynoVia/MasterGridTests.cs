@@ -10,7 +10,7 @@ using Xunit;
 namespace Enterprise.Tests.MaterialManager
 {
     /// <summary>
-    /// M5: the master table grids opened from the main window's System Data menu: rows added,
+    /// The master table grids opened from the main window's System Data menu: rows added,
     /// edited, printed and deleted through BaseMaterialGrid and saved through MasterData, and the
     /// rules some grids add (in-use checks before a delete, the default unit, business units).
     /// </summary>

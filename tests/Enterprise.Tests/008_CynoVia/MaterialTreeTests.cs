@@ -11,7 +11,7 @@ using Xunit;
 namespace Enterprise.Tests.MaterialManager
 {
     /// <summary>
-    /// M4: the material tree (ucDevTree, BlackpointTreeList) opened from the main window: object
+    /// The material tree (ucDevTree, BlackpointTreeList) opened from the main window: object
     /// classes, their packages and components, the editors of packages and components, the
     /// context menu's add, edit, delete and purge, drops, the filter and the print preview.
     /// </summary>

@@ -23,7 +23,7 @@ using Xunit;
 namespace Enterprise.Tests.MaterialManager
 {
     /// <summary>
-    /// M8: the rollout panel (ucRollout) over walls the CAD host collected: run with options,
+    /// The rollout panel (ucRollout) over walls the CAD host collected: run with options,
     /// solve, consolidation and business unit; exports, import, Excel upload files and reports.
     /// </summary>
     [Collection("DataService")]

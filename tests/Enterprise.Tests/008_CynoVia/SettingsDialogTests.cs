@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Enterprise.Tests.MaterialManager
 {
-    /// <summary>M3: the settings dialog (frmSettings) and its AutoDesk code modifications grid.</summary>
+    /// <summary>The settings dialog (frmSettings) and its AutoDesk code modifications grid.</summary>
     [Collection("DataService")]
     public class SettingsDialogTests
     {

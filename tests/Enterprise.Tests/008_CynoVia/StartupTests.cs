@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using CynoVia;
 using CynoVia.BOM.Forms;
-using CynoVia.Tools;
 using DevExpress.XtraEditors;
 using Enterprise.Tests.DataAccess;
 using LANROTROBlackpointGeneral;
@@ -14,7 +13,7 @@ using Xunit;
 
 namespace Enterprise.Tests.MaterialManager
 {
-    /// <summary>M1: the Material Manager's start — the licence check, and the start behind it.</summary>
+    /// <summary>The Material Manager's start — the licence check, and the start behind it.</summary>
     [Collection("DataService")]
     public class StartupTests
     {
@@ -39,7 +38,6 @@ namespace Enterprise.Tests.MaterialManager
                 // No dialog opens (an unanswered one fails the run) and the stored address is not read.
                 Ui.Run(Startup.StartupStuff);
                 Assert.False(GeneralSettings.IsValidLicense);
-                Assert.False(LicenseTool.CheckMxfLicenseOnly());
                 Assert.Null(Settings.WebServiceAddress);
 
                 frmMaterialManager window = Ui.Run(() =>

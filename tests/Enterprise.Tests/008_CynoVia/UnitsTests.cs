@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Enterprise.Tests.MaterialManager
 {
-    /// <summary>M6: the units grid (ucUnits) opened from the main window: units added, edited and deleted.</summary>
+    /// <summary>The units grid (ucUnits) opened from the main window: units added, edited and deleted unless components use them.</summary>
     [Collection("DataService")]
     public class UnitsTests
     {

@@ -19,7 +19,7 @@ using Xunit;
 namespace Enterprise.Tests.MaterialManager
 {
     /// <summary>
-    /// M9: the validation panel (ucValidate) on a stand-in of the test's own: collected codes no
+    /// The validation panel (ucValidate) on a stand-in of the test's own: collected codes no
     /// package has, the ignore list, an empty package and a component no package uses.
     /// </summary>
     [Collection("DataService")]

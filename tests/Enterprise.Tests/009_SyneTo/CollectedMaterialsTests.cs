@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Enterprise.Tests.BomEngine
 {
-    /// <summary>Collected materials (S3) and the material tools (S2) over the stand-in's definitions.</summary>
+    /// <summary>Collected materials and the material tools over the stand-in's definitions.</summary>
     [Collection("DataService")]
     public class CollectedMaterialsTests : IDisposable
     {

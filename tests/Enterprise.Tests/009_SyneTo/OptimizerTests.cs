@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Enterprise.Tests.BomEngine
 {
-    /// <summary>The "Blackpoint" takeoff optimizer (S5), imported through MEF as a takeoff host does.</summary>
+    /// <summary>The "Blackpoint" takeoff optimizer, imported through MEF as a takeoff host does.</summary>
     public class OptimizerTests
     {
         public class Item : ITakeoffItem

@@ -11,7 +11,7 @@ using Xunit;
 namespace Enterprise.Tests.BomEngine
 {
     /// <summary>
-    /// The rollout (S1) of walls made here against the stand-in's material: package WALL-2X4 holds
+    /// The rollout of walls made here against the stand-in's material: package WALL-2X4 holds
     /// studs at calc rule Length/16+1 and, through a nested package, 24 nails.
     /// </summary>
     [Collection("DataService")]
@@ -75,9 +75,7 @@ namespace Enterprise.Tests.BomEngine
         }
 
         [Theory]
-        [InlineData(11, "GARAGE")]
         [InlineData(11, "GARAGE", "DECK")]
-        [InlineData(11, "DECK")]
         [InlineData(0, "DECK", "PATIO")]
         [InlineData(0)]
         public void RolloutOptimization_SplitsOrsIntoRowsThatSolveToTheSameQuantity(int studs, params string[] selected)

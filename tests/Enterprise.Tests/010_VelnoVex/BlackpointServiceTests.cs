@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Enterprise.Tests.BusinessLayer
 {
-    /// <summary>The CAD host service client (V9) against the stand-in host, found through the process's port mapping in the data service.</summary>
+    /// <summary>The CAD host service client against the stand-in host, found through the process's port mapping in the data service.</summary>
     [Collection("DataService")]
     public sealed class BlackpointServiceTests : IDisposable
     {

@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Enterprise.Tests.BusinessLayer
 {
-    /// <summary>The web portal client (V7) against the portal stand-in, its address and token kept in the settings.</summary>
+    /// <summary>The web portal client against the portal stand-in, its address and token kept in the settings.</summary>
     [Collection("DataService")]
     public sealed class PortalTests : IDisposable
     {

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Enterprise.Tests.BusinessLayer
 {
-    /// <summary>GeneralSettings (V1) and MasterData (V2) against the data-service stand-in.</summary>
+    /// <summary>GeneralSettings and MasterData against the data-service stand-in.</summary>
     [Collection("DataService")]
     public class SettingsAndMasterDataTests
     {

@@ -16,7 +16,7 @@ using Xunit;
 
 namespace Enterprise.Tests.BusinessLayer
 {
-    /// <summary>The SollaNix client (V8) through the Web API client against its stand-in on port 5010, the address and logon kept in the settings.</summary>
+    /// <summary>The SollaNix client through the Web API client against its stand-in on port 5010, the address and logon kept in the settings.</summary>
     [Collection("DataService")]
     public sealed class SollaNixTests : IDisposable
     {

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Enterprise.Tests.BusinessLayer
 {
-    /// <summary>Option strings (V5), business units (V6) and the tools (V10) over the stand-in's master data.</summary>
+    /// <summary>Option strings, business units and the tools over the stand-in's master data.</summary>
     [Collection("DataService")]
     public class ToolsTests
     {

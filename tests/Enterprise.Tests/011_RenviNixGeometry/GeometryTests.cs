@@ -9,7 +9,7 @@ namespace Enterprise.Tests.RenviNixGeometry
 	{
 		static Point3d P(double x, double y, double z = 0) => new Point3d(x, y, z);
 
-		[Fact] // G1
+		[Fact]
 		public void LinesFindClosestPointDistanceIntersectionAndRelations()
 		{
 			var line = new Line3d(P(0, 0), P(10, 0));
@@ -41,7 +41,7 @@ namespace Enterprise.Tests.RenviNixGeometry
 			Assert.Equal(expected, segments[2].DistanceTo(segments[0]), 6);
 		}
 
-		[Fact] // G2
+		[Fact]
 		public void PlanesIntersectProjectAndTransform()
 		{
 			var plane = new Plane(P(0, 0, 5), Vector3d.ZAxis);
@@ -75,7 +75,7 @@ namespace Enterprise.Tests.RenviNixGeometry
 			Assert.Null(TransformationMatrix.FlattenToXYPlane.Inverse());
 		}
 
-		[Fact] // G3
+		[Fact]
 		public void PolygonsGiveAreaContainmentOrientationAndSections()
 		{
 			var ring = new Ring();

@@ -6,7 +6,7 @@ namespace Enterprise.Tests.MelvofenIO
 {
 	public class MelvofenIOTests
 	{
-		[Fact] // IO1
+		[Fact]
 		public void WrappersCreateCopyMoveListAndDeleteFiles()
 		{
 			string root = System.IO.Path.Combine(Path.GetTempPath(), "melvofen-" + Guid.NewGuid().ToString("N"));

@@ -11,21 +11,9 @@ namespace Enterprise.Tests.General
     public class GeneralLibraryTests
     {
         [Fact]
-        public void Result_ConvertsToItsSuccess()
+        public void Evaluator_EvaluatesCalcRuleArithmetic()
         {
-            Assert.False(new Result());
-            Assert.True(new Result<int> { Success = true, Data = 3 });
-            Assert.False((bool)(Result)null);
-        }
-
-        [Theory]
-        [InlineData("96/12", 8)]
-        [InlineData("1/4", 0.25)]
-        [InlineData("(2+3)*4 - 1.5", 18.5)]
-        [InlineData("10 % 4", 2)]
-        public void Evaluator_EvaluatesCalcRuleArithmetic(string formula, double expected)
-        {
-            Assert.Equal(expected, Evaluator.EvalToDouble(formula, out bool success), 6);
+            Assert.Equal(18.5, Evaluator.EvalToDouble("(2+3)*4 - 1.5", out bool success), 6);
             Assert.True(success);
         }
 

@@ -41,7 +41,6 @@ namespace CynoVia.BOM.Forms
             this.tabComponent = new System.Windows.Forms.TabPage();
             this.lblComponent = new System.Windows.Forms.Label();
             this.luComponent = new DevExpress.XtraEditors.LookUpEdit();
-            this.btnNewComponent = new System.Windows.Forms.Button();
             this.lblUPMCode = new System.Windows.Forms.Label();
             this.tbxUPMCode = new System.Windows.Forms.TextBox();
             this.lblComponentDescription = new System.Windows.Forms.Label();
@@ -303,7 +302,6 @@ namespace CynoVia.BOM.Forms
             // 
             this.tabComponent.Controls.Add(this.lblComponent);
             this.tabComponent.Controls.Add(this.luComponent);
-            this.tabComponent.Controls.Add(this.btnNewComponent);
             this.tabComponent.Controls.Add(this.lblUPMCode);
             this.tabComponent.Controls.Add(this.tbxUPMCode);
             this.tabComponent.Controls.Add(this.lblComponentDescription);
@@ -354,17 +352,6 @@ namespace CynoVia.BOM.Forms
             this.luComponent.Size = new System.Drawing.Size(254, 20);
             this.luComponent.TabIndex = 1;
             this.luComponent.EditValueChanged += new System.EventHandler(this.luComponent_EditValueChanged);
-            // 
-            // btnNewComponent
-            // 
-            this.btnNewComponent.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.btnNewComponent.Location = new System.Drawing.Point(370, 5);
-            this.btnNewComponent.Name = "btnNewComponent";
-            this.btnNewComponent.Size = new System.Drawing.Size(60, 23);
-            this.btnNewComponent.TabIndex = 2;
-            this.btnNewComponent.Text = "New";
-            this.btnNewComponent.UseVisualStyleBackColor = true;
-            this.btnNewComponent.Click += new System.EventHandler(this.btnNewComponent_Click);
             // 
             // lblUPMCode
             // 
@@ -654,7 +641,6 @@ namespace CynoVia.BOM.Forms
         public System.Windows.Forms.TabPage tabComponent;
         private System.Windows.Forms.Label lblComponent;
         private DevExpress.XtraEditors.LookUpEdit luComponent;
-        private System.Windows.Forms.Button btnNewComponent;
         private System.Windows.Forms.Label lblUPMCode;
         private System.Windows.Forms.TextBox tbxUPMCode;
         private System.Windows.Forms.Label lblComponentDescription;

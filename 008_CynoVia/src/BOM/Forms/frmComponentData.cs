@@ -141,13 +141,6 @@ namespace CynoVia.BOM.Forms
             cbxRolloutUse.Checked = row != null && true.Equals(row["RolloutUse"]);
         }
 
-        private void btnNewComponent_Click(object sender, EventArgs e)
-        {
-            luComponent.EditValue = null;
-            luComponent_EditValueChanged(sender, e);
-            tbxUPMCode.Focus();
-        }
-
         private void btnOK_Click(object sender, EventArgs e)
         {
             if (tbxUPMCode.Text.Trim().Length == 0)

@@ -314,8 +314,8 @@ namespace CynoVia.BOM.Forms
             fprog.lblProgressText.Text = "loading defaults...";
             fprog.progressBar1.PerformStep();
             fprog.Refresh();
-            // Without a valid connection the form closes before any pane is built, so every grid
-            // field stays null.
+            // When no valid data was loaded the form closes before any pane is built, so every
+            // grid field stays null.
             if (VelnoVex.MasterData.IsValidDataLoaded == false)
             {
                 fprog.Dispose();

@@ -385,7 +385,7 @@ namespace CynoVia.Settings.Forms
 
         private void HideTabsBasedOnProgram()
         {
-            // Any program other than BlackPoint loses the BlackPoint-only pages and groups,
+            // Any program other than the ACA host loses the ACA-only pages and groups,
             // including some that are nested inside tpMaterials and tabTools.
             if (MasterData.RootProgram != MasterData.RootProgramType.ACA)
             {

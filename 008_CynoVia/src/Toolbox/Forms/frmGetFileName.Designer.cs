@@ -4,12 +4,12 @@ namespace CynoVia.Toolbox.Forms
 	{
 		private System.ComponentModel.IContainer components = null;
 
-		public System.Windows.Forms.Label lblFileName;
-		public System.Windows.Forms.TextBox tbxFileName;
-		public System.Windows.Forms.Button btnBrowse;
-		public System.Windows.Forms.Button btnOK;
-		public System.Windows.Forms.Button btnCancel;
-		public System.Windows.Forms.Button btnHelp;
+		private System.Windows.Forms.Label lblFileName;
+		private System.Windows.Forms.TextBox tbxFileName;
+		private System.Windows.Forms.Button btnBrowse;
+		private System.Windows.Forms.Button btnOK;
+		private System.Windows.Forms.Button btnCancel;
+		private System.Windows.Forms.Button btnHelp;
 
 		protected override void Dispose(bool disposing)
 		{
