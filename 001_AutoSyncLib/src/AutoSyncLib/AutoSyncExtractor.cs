@@ -100,7 +100,13 @@ namespace AutoSyncLib
                         if (!Melvofen.IO.File.Exists(AutoSync.CommonProgramDataPath + Path.DirectorySeparatorChar + @"serverbuild\AutoSync.WS.exe")
                             && Melvofen.IO.File.Exists(AutoSync.CommonProgramDataPath + Path.DirectorySeparatorChar + @"serverbuild\serverbuild\AutoSync.WS.exe"))
                         {
-                            Melvofen.IO.Directory.Move(AutoSync.CommonProgramDataPath + Path.DirectorySeparatorChar + @"serverbuild\serverbuild", AutoSync.CommonProgramDataPath + System.IO.Path.AltDirectorySeparatorChar + @"\");
+                            String outerBuild = AutoSync.CommonProgramDataPath + Path.DirectorySeparatorChar + @"serverbuild";
+                            String nestedBuild = AutoSync.CommonProgramDataPath + Path.DirectorySeparatorChar + @"serverbuild\serverbuild";
+                            foreach (String file in System.IO.Directory.GetFiles(nestedBuild))
+                                System.IO.File.Move(file, System.IO.Path.Combine(outerBuild, System.IO.Path.GetFileName(file)));
+                            foreach (String dir in System.IO.Directory.GetDirectories(nestedBuild))
+                                System.IO.Directory.Move(dir, System.IO.Path.Combine(outerBuild, System.IO.Path.GetFileName(dir)));
+                            System.IO.Directory.Delete(nestedBuild, true);
                         }
                     }
                     else
