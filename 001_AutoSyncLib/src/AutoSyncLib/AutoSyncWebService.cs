@@ -207,116 +207,122 @@ namespace AutoSyncLib
             
             // make the web service method calls
             FileManagerServiceClient serviceClient = GetFileManagerServiceClient();
-
-            bool downloadFromS3;
-            string bucketName = null;
-            string regionName = null;
-            SessionAWSCredentials sessionAWSCredentials = null;
-            using (new OperationContextScope(serviceClient.InnerChannel))
+            try
             {
-                AddOutgoingToken(_token);
+                bool downloadFromS3;
+                string bucketName = null;
+                string regionName = null;
+                SessionAWSCredentials sessionAWSCredentials = null;
+                using (new OperationContextScope(serviceClient.InnerChannel))
+                {
+                    AddOutgoingToken(_token);
+
+                    try
+                    {
+                        // A null reply selects chunked transfer through the service. Otherwise the
+                        // reply holds the bucket, region and temporary credentials, indexed by
+                        // eBeginActionArgument.
+                        string[] initAction = serviceClient.BeginAction(true, projectFile.RepDocRID, projectFile.ServerHash, projectFile.FileLengthServer, false);
+                        if (initAction == null)
+                            downloadFromS3 = false;
+                        else
+                        {
+                            downloadFromS3 = true;
+                            bucketName = initAction[(int)eBeginActionArgument.S3_BucketName];
+                            regionName = initAction[(int)eBeginActionArgument.S3_RegionName];
+                            sessionAWSCredentials = new SessionAWSCredentials(initAction[(int)eBeginActionArgument.S3_KeyID],
+                                initAction[(int)eBeginActionArgument.S3_SecretKey],
+                                initAction[(int)eBeginActionArgument.S3_Token]);
+                        }
+                    }
+                    catch (Exception e)
+                    {
+                        ValidateErrorToken(e);
+                        throw;
+                    }
+                }
 
                 try
                 {
-                    // A null reply selects chunked transfer through the service. Otherwise the
-                    // reply holds the bucket, region and temporary credentials, indexed by
-                    // eBeginActionArgument.
-                    string[] initAction = serviceClient.BeginAction(true, projectFile.RepDocRID, projectFile.ServerHash, projectFile.FileLengthServer, false);
-                    if (initAction == null)
-                        downloadFromS3 = false;
+                    if (downloadFromS3)
+                    {
+                        var s3Client = new AmazonS3Client(sessionAWSCredentials, RegionEndpoint.GetBySystemName(regionName));
+                        var wrapper = new TransferUtility(s3Client);
+
+                        var request = new TransferUtilityDownloadRequest()
+                            .WithBucketName(bucketName)
+                            .WithFilePath(projectFile.FullPath)
+                            .WithKey(projectFile.ServerHash + "_" + projectFile.FileLengthServer);
+
+                        wrapper.Download(request);
+                    }
                     else
                     {
-                        downloadFromS3 = true;
-                        bucketName = initAction[(int)eBeginActionArgument.S3_BucketName];
-                        regionName = initAction[(int)eBeginActionArgument.S3_RegionName];
-                        sessionAWSCredentials = new SessionAWSCredentials(initAction[(int)eBeginActionArgument.S3_KeyID],
-                            initAction[(int)eBeginActionArgument.S3_SecretKey],
-                            initAction[(int)eBeginActionArgument.S3_Token]);
+                        using (FileStream fileStream = fileInfo.Open(FileMode.Append, FileAccess.Write))
+                        {
+                            while (true)
+                            {
+                                byte[] data;
+                                using (new OperationContextScope(serviceClient.InnerChannel))
+                                {
+                                    AddOutgoingToken(_token);
+
+                                    try
+                                    {
+                                        data = serviceClient.GetFilePart(projectFile.RepDocRID, projectFile.ServerRepDocFileVersion, offset);
+                                    }
+                                    catch (Exception e)
+                                    {
+                                        ValidateErrorToken(e);
+                                        throw;
+                                    }
+                                }
+
+                                // An empty part is the end-of-file signal. Any non-empty part is
+                                // appended and advances the offset by its length.
+                                if (data.Length <= 0)
+                                    break;
+
+                                fileStream.Write(data, 0, data.Length);
+                                offset += data.Length;
+                            }
+                        }
+                    }
+
+                    // Only paths containing ".part" are renamed, and only then is the node marked as
+                    // matching the server. Everything from the last ".part" onward is cut off, so
+                    // "a.txt.part" becomes "a.txt".
+                    if (projectFile.FullPath.LastIndexOf(".part") >= 0)
+                    {
+                        string partPath = projectFile.FullPath;
+                        string newPath = projectFile.FullPath.Substring(0, projectFile.FullPath.LastIndexOf(".part"));
+                        // File.Move throws if the target exists, so an older copy is removed first.
+                        if (File.Exists(newPath))
+                            File.Delete(newPath);
+
+                        File.Move(partPath, newPath);
+
+                        projectFile.FullPath = newPath;
+                        projectFile.LocalHash = projectFile.ServerHash;
+                        projectFile.LocalRepDocFileVersion = projectFile.ServerRepDocFileVersion;
+                        fileInfo = new FileInfo(projectFile.FullPath);
+                        projectFile.FileModifiedDate = fileInfo.LastWriteTime;
                     }
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
-                    ValidateErrorToken(e);
+                    // Refresh is needed because fileInfo caches Exists from before the transfer. On
+                    // any failure the local file is removed, so the next attempt starts again from
+                    // offset 0.
+                    fileInfo.Refresh();
+                    if (fileInfo.Exists)
+                        fileInfo.Delete();
                     throw;
                 }
             }
-
-            try
+            finally
             {
-                if (downloadFromS3)
-                {
-                    var s3Client = new AmazonS3Client(sessionAWSCredentials, RegionEndpoint.GetBySystemName(regionName));
-                    var wrapper = new TransferUtility(s3Client);
-
-                    var request = new TransferUtilityDownloadRequest()
-                        .WithBucketName(bucketName)
-                        .WithFilePath(projectFile.FullPath)
-                        .WithKey(projectFile.ServerHash + "_" + projectFile.FileLengthServer);
-
-                    wrapper.Download(request);
-                }
-                else
-                {
-                    using (FileStream fileStream = fileInfo.Open(FileMode.Append, FileAccess.Write))
-                    {
-                        while (true)
-                        {
-                            byte[] data;
-                            using (new OperationContextScope(serviceClient.InnerChannel))
-                            {
-                                AddOutgoingToken(_token);
-
-                                try
-                                {
-                                    data = serviceClient.GetFilePart(projectFile.RepDocRID, projectFile.ServerRepDocFileVersion, offset);
-                                }
-                                catch (Exception e)
-                                {
-                                    ValidateErrorToken(e);
-                                    throw;
-                                }
-                            }
-
-                            // An empty part is the end-of-file signal. Any non-empty part is
-                            // appended and advances the offset by its length.
-                            if (data.Length <= 0)
-                                break;
-
-                            fileStream.Write(data, 0, data.Length);
-                            offset += data.Length;
-                        }
-                    }
-                }
-
-                // Only paths containing ".part" are renamed, and only then is the node marked as
-                // matching the server. Everything from the last ".part" onward is cut off, so
-                // "a.txt.part" becomes "a.txt".
-                if (projectFile.FullPath.LastIndexOf(".part") >= 0)
-                {
-                    string partPath = projectFile.FullPath;
-                    string newPath = projectFile.FullPath.Substring(0, projectFile.FullPath.LastIndexOf(".part"));
-                    // File.Move throws if the target exists, so an older copy is removed first.
-                    if (File.Exists(newPath))
-                        File.Delete(newPath);
-
-                    File.Move(partPath, newPath);
-
-                    projectFile.FullPath = newPath;
-                    projectFile.LocalHash = projectFile.ServerHash;
-                    projectFile.LocalRepDocFileVersion = projectFile.ServerRepDocFileVersion;
-                    fileInfo = new FileInfo(projectFile.FullPath);
-                    projectFile.FileModifiedDate = fileInfo.LastWriteTime;
-                }
-            }
-            catch (Exception)
-            {
-                // Refresh is needed because fileInfo caches Exists from before the transfer. On
-                // any failure the local file is removed, so the next attempt starts again from
-                // offset 0.
-                fileInfo.Refresh();
-                if (fileInfo.Exists)
-                    fileInfo.Delete();
-                throw;
+                CloseServiceClient(serviceClient);
             }
         }
 
@@ -345,145 +351,152 @@ namespace AutoSyncLib
             SessionAWSCredentials sessionAWSCredentials = null;
 
             FileManagerServiceClient serviceClient = GetFileManagerServiceClient();
-            using (new OperationContextScope(serviceClient.InnerChannel))
+            try
             {
-                AddOutgoingToken(_token);
-
-                try
+                using (new OperationContextScope(serviceClient.InnerChannel))
                 {
-                    string[] initAction = serviceClient.BeginAction(false, projectFile.parentNode.RepDocRID, fileHash, fileInfo.Length, false);
-                    if (initAction == null)
-                        uploadToS3 = false;
-                    else
+                    AddOutgoingToken(_token);
+
+                    try
                     {
-                        uploadToS3 = true;
-                        bucketName = initAction[(int)eBeginActionArgument.S3_BucketName];
-                        regionName = initAction[(int)eBeginActionArgument.S3_RegionName];
-                        sessionAWSCredentials = new SessionAWSCredentials(initAction[(int)eBeginActionArgument.S3_KeyID],
-                            initAction[(int)eBeginActionArgument.S3_SecretKey],
-                            initAction[(int)eBeginActionArgument.S3_Token]);
-                    }
-                }
-                catch (Exception e)
-                {
-                    ValidateErrorToken(e);
-                    throw;
-                }
-            }
-
-            if (uploadToS3)
-            {
-                //Create a S3 client object.
-                var s3Client = new AmazonS3Client(sessionAWSCredentials, RegionEndpoint.GetBySystemName(regionName));
-
-                //Create transfer utility 
-                var wrapper = new TransferUtility(s3Client);
-
-                var bAlreadyExists = false;
-                try
-                {
-                    var request = new GetObjectMetadataRequest()
-                        .WithBucketName(bucketName)
-                        .WithKey(fileHash + "_" + fileInfo.Length); 
-                    // GetObjectMetadata throws when the key is absent. Only the "NoSuchKey" code
-                    // is caught, and any other storage error propagates.
-                    s3Client.GetObjectMetadata(request);
-                }
-                catch (AmazonS3Exception e)
-                {
-                    if (e.ErrorCode == "NoSuchKey")
-                        bAlreadyExists = true;
-                    else
-                        throw;
-                }
-
-                // The transfer runs only when the lookup above reported "NoSuchKey". When the
-                // metadata call succeeds, nothing is sent before the commit.
-                if (bAlreadyExists)
-                {
-                    // Instantiate the request. 
-                    var request = new TransferUtilityUploadRequest()
-                         .WithBucketName(bucketName)
-                         .WithFilePath(projectFile.FullPath)
-                         .WithKey(fileHash + "_" + fileInfo.Length);
-
-                    wrapper.Upload(request);
-                }
-            }
-            else
-            {
-                using (FileStream fileStream = fileInfo.Open(FileMode.Open, FileAccess.Read))
-                {
-                    long offset = 0;
-
-                    // The loop ends only when the server reports a stored length equal to the
-                    // local file length, so a server that accepts fewer bytes than were sent makes
-                    // the next pass re-read from the length it returned instead of from offsetNow.
-                    while (fileInfo.Length != offset)
-                    {
-                        long bytesLeft = fileInfo.Length - offset;
-
-                        fileStream.Seek(offset, SeekOrigin.Begin);
-                        byte[] data = ReadStreamIntoMemoryStream(fileStream, Math.Min(chunkSize, bytesLeft));
-                        long offsetNow = offset + data.LongLength;
-
-                        UploadResult result;
-
-                        using (new OperationContextScope(serviceClient.InnerChannel))
+                        string[] initAction = serviceClient.BeginAction(false, projectFile.parentNode.RepDocRID, fileHash, fileInfo.Length, false);
+                        if (initAction == null)
+                            uploadToS3 = false;
+                        else
                         {
-                            AddOutgoingToken(_token);
-
-                            try
-                            {
-                                result = serviceClient.UploadFilePart(projectFile.parentNode.RepDocRID, fileHash, fileInfo.Length, data, offset, false);
-                            }
-                            catch (Exception e)
-                            {
-                                ValidateErrorToken(e);
-                                throw;
-                            }
+                            uploadToS3 = true;
+                            bucketName = initAction[(int)eBeginActionArgument.S3_BucketName];
+                            regionName = initAction[(int)eBeginActionArgument.S3_RegionName];
+                            sessionAWSCredentials = new SessionAWSCredentials(initAction[(int)eBeginActionArgument.S3_KeyID],
+                                initAction[(int)eBeginActionArgument.S3_SecretKey],
+                                initAction[(int)eBeginActionArgument.S3_Token]);
                         }
-
-                        // normally, result.ChunkSize = 0 so nothing happens, however if the server decides to throttle you, then result.ChunkSize will be greater than 0 and the chunkSize variable will adapt 
-                        if (result.ChunkSize > 0)
-                            chunkSize = result.ChunkSize;
-
-                        // A stored length shorter than what was just sent means the server lost
-                        // bytes of this chunk, and the upload stops rather than leaving a gap.
-                        if (result.FileLength < offsetNow)
-                            throw new Exception("Uploading the file failed. The file size does not match between server and client!");
-
-                        // Resuming from the server's length rather than from offsetNow keeps both
-                        // sides aligned. For example, with an 8000-byte file, sending 0..5000 and
-                        // getting back FileLength 4000 makes the next chunk start at 4000.
-                        offset = result.FileLength;
+                    }
+                    catch (Exception e)
+                    {
+                        ValidateErrorToken(e);
+                        throw;
                     }
                 }
+
+                if (uploadToS3)
+                {
+                    //Create a S3 client object.
+                    var s3Client = new AmazonS3Client(sessionAWSCredentials, RegionEndpoint.GetBySystemName(regionName));
+
+                    //Create transfer utility 
+                    var wrapper = new TransferUtility(s3Client);
+
+                    var bAlreadyExists = false;
+                    try
+                    {
+                        var request = new GetObjectMetadataRequest()
+                            .WithBucketName(bucketName)
+                            .WithKey(fileHash + "_" + fileInfo.Length); 
+                        // GetObjectMetadata throws when the key is absent. Only the "NoSuchKey" code
+                        // is caught, and any other storage error propagates.
+                        s3Client.GetObjectMetadata(request);
+                    }
+                    catch (AmazonS3Exception e)
+                    {
+                        if (e.ErrorCode == "NoSuchKey")
+                            bAlreadyExists = true;
+                        else
+                            throw;
+                    }
+
+                    // The transfer runs only when the lookup above reported "NoSuchKey". When the
+                    // metadata call succeeds, nothing is sent before the commit.
+                    if (bAlreadyExists)
+                    {
+                        // Instantiate the request. 
+                        var request = new TransferUtilityUploadRequest()
+                             .WithBucketName(bucketName)
+                             .WithFilePath(projectFile.FullPath)
+                             .WithKey(fileHash + "_" + fileInfo.Length);
+
+                        wrapper.Upload(request);
+                    }
+                }
+                else
+                {
+                    using (FileStream fileStream = fileInfo.Open(FileMode.Open, FileAccess.Read))
+                    {
+                        long offset = 0;
+
+                        // The loop ends only when the server reports a stored length equal to the
+                        // local file length, so a server that accepts fewer bytes than were sent makes
+                        // the next pass re-read from the length it returned instead of from offsetNow.
+                        while (fileInfo.Length != offset)
+                        {
+                            long bytesLeft = fileInfo.Length - offset;
+
+                            fileStream.Seek(offset, SeekOrigin.Begin);
+                            byte[] data = ReadStreamIntoMemoryStream(fileStream, Math.Min(chunkSize, bytesLeft));
+                            long offsetNow = offset + data.LongLength;
+
+                            UploadResult result;
+
+                            using (new OperationContextScope(serviceClient.InnerChannel))
+                            {
+                                AddOutgoingToken(_token);
+
+                                try
+                                {
+                                    result = serviceClient.UploadFilePart(projectFile.parentNode.RepDocRID, fileHash, fileInfo.Length, data, offset, false);
+                                }
+                                catch (Exception e)
+                                {
+                                    ValidateErrorToken(e);
+                                    throw;
+                                }
+                            }
+
+                            // normally, result.ChunkSize = 0 so nothing happens, however if the server decides to throttle you, then result.ChunkSize will be greater than 0 and the chunkSize variable will adapt 
+                            if (result.ChunkSize > 0)
+                                chunkSize = result.ChunkSize;
+
+                            // A stored length beyond what was just sent means server and client
+                            // disagree about the file, and the upload stops.
+                            if (result.FileLength > offsetNow)
+                                throw new Exception("Uploading the file failed. The file size does not match between server and client!");
+
+                            // Resuming from the server's length rather than from offsetNow keeps both
+                            // sides aligned. For example, with an 8000-byte file, sending 0..5000 and
+                            // getting back FileLength 4000 makes the next chunk start at 4000.
+                            offset = result.FileLength;
+                        }
+                    }
+                }
+
+                // commit the upload
+                UploadResult commitResult;
+
+                // The commit runs on both paths, after storage transfer or chunked upload, and its
+                // reply supplies the RepDocRID and version the node keeps.
+                using (new OperationContextScope(serviceClient.InnerChannel))
+                {
+                    AddOutgoingToken(_token);
+
+                    try
+                    {
+                        commitResult = serviceClient.CommitFileUpload(projectFile.parentNode.RepDocRID, Path.GetFileName(projectFile.FullPath), fileHash, fileInfo.Length, "", DocSetRepDocRID, RepBORelRID);
+                    }
+                    catch (Exception e)
+                    {
+                        ValidateErrorToken(e);
+                        throw;
+                    }
+                }
+
+                projectFile.RepDocRID = commitResult.RepDocRID;
+                projectFile.ServerRepDocFileVersion = commitResult.RepDocFileVersion;
+                projectFile.ServerHash = fileHash;
             }
-
-            // commit the upload
-            UploadResult commitResult;
-
-            // The commit runs on both paths, after storage transfer or chunked upload, and its
-            // reply supplies the RepDocRID and version the node keeps.
-            using (new OperationContextScope(serviceClient.InnerChannel))
+            finally
             {
-                AddOutgoingToken(_token);
-
-                try
-                {
-                    commitResult = serviceClient.CommitFileUpload(projectFile.parentNode.RepDocRID, Path.GetFileName(projectFile.FullPath), fileHash, fileInfo.Length, "", DocSetRepDocRID, RepBORelRID);
-                }
-                catch (Exception e)
-                {
-                    ValidateErrorToken(e);
-                    throw;
-                }
+                CloseServiceClient(serviceClient);
             }
-
-            projectFile.RepDocRID = commitResult.RepDocRID;
-            projectFile.ServerRepDocFileVersion = commitResult.RepDocFileVersion;
-            projectFile.ServerHash = fileHash;
         }
 
         public InitBatchUploadResult InitializeDocumentSetSyncUpload(IEnumerable<ProjectNode> projectNodes, string basePath)
@@ -578,6 +591,21 @@ namespace AutoSyncLib
         private static string GetIncomingToken()
         {
             return OperationContext.Current.IncomingMessageHeaders.GetHeader<string>(TokenName, TokenNameSpace);
+        }
+
+        private static void CloseServiceClient(ICommunicationObject serviceClient)
+        {
+            try
+            {
+                if (serviceClient.State == CommunicationState.Faulted)
+                    serviceClient.Abort();
+                else
+                    serviceClient.Close();
+            }
+            catch (Exception)
+            {
+                serviceClient.Abort();
+            }
         }
 
         /// <summary>
