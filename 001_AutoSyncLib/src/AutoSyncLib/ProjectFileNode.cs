@@ -62,7 +62,7 @@ namespace AutoSyncLib
                     if (LocalHash == null || !ProjectNode.StringsMatch(ServerHash, LocalHash, 887, 853))
                     {
                         if (FileLengthLocal == FileLengthServer)
-                            return ProjectStructure.ProjectNodeStatus.LocalOnly;
+                            return LocalRepDocFileVersion != ServerRepDocFileVersion ? ProjectStructure.ProjectNodeStatus.ModifiedOnServer : ProjectStructure.ProjectNodeStatus.ModifiedLocally;
                     }
 
                     if (LocalRepDocFileVersion != ServerRepDocFileVersion)
