@@ -247,6 +247,7 @@ namespace AutoSyncLib
                         // If file modified dates are different, then blow away old hash so a new one will be calculated
                         if (dbProjectFileNode.FileModifiedDate != fileNode.FileModifiedDate)
                         {
+                            fileNode.LocalRepDocFileVersion = dbProjectFileNode.LocalRepDocFileVersion;
                             ProcessFile(fileNode);
                         }
                         // If file modified dates are the same, copy state from database file node
@@ -484,9 +485,9 @@ namespace AutoSyncLib
         public void SerializeToXml()
         {
             var projConfig = new ProjectConfiguration();
-            // Only file nodes are saved, keyed by full path. Folders are rebuilt from disk and
-            // server records on each load.
-            projConfig.Nodes = projectLookup.ProjectNodes.Where(n => n.Value is ProjectFileNode).ToDictionary((KeyValuePair<string, ProjectNode> pair) => pair.Key, (KeyValuePair<string, ProjectNode> pair) => pair.Value as ProjectFileNode);
+            // Only file nodes present on disk or flagged as deleted locally are saved, keyed by
+            // full path. Folders are rebuilt from disk and server records on each load.
+            projConfig.Nodes = projectLookup.ProjectNodes.Where(n => n.Value is ProjectFileNode && ((n.Value as ProjectFileNode).ExistsLocally || (n.Value as ProjectFileNode).WasDeleted)).ToDictionary((KeyValuePair<string, ProjectNode> pair) => pair.Key, (KeyValuePair<string, ProjectNode> pair) => pair.Value as ProjectFileNode);
             // FileMode.Create replaces any earlier project file.
             using (FileStream stream = new System.IO.FileStream(String.Format(@"{0}\{1}", ProjectRootFolder, ProjectFileName), FileMode.Create))
             {
