@@ -16,6 +16,7 @@ namespace FileManagement.Client
     {
         public void DownloadFile(AutoSyncLib.ProjectFileNode node)
         {
+            string originalPath = node.FullPath;
             node.FullPath = node.FullPath + "-$";
             Melvofen.IO.FileInfo fileInfo = new Melvofen.IO.FileInfo(node.FullPath);
 
@@ -49,7 +50,7 @@ namespace FileManagement.Client
                         credentials = new Amazon.Runtime.SessionAWSCredentials(actionData[1], actionData[2], actionData[3]);
                     }
                 }
-                catch (Exception XCP) { MarshalException(XCP); throw; }
+                catch (Exception XCP) { node.FullPath = originalPath; MarshalException(XCP); throw; }
             }
 
             try
@@ -142,6 +143,7 @@ namespace FileManagement.Client
                 fileInfo.Refresh();
                 if (fileInfo.Exists)
                     fileInfo.Delete();
+                node.FullPath = originalPath;
                 throw;
             }
         }
