@@ -33,7 +33,7 @@ namespace FileManagement.Client
             {
                 AddHeaders(this.settings.SyncToken, settings.ApiKey);
 
-                try { FMC.DetachFilesFromReleaseOrDocumentSet(new int[] { node.RepDocRID }, settings.ReleaseId, documentSetId); }
+                try { FMC.DetachFilesFromReleaseOrDocumentSet(new int[] { node.RepDocRID }, releaseId, documentSetId); }
                 catch (Exception XCP) { MarshalException(XCP); throw; }
             }
         }
@@ -47,7 +47,11 @@ namespace FileManagement.Client
             if (externalPath.Length > 0)
                 remove_beginning_characters_lenght = externalPath.Length;
 
-            string[] paths = nlist.Select(_prj => AutoSyncLib.AutoSyncConfiguration.GetPathPart(_prj.FullPath, 651, 670).Substring(remove_beginning_characters_lenght)).ToArray();
+            string[] paths = nlist.Select(_prj =>
+            {
+                string _path = AutoSyncLib.AutoSyncConfiguration.GetPathPart(_prj.FullPath, 651, 670);
+                return _path.StartsWith(externalPath, StringComparison.OrdinalIgnoreCase) ? _path.Substring(remove_beginning_characters_lenght) : _path;
+            }).ToArray();
 
             AutoSyncLib.FileManagerServiceReference.FileManagerServiceClient FMC = CreateClient();
 
