@@ -54,7 +54,8 @@ namespace FileManagement.Client
                 try
                 {
                     ws_version = FMC.GetWSVersion();
-                    if (ws_version == "3.2")
+                    Version wsVersion;
+                    if (!Version.TryParse(ws_version, out wsVersion) || wsVersion < new Version(3, 2))
                     {
                         throw new Exception("Your current version is " + ws_version + ". This new feature requires FM 3.2 version or provide another way to do it. Please update FileManager Web Service Application to version 3.2, in order to use the benifits of this new feature.");
                     }
