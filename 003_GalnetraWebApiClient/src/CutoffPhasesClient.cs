@@ -1,3 +1,4 @@
+using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Threading.Tasks;
@@ -26,10 +27,9 @@ namespace Galnetra.WebApi.Client
             CutoffPhasePageResource resource = null;
 
             // The request path is relative, so it is resolved against HttpClient.BaseAddress.
-            // Query values are inserted as-is without URL encoding, so a filter containing & or =
-            // changes the query.
+            // Query values are URL encoded, so a filter containing & or = stays one value.
             string resourceString = string.Format("{0}?divId={1}&filter={2}&take={3}&skip={4}&sort={5}&sortDirection={6}", 
-                ResourceRoot, divId, filter, take, skip, sort, sortDirection);
+                ResourceRoot, divId, WebUtility.UrlEncode(filter), take, skip, WebUtility.UrlEncode(sort), WebUtility.UrlEncode(sortDirection));
             var response = await HttpClient.GetAsync(resourceString);
             if (response.IsSuccessStatusCode)
             {
@@ -52,7 +52,7 @@ namespace Galnetra.WebApi.Client
             // This form sends "CutoffPhases/?" with capitalised parameter names, while the other
             // overload sends "CutoffPhases?" in lower case. The server must accept both.
             string resourceString = string.Format("{0}/?divId={1}&Filter={2}&Take={3}&Skip={4}&Sort={5}&SortDirection={6}", 
-                ResourceRoot, divId, pageRequest.Filter, pageRequest.Take, pageRequest.Skip, pageRequest.Sort, pageRequest.SortDirection);
+                ResourceRoot, divId, WebUtility.UrlEncode(pageRequest.Filter), pageRequest.Take, pageRequest.Skip, WebUtility.UrlEncode(pageRequest.Sort), WebUtility.UrlEncode(pageRequest.SortDirection));
             var response = await HttpClient.GetAsync(resourceString);
             if (response.IsSuccessStatusCode)
             {
@@ -152,7 +152,7 @@ namespace Galnetra.WebApi.Client
         {
             ETagPageResource resource = null;
             string resourceString = string.Format("{0}/ETags?divId={1}&filter={2}&take={3}&skip={4}&sort={5}&sortDirection={6}", 
-                ResourceRoot, divId, filter, take, skip, sort, sortDirection);
+                ResourceRoot, divId, WebUtility.UrlEncode(filter), take, skip, WebUtility.UrlEncode(sort), WebUtility.UrlEncode(sortDirection));
             var response = await HttpClient.GetAsync(resourceString);
             if (response.IsSuccessStatusCode)
             {
@@ -170,7 +170,7 @@ namespace Galnetra.WebApi.Client
 		{
             ETagPageResource resource = null;
             string resourceString = string.Format("{0}/ETags?divId={1}&Filter={2}&Take={3}&Skip={4}&Sort={5}&SortDirection={6}", 
-                ResourceRoot, divId, pageRequest.Filter, pageRequest.Take, pageRequest.Skip, pageRequest.Sort, pageRequest.SortDirection);
+                ResourceRoot, divId, WebUtility.UrlEncode(pageRequest.Filter), pageRequest.Take, pageRequest.Skip, WebUtility.UrlEncode(pageRequest.Sort), WebUtility.UrlEncode(pageRequest.SortDirection));
             var response = await HttpClient.GetAsync(resourceString);
             if (response.IsSuccessStatusCode)
             {

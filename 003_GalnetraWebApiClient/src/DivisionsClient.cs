@@ -1,3 +1,4 @@
+using System.Net;
 using System.Net.Http;
 using System.Net.Http.Formatting;
 using System.Threading.Tasks;
@@ -24,10 +25,9 @@ namespace Galnetra.WebApi.Client
         public async Task<DivisionPageResource> GetAsync(string filter = "All", int take = 1024, int skip = 0, string sort = "Default", string sortDirection = "Default")
         {
             var result = default(DivisionPageResource);
-            // Values are interpolated without URL encoding, so a filter or sort containing '&',
-            // '=', '#' or spaces changes the query. For example, filter "a&b" sends filter=a and a
-            // stray b parameter.
-            var uri = $"{ResourceRoot}?filter={filter}&take={take}&skip={skip}&sort={sort}&sortDirection={sortDirection}";
+            // Values are URL encoded, so a filter or sort containing '&', '=', '#' or spaces
+            // reaches the server whole. For example, filter "a&b" is sent as filter=a%26b.
+            var uri = $"{ResourceRoot}?filter={WebUtility.UrlEncode(filter)}&take={take}&skip={skip}&sort={WebUtility.UrlEncode(sort)}&sortDirection={WebUtility.UrlEncode(sortDirection)}";
             var httpResponse = await HttpClient.GetAsync(uri);
             // Any non-2xx status, such as 404 for an unknown id, leaves result null. Callers must
             // null-check and cannot tell a missing item from a server error.
@@ -50,7 +50,7 @@ namespace Galnetra.WebApi.Client
 			// These parameter names are capitalized, unlike the lowercase names in the string
 			// overload. This works only if the server binds query keys case-insensitively. A null
 			// pageRequest throws NullReferenceException before any request is sent.
-			var uri = $"{ResourceRoot}?Filter={pageRequest.Filter}&Take={pageRequest.Take}&Skip={pageRequest.Skip}&Sort={pageRequest.Sort}&SortDirection={pageRequest.SortDirection}";
+			var uri = $"{ResourceRoot}?Filter={WebUtility.UrlEncode(pageRequest.Filter)}&Take={pageRequest.Take}&Skip={pageRequest.Skip}&Sort={WebUtility.UrlEncode(pageRequest.Sort)}&SortDirection={WebUtility.UrlEncode(pageRequest.SortDirection)}";
             var httpResponse = await HttpClient.GetAsync(uri);
             if (httpResponse.IsSuccessStatusCode)
             {
@@ -153,7 +153,7 @@ namespace Galnetra.WebApi.Client
             var result = default(ETagPageResource);
             // The slash before '?' is sent as-is. Routing must accept "ETags/" with a trailing
             // slash.
-            var uri = $"{ResourceRoot}/ETags/?filter={pageRequest.Filter}&take={pageRequest.Take}&skip={pageRequest.Skip}&sort={pageRequest.Sort}&sortDirection={pageRequest.SortDirection}";
+            var uri = $"{ResourceRoot}/ETags/?filter={WebUtility.UrlEncode(pageRequest.Filter)}&take={pageRequest.Take}&skip={pageRequest.Skip}&sort={WebUtility.UrlEncode(pageRequest.Sort)}&sortDirection={WebUtility.UrlEncode(pageRequest.SortDirection)}";
             var httpResponse = await HttpClient.GetAsync(uri);
             if (httpResponse.IsSuccessStatusCode)
             {
@@ -171,7 +171,7 @@ namespace Galnetra.WebApi.Client
         public async Task<ETagPageResource> GetETagsAsync(string filter = "All", int take = 1024, int skip = 0, string sort = "Default", string sortDirection = "Default")
         {
             var result = default(ETagPageResource);
-            var uri = $"{ResourceRoot}/ETags/?filter={filter}&take={take}&skip={skip}&sort={sort}&sortDirection={sortDirection}";
+            var uri = $"{ResourceRoot}/ETags/?filter={WebUtility.UrlEncode(filter)}&take={take}&skip={skip}&sort={WebUtility.UrlEncode(sort)}&sortDirection={WebUtility.UrlEncode(sortDirection)}";
             var httpResponse = await HttpClient.GetAsync(uri);
             if (httpResponse.IsSuccessStatusCode)
             {
@@ -213,7 +213,7 @@ namespace Galnetra.WebApi.Client
         public async Task<JobPageResource> GetJobsAsync(int id, string filter, int take, int skip, string sort, string sortDirection)
         {
             var result = default(JobPageResource);
-            var uri = $"{ResourceRoot}/{id}/Jobs/?filter={filter}&take={take}&skip={skip}&sort={sort}&sortDirection={sortDirection}";
+            var uri = $"{ResourceRoot}/{id}/Jobs/?filter={WebUtility.UrlEncode(filter)}&take={take}&skip={skip}&sort={WebUtility.UrlEncode(sort)}&sortDirection={WebUtility.UrlEncode(sortDirection)}";
             var httpResponse = await HttpClient.GetAsync(uri);
             if (httpResponse.IsSuccessStatusCode)
             {
@@ -233,7 +233,7 @@ namespace Galnetra.WebApi.Client
             var result = default(JobPageResource);
             // Paging values are sent in lowercase, matching the string overloads and not
             // GetAsync(PageRequest).
-            var uri = $"{ResourceRoot}/{id}/Jobs/?filter={pageRequest.Filter}&take={pageRequest.Take}&skip={pageRequest.Skip}&sort={pageRequest.Sort}&sortDirection={pageRequest.SortDirection}";
+            var uri = $"{ResourceRoot}/{id}/Jobs/?filter={WebUtility.UrlEncode(pageRequest.Filter)}&take={pageRequest.Take}&skip={pageRequest.Skip}&sort={WebUtility.UrlEncode(pageRequest.Sort)}&sortDirection={WebUtility.UrlEncode(pageRequest.SortDirection)}";
             var httpResponse = await HttpClient.GetAsync(uri);
             if (httpResponse.IsSuccessStatusCode)
             {
@@ -255,7 +255,7 @@ namespace Galnetra.WebApi.Client
         public async Task<SubdivisionPageResource> GetSubdivisionsAsync(int id, PageRequest pageRequest)
         {
             var result = default(SubdivisionPageResource);
-            var uri = $"{ResourceRoot}/{id}/Subdivisions/?filter={pageRequest.Filter}&take={pageRequest.Take}&skip={pageRequest.Skip}&sort={pageRequest.Sort}&sortDirection={pageRequest.SortDirection}";
+            var uri = $"{ResourceRoot}/{id}/Subdivisions/?filter={WebUtility.UrlEncode(pageRequest.Filter)}&take={pageRequest.Take}&skip={pageRequest.Skip}&sort={WebUtility.UrlEncode(pageRequest.Sort)}&sortDirection={WebUtility.UrlEncode(pageRequest.SortDirection)}";
             var httpResponse = await HttpClient.GetAsync(uri);
             if (httpResponse.IsSuccessStatusCode)
             {

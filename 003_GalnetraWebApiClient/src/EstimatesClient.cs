@@ -1,3 +1,4 @@
+using System.Net;
 using System.Net.Http;
 using System.Net.Http.Formatting;
 using System.Threading.Tasks;
@@ -22,9 +23,9 @@ namespace Galnetra.WebApi.Client
         public async Task<TakeoffEstimatePageResource> GetAsync(string filter = "All", int take = 1024, int skip = 0, string sort = "Default", string sortDirection = "Default")
         {
             var result = default(TakeoffEstimatePageResource);
-            // Query values are not URL encoded, so reserved characters in filter or sort alter the
-            // request.
-            var uri = $"{ResourceRoot}?filter={filter}&take={take}&skip={skip}&sort={sort}&sortDirection={sortDirection}";
+            // Query values are URL encoded, so reserved characters in filter or sort reach the
+            // server intact.
+            var uri = $"{ResourceRoot}?filter={WebUtility.UrlEncode(filter)}&take={take}&skip={skip}&sort={WebUtility.UrlEncode(sort)}&sortDirection={WebUtility.UrlEncode(sortDirection)}";
             var httpResponse = await HttpClient.GetAsync(uri);
             if (httpResponse.IsSuccessStatusCode)
             {
@@ -44,7 +45,7 @@ namespace Galnetra.WebApi.Client
             var result = default(TakeoffEstimatePageResource);
 			// The capitalized keys here rely on case-insensitive query binding on the server. A
 			// null pageRequest throws before the request is sent.
-			var uri = $"{ResourceRoot}?Filter={pageRequest.Filter}&Take={pageRequest.Take}&Skip={pageRequest.Skip}&Sort={pageRequest.Sort}&SortDirection={pageRequest.SortDirection}";
+			var uri = $"{ResourceRoot}?Filter={WebUtility.UrlEncode(pageRequest.Filter)}&Take={pageRequest.Take}&Skip={pageRequest.Skip}&Sort={WebUtility.UrlEncode(pageRequest.Sort)}&SortDirection={WebUtility.UrlEncode(pageRequest.SortDirection)}";
             var httpResponse = await HttpClient.GetAsync(uri);
             if (httpResponse.IsSuccessStatusCode)
             {

@@ -1,4 +1,5 @@
 #pragma warning disable 1591
+using System.Net;
 using System.Net.Http;
 
 namespace Galnetra.WebApi.Client
@@ -33,7 +34,7 @@ namespace Galnetra.WebApi.Client
             // The values go into the query string unescaped. A filter that contains '&', '#' or a
             // space changes or cuts off the query, so callers must pass values that are already
             // URL-safe.
-            var requestUrl = string.Format("{0}?filter={1}&take={2}&skip={3}&sort={4}&sortDirection={5}", ResourceRoot, filter, take, skip, sort, sortDirection);
+            var requestUrl = string.Format("{0}?filter={1}&take={2}&skip={3}&sort={4}&sortDirection={5}", ResourceRoot, WebUtility.UrlEncode(filter), take, skip, WebUtility.UrlEncode(sort), WebUtility.UrlEncode(sortDirection));
 
             var httpResponseMessage =  await HttpClient.GetAsync(requestUrl);
               
@@ -64,7 +65,7 @@ namespace Galnetra.WebApi.Client
             // arguments uses lowercase ones. Both forms are only interchangeable if the server
             // binds query names case-insensitively. A null PageRequest throws
             // NullReferenceException here, before any request is sent.
-            var requestUrl = string.Format("{0}?Filter={1}&Take={2}&Skip={3}&Sort={4}&SortDirection={5}", ResourceRoot, pageRequest.Filter, pageRequest.Take, pageRequest.Skip, pageRequest.Sort, pageRequest.SortDirection);
+            var requestUrl = string.Format("{0}?Filter={1}&Take={2}&Skip={3}&Sort={4}&SortDirection={5}", ResourceRoot, WebUtility.UrlEncode(pageRequest.Filter), pageRequest.Take, pageRequest.Skip, WebUtility.UrlEncode(pageRequest.Sort), WebUtility.UrlEncode(pageRequest.SortDirection));
 
             var httpResponseMessage = await HttpClient.GetAsync(requestUrl);
 
@@ -211,7 +212,7 @@ namespace Galnetra.WebApi.Client
         {
             var result = default(Galnetra.WebApi.Shared.Resources.OptionCategoryPageResource);
 
-            var requestUrl = string.Format("{0}?filter={1}&take={2}&skip={3}&sort={4}&sortDirection={5}", ResourceRoot, filter, take, skip, sort, sortDirection);
+            var requestUrl = string.Format("{0}?filter={1}&take={2}&skip={3}&sort={4}&sortDirection={5}", ResourceRoot, WebUtility.UrlEncode(filter), take, skip, WebUtility.UrlEncode(sort), WebUtility.UrlEncode(sortDirection));
 
             var httpResponseMessage =  await HttpClient.GetAsync(requestUrl);
               
@@ -235,7 +236,7 @@ namespace Galnetra.WebApi.Client
         {
             var result = default(Galnetra.WebApi.Shared.Resources.OptionCategoryPageResource);
 
-            var requestUrl = string.Format("{0}?Filter={1}&Take={2}&Skip={3}&Sort={4}&SortDirection={5}", ResourceRoot, pageRequest.Filter, pageRequest.Take, pageRequest.Skip, pageRequest.Sort, pageRequest.SortDirection);
+            var requestUrl = string.Format("{0}?Filter={1}&Take={2}&Skip={3}&Sort={4}&SortDirection={5}", ResourceRoot, WebUtility.UrlEncode(pageRequest.Filter), pageRequest.Take, pageRequest.Skip, WebUtility.UrlEncode(pageRequest.Sort), WebUtility.UrlEncode(pageRequest.SortDirection));
 
             // The same query-name casing difference applies here as in the estimate client's
             // PageRequest overload.
@@ -403,7 +404,7 @@ namespace Galnetra.WebApi.Client
             // ETags is a sub-path of the collection, for example
             // root/ETags?filter=All&take=1024&skip=0&sort=Default&sortDirection=Default. Unlike
             // the page GetAsync overloads, it keeps lowercase query names even for PageRequest.
-            var requestUrl = string.Format("{0}/ETags?filter={1}&take={2}&skip={3}&sort={4}&sortDirection={5}", ResourceRoot, filter, take, skip, sort, sortDirection);
+            var requestUrl = string.Format("{0}/ETags?filter={1}&take={2}&skip={3}&sort={4}&sortDirection={5}", ResourceRoot, WebUtility.UrlEncode(filter), take, skip, WebUtility.UrlEncode(sort), WebUtility.UrlEncode(sortDirection));
 
             var httpResponseMessage =  await HttpClient.GetAsync(requestUrl);
               
@@ -429,7 +430,7 @@ namespace Galnetra.WebApi.Client
 
             // The same unescaped formatting is used as above. A null pageRequest throws before the
             // request is sent.
-            var requestUrl = string.Format("{0}/ETags?filter={1}&take={2}&skip={3}&sort={4}&sortDirection={5}", ResourceRoot, pageRequest.Filter, pageRequest.Take, pageRequest.Skip, pageRequest.Sort, pageRequest.SortDirection);
+            var requestUrl = string.Format("{0}/ETags?filter={1}&take={2}&skip={3}&sort={4}&sortDirection={5}", ResourceRoot, WebUtility.UrlEncode(pageRequest.Filter), pageRequest.Take, pageRequest.Skip, WebUtility.UrlEncode(pageRequest.Sort), WebUtility.UrlEncode(pageRequest.SortDirection));
 
             var httpResponseMessage = await HttpClient.GetAsync(requestUrl);
 

@@ -1,3 +1,4 @@
+using System.Net;
 using System.Net.Http;
 using System.Net.Http.Formatting;
 using System.Threading.Tasks;
@@ -62,7 +63,7 @@ namespace Galnetra.WebApi.Client
             // characters such as "&", "=" or "#" changes the query string itself. With the
             // defaults the URL ends in
             // "?filter=All&take=1024&skip=0&sort=Default&sortDirection=Default".
-            var requestUrl = $"{ResourceRoot}?filter={filter}&take={take}&skip={skip}&sort={sort}&sortDirection={sortDirection}";
+            var requestUrl = $"{ResourceRoot}?filter={WebUtility.UrlEncode(filter)}&take={take}&skip={skip}&sort={WebUtility.UrlEncode(sort)}&sortDirection={WebUtility.UrlEncode(sortDirection)}";
 
             var response = await HttpClient.GetAsync(requestUrl);
 
@@ -99,7 +100,7 @@ namespace Galnetra.WebApi.Client
             // This overload names the query parameters in Pascal case (Filter, Take, Skip and so
             // on), while the overload with separate arguments and the ETag overloads use lower
             // case. The values are placed in the URL unescaped here as well.
-            var requestUrl = $"{ResourceRoot}?Filter={pageRequest.Filter}&Take={pageRequest.Take}&Skip={pageRequest.Skip}&Sort={pageRequest.Sort}&SortDirection={pageRequest.SortDirection}";
+            var requestUrl = $"{ResourceRoot}?Filter={WebUtility.UrlEncode(pageRequest.Filter)}&Take={pageRequest.Take}&Skip={pageRequest.Skip}&Sort={WebUtility.UrlEncode(pageRequest.Sort)}&SortDirection={WebUtility.UrlEncode(pageRequest.SortDirection)}";
 
             var response = await HttpClient.GetAsync(requestUrl);
 
@@ -363,7 +364,7 @@ namespace Galnetra.WebApi.Client
 
             // This uses the lower-case query names, like the listing overload that takes separate
             // arguments, and the values are again unescaped.
-            var requestUrl = $"{ResourceRoot}/ETags?filter={filter}&take={take}&skip={skip}&sort={sort}&sortDirection={sortDirection}";
+            var requestUrl = $"{ResourceRoot}/ETags?filter={WebUtility.UrlEncode(filter)}&take={take}&skip={skip}&sort={WebUtility.UrlEncode(sort)}&sortDirection={WebUtility.UrlEncode(sortDirection)}";
 
             var response = await HttpClient.GetAsync(requestUrl);
 
@@ -394,7 +395,7 @@ namespace Galnetra.WebApi.Client
             ETagPageResource result = null;
 
             // Unlike GetAsync(PageRequest), this PageRequest form uses lower-case query names.
-            var requestUrl = $"{ResourceRoot}/ETags?filter={pageRequest.Filter}&take={pageRequest.Take}&skip={pageRequest.Skip}&sort={pageRequest.Sort}&sortDirection={pageRequest.SortDirection}";
+            var requestUrl = $"{ResourceRoot}/ETags?filter={WebUtility.UrlEncode(pageRequest.Filter)}&take={pageRequest.Take}&skip={pageRequest.Skip}&sort={WebUtility.UrlEncode(pageRequest.Sort)}&sortDirection={WebUtility.UrlEncode(pageRequest.SortDirection)}";
 
             var response = await HttpClient.GetAsync(requestUrl);
 

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
+using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using Galnetra.WebApi.Shared.Interfaces;
@@ -35,7 +36,7 @@ namespace Galnetra.WebApi.Client
             ItemPageResource result = null;
 
             // build the request uri
-            var uri = String.Format("{0}?filter={1}&take={2}&skip={3}&sort={4}&sortDirection={5}", this.ResourceRoot, filter, take, skip, sort, sortDirection);
+            var uri = String.Format("{0}?filter={1}&take={2}&skip={3}&sort={4}&sortDirection={5}", this.ResourceRoot, WebUtility.UrlEncode(filter), take, skip, WebUtility.UrlEncode(sort), WebUtility.UrlEncode(sortDirection));
 
             // Query values are inserted unescaped, so a filter containing '&' or '#' would split
             // or cut off the query string.
@@ -64,7 +65,7 @@ namespace Galnetra.WebApi.Client
             ItemPageResource result = null;
 
             // build the request uri
-            var uri = String.Format("{0}?Filter={1}&Take={2}&Skip={3}&Sort={4}&SortDirection={5}", this.ResourceRoot, pageRequest.Filter, pageRequest.Take, pageRequest.Skip, pageRequest.Sort, pageRequest.SortDirection);
+            var uri = String.Format("{0}?Filter={1}&Take={2}&Skip={3}&Sort={4}&SortDirection={5}", this.ResourceRoot, WebUtility.UrlEncode(pageRequest.Filter), pageRequest.Take, pageRequest.Skip, WebUtility.UrlEncode(pageRequest.Sort), WebUtility.UrlEncode(pageRequest.SortDirection));
 
 
             var response = await this.HttpClient.GetAsync(uri);
@@ -247,7 +248,7 @@ namespace Galnetra.WebApi.Client
             ETagPageResource result = null;
 
             // build the request uri
-            var uri = String.Format("{0}/ETags?filter={1}&take={2}&skip={3}&sort={4}&sortDirection={5}", this.ResourceRoot, filter, take, skip, sort, sortDirection);
+            var uri = String.Format("{0}/ETags?filter={1}&take={2}&skip={3}&sort={4}&sortDirection={5}", this.ResourceRoot, WebUtility.UrlEncode(filter), take, skip, WebUtility.UrlEncode(sort), WebUtility.UrlEncode(sortDirection));
             // Uses lower-case query names like the parameter Get, ending in
             // ResourceRoot/ETags?filter=All&take=1024&skip=0&... with the defaults.
             var response = await this.HttpClient.GetAsync(uri);
@@ -274,7 +275,7 @@ namespace Galnetra.WebApi.Client
             ETagPageResource result = null;
 
             // build the request uri
-            var uri = String.Format("{0}/ETags?filter={1}&take={2}&skip={3}&sort={4}&sortDirection={5}", this.ResourceRoot, pageRequest.Filter, pageRequest.Take, pageRequest.Skip, pageRequest.Sort, pageRequest.SortDirection);
+            var uri = String.Format("{0}/ETags?filter={1}&take={2}&skip={3}&sort={4}&sortDirection={5}", this.ResourceRoot, WebUtility.UrlEncode(pageRequest.Filter), pageRequest.Take, pageRequest.Skip, WebUtility.UrlEncode(pageRequest.Sort), WebUtility.UrlEncode(pageRequest.SortDirection));
             var response = await this.HttpClient.GetAsync(uri);
 
             if (response.IsSuccessStatusCode)

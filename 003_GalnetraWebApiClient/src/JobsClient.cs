@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
+using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using Galnetra.WebApi.Shared.Resources;
@@ -23,10 +24,10 @@ namespace Galnetra.WebApi.Client {
 
     public async Task<JobEstimatePageResource> GetAsync(string filter = "All", int take = 1024, int skip = 0, string sort = "Default", string sortDirection = "Default") {
       var result = default(JobEstimatePageResource);
-      // Values are inserted without URL encoding, so a filter or sort string containing '&', '=',
-      // '#' or spaces changes the query the server receives. With the defaults the request is
+      // Values are URL encoded, so a filter or sort string containing '&', '=', '#' or spaces
+      // reaches the server whole. With the defaults the request is
       // "?filter=All&take=1024&skip=0&sort=Default&sortDirection=Default".
-      var requestUri = string.Format("{0}?filter={1}&take={2}&skip={3}&sort={4}&sortDirection={5}", this.ResourceRoot, filter, take, skip, sort, sortDirection);
+      var requestUri = string.Format("{0}?filter={1}&take={2}&skip={3}&sort={4}&sortDirection={5}", this.ResourceRoot, WebUtility.UrlEncode(filter), take, skip, WebUtility.UrlEncode(sort), WebUtility.UrlEncode(sortDirection));
       var response = await this.HttpClient.GetAsync(requestUri);
       // A non-success status is not an error here. The method returns null and leaves the caller
       // unable to tell a 404 from a 500.
@@ -47,7 +48,7 @@ namespace Galnetra.WebApi.Client {
       // These query keys are capitalised, while the other overload sends lower-case keys. Both
       // overloads reach the same server action only if its parameter binding ignores case. The
       // pageRequest argument must not be null.
-      var requestUri = string.Format("{0}?Filter={1}&Take={2}&Skip={3}&Sort={4}&SortDirection={5}", this.ResourceRoot, pageRequest.Filter, pageRequest.Take, pageRequest.Skip, pageRequest.Sort, pageRequest.SortDirection);
+      var requestUri = string.Format("{0}?Filter={1}&Take={2}&Skip={3}&Sort={4}&SortDirection={5}", this.ResourceRoot, WebUtility.UrlEncode(pageRequest.Filter), pageRequest.Take, pageRequest.Skip, WebUtility.UrlEncode(pageRequest.Sort), WebUtility.UrlEncode(pageRequest.SortDirection));
       var response = await this.HttpClient.GetAsync(requestUri);
       if (response.IsSuccessStatusCode == true) {
         result = await response.Content.ReadAsAsync<JobEstimatePageResource>();
@@ -152,7 +153,7 @@ namespace Galnetra.WebApi.Client {
 
     public async Task<JobPageResource> GetAsync(string filter = "All", int take = 1024, int skip = 0, string sort = "Default", string sortDirection = "Default") {
       var result = default(JobPageResource);
-      var requestUri = string.Format("{0}?filter={1}&take={2}&skip={3}&sort={4}&sortDirection={5}", this.ResourceRoot, filter, take, skip, sort, sortDirection);
+      var requestUri = string.Format("{0}?filter={1}&take={2}&skip={3}&sort={4}&sortDirection={5}", this.ResourceRoot, WebUtility.UrlEncode(filter), take, skip, WebUtility.UrlEncode(sort), WebUtility.UrlEncode(sortDirection));
       var response = await this.HttpClient.GetAsync(requestUri);
       if (response.IsSuccessStatusCode == true) {
         result = await response.Content.ReadAsAsync<JobPageResource>();
@@ -168,7 +169,7 @@ namespace Galnetra.WebApi.Client {
 
     public async Task<JobPageResource> GetAsync(PageRequest pageRequest) {
       var result = default(JobPageResource);
-      var requestUri = string.Format("{0}?Filter={1}&Take={2}&Skip={3}&Sort={4}&SortDirection={5}", this.ResourceRoot, pageRequest.Filter, pageRequest.Take, pageRequest.Skip, pageRequest.Sort, pageRequest.SortDirection);
+      var requestUri = string.Format("{0}?Filter={1}&Take={2}&Skip={3}&Sort={4}&SortDirection={5}", this.ResourceRoot, WebUtility.UrlEncode(pageRequest.Filter), pageRequest.Take, pageRequest.Skip, WebUtility.UrlEncode(pageRequest.Sort), WebUtility.UrlEncode(pageRequest.SortDirection));
       var response = await this.HttpClient.GetAsync(requestUri);
       if (response.IsSuccessStatusCode == true) {
         result = await response.Content.ReadAsAsync<JobPageResource>();
@@ -258,7 +259,7 @@ namespace Galnetra.WebApi.Client {
       var result = default(ETagPageResource);
       // The ETag list is served from the "ETags" segment under the collection root. It takes the
       // same lower-case paging keys as the job list.
-      var requestUri = string.Format("{0}/ETags?filter={1}&take={2}&skip={3}&sort={4}&sortDirection={5}", this.ResourceRoot, filter, take, skip, sort, sortDirection);
+      var requestUri = string.Format("{0}/ETags?filter={1}&take={2}&skip={3}&sort={4}&sortDirection={5}", this.ResourceRoot, WebUtility.UrlEncode(filter), take, skip, WebUtility.UrlEncode(sort), WebUtility.UrlEncode(sortDirection));
       var response = await this.HttpClient.GetAsync(requestUri);
       if (response.IsSuccessStatusCode == true) {
         result = await response.Content.ReadAsAsync<ETagPageResource>();
@@ -276,7 +277,7 @@ namespace Galnetra.WebApi.Client {
       var result = default(ETagPageResource);
       // The keys are lower-case here, unlike the PageRequest overload for job pages. The "ETags"
       // route therefore receives the same spelling from both overloads.
-      var requestUri = string.Format("{0}/ETags?filter={1}&take={2}&skip={3}&sort={4}&sortDirection={5}", this.ResourceRoot, pageRequest.Filter, pageRequest.Take, pageRequest.Skip, pageRequest.Sort, pageRequest.SortDirection);
+      var requestUri = string.Format("{0}/ETags?filter={1}&take={2}&skip={3}&sort={4}&sortDirection={5}", this.ResourceRoot, WebUtility.UrlEncode(pageRequest.Filter), pageRequest.Take, pageRequest.Skip, WebUtility.UrlEncode(pageRequest.Sort), WebUtility.UrlEncode(pageRequest.SortDirection));
       var response = await this.HttpClient.GetAsync(requestUri);
       if (response.IsSuccessStatusCode == true) {
         result = await response.Content.ReadAsAsync<ETagPageResource>();

@@ -2,6 +2,7 @@ using System.Threading.Tasks;
 
 using Galnetra.WebApi.Shared.Resources;
 using Galnetra.WebApi.Shared.Interfaces;
+using System.Net;
 using System.Net.Http;
 using System.Net.Http.Formatting;
 
@@ -32,9 +33,9 @@ namespace Galnetra.WebApi.Client
             string sortDirection = "Default")
         {
             ModelPageResource results = null;
-            // Each argument is inserted into the query as it stands. With the defaults, this
+            // Each text argument is URL encoded into the query. With the defaults, this
             // requests the first 1024 models, unfiltered and in the default order.
-            string nested = $"{ResourceRoot}?filter={filter}&take={take}&skip={skip}&sort={sort}&sortDirection={sortDirection}";
+            string nested = $"{ResourceRoot}?filter={WebUtility.UrlEncode(filter)}&take={take}&skip={skip}&sort={WebUtility.UrlEncode(sort)}&sortDirection={WebUtility.UrlEncode(sortDirection)}";
             HttpResponseMessage response = await HttpClient.GetAsync(nested);
             // On a non-success status the body is never read, and null is returned. Callers must
             // therefore check for null rather than expect an exception.
@@ -52,13 +53,13 @@ namespace Galnetra.WebApi.Client
         {
             ModelPageResource results = null;
             // Query keys are capitalized here, while the string overloads send lower-case keys.
-            // Each PageRequest value is inserted as it stands.
+            // Each PageRequest text value is URL encoded.
             string nested = $"{ResourceRoot}?" +
-                $"Filter={pageRequest.Filter}" +
+                $"Filter={WebUtility.UrlEncode(pageRequest.Filter)}" +
                 $"&Take={pageRequest.Take}" +
                 $"&Skip={pageRequest.Skip}" +
-                $"&Sort={pageRequest.Sort}" +
-                $"&SortDirection={pageRequest.SortDirection}";
+                $"&Sort={WebUtility.UrlEncode(pageRequest.Sort)}" +
+                $"&SortDirection={WebUtility.UrlEncode(pageRequest.SortDirection)}";
             HttpResponseMessage response = await HttpClient.GetAsync(nested);
             if (response.IsSuccessStatusCode)
             {
@@ -173,7 +174,7 @@ namespace Galnetra.WebApi.Client
             string sortDirection = "Default")
         {
             OptionPageResource results = null;
-            string nested = $"{ResourceRoot}/{id}/Options?filter={filter}&take={take}&skip={skip}&sort={sort}&sortDirection={sortDirection}";
+            string nested = $"{ResourceRoot}/{id}/Options?filter={WebUtility.UrlEncode(filter)}&take={take}&skip={skip}&sort={WebUtility.UrlEncode(sort)}&sortDirection={WebUtility.UrlEncode(sortDirection)}";
             HttpResponseMessage response = await HttpClient.GetAsync(nested);
             if (response.IsSuccessStatusCode)
             {
@@ -191,11 +192,11 @@ namespace Galnetra.WebApi.Client
             // Query keys here are lower-case, unlike the capitalized keys in
             // GetAsync(PageRequest). Any change to key names must match what the service accepts.
             string nested = $"{ResourceRoot}/{id}/Options?" +
-                $"filter={pageRequest.Filter}&" +
+                $"filter={WebUtility.UrlEncode(pageRequest.Filter)}&" +
                 $"take={pageRequest.Take}&" +
                 $"skip={pageRequest.Skip}&" +
-                $"sort={pageRequest.Sort}&" +
-                $"sortDirection={pageRequest.SortDirection}";
+                $"sort={WebUtility.UrlEncode(pageRequest.Sort)}&" +
+                $"sortDirection={WebUtility.UrlEncode(pageRequest.SortDirection)}";
             HttpResponseMessage response = await HttpClient.GetAsync(nested);
             if (response.IsSuccessStatusCode)
             {

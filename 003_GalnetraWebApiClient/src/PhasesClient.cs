@@ -1,5 +1,6 @@
 using Galnetra.WebApi.Shared.Interfaces;
 using Galnetra.WebApi.Shared.Resources;
+using System.Net;
 using System.Net.Http;
 using System.Net.Http.Formatting;
 using System.Threading.Tasks;
@@ -22,9 +23,9 @@ namespace Galnetra.WebApi.Client
         public async Task<PhasePageResource> GetAsync(string filter = "All", int take = 1024, int skip = 0, string sort = "Default", string sortDirection = "Default")
         {
             PhasePageResource result = null;
-            // Query values are formatted in as they are, without URL encoding, so a filter or sort
-            // containing '&', '=' or '#' alters the query string.
-            string requestUri = string.Format("{0}?filter={1}&take={2}&skip={3}&sort={4}&sortDirection={5}", ResourceRoot, filter, take, skip, sort, sortDirection);
+            // Query values are URL encoded, so a filter or sort containing '&', '=' or '#' stays
+            // one value.
+            string requestUri = string.Format("{0}?filter={1}&take={2}&skip={3}&sort={4}&sortDirection={5}", ResourceRoot, WebUtility.UrlEncode(filter), take, skip, WebUtility.UrlEncode(sort), WebUtility.UrlEncode(sortDirection));
             HttpResponseMessage response = await HttpClient.GetAsync(requestUri);
 
             // A non-success status, 404 included, comes back as null rather than as an exception,
@@ -47,7 +48,7 @@ namespace Galnetra.WebApi.Client
             // These parameter names are capitalized while the other list call uses lowercase, so
             // the two overloads only reach the same server binding if it matches names
             // case-insensitively.
-            string requestUri = string.Format("{0}?Filter={1}&Take={2}&Skip={3}&Sort={4}&SortDirection={5}", ResourceRoot, pageRequest.Filter, pageRequest.Take, pageRequest.Skip, pageRequest.Sort, pageRequest.SortDirection);
+            string requestUri = string.Format("{0}?Filter={1}&Take={2}&Skip={3}&Sort={4}&SortDirection={5}", ResourceRoot, WebUtility.UrlEncode(pageRequest.Filter), pageRequest.Take, pageRequest.Skip, WebUtility.UrlEncode(pageRequest.Sort), WebUtility.UrlEncode(pageRequest.SortDirection));
             HttpResponseMessage response = await HttpClient.GetAsync(requestUri);
 
             if (response.IsSuccessStatusCode)
@@ -148,7 +149,7 @@ namespace Galnetra.WebApi.Client
         public async Task<ETagPageResource> GetETagsAsync(string filter = "All", int take = 1024, int skip = 0, string sort = "Default", string sortDirection = "Default")
         {
             ETagPageResource result = null;
-            string requestUri = string.Format("{0}/ETags?filter={1}&take={2}&skip={3}&sort={4}&sortDirection={5}", ResourceRoot, filter, take, skip, sort, sortDirection);
+            string requestUri = string.Format("{0}/ETags?filter={1}&take={2}&skip={3}&sort={4}&sortDirection={5}", ResourceRoot, WebUtility.UrlEncode(filter), take, skip, WebUtility.UrlEncode(sort), WebUtility.UrlEncode(sortDirection));
             HttpResponseMessage response = await HttpClient.GetAsync(requestUri);
 
             if (response.IsSuccessStatusCode)
@@ -168,7 +169,7 @@ namespace Galnetra.WebApi.Client
             ETagPageResource result = null;
             // Filter, take and skip are lowercase here while Sort and SortDirection are
             // capitalized. This mixed casing is what the ETags list requests send.
-            string requestUri = string.Format("{0}/ETags?filter={1}&take={2}&skip={3}&Sort={4}&SortDirection={5}", ResourceRoot, pageRequest.Filter, pageRequest.Take, pageRequest.Skip, pageRequest.Sort, pageRequest.SortDirection);
+            string requestUri = string.Format("{0}/ETags?filter={1}&take={2}&skip={3}&Sort={4}&SortDirection={5}", ResourceRoot, WebUtility.UrlEncode(pageRequest.Filter), pageRequest.Take, pageRequest.Skip, WebUtility.UrlEncode(pageRequest.Sort), WebUtility.UrlEncode(pageRequest.SortDirection));
             HttpResponseMessage response = await HttpClient.GetAsync(requestUri);
 
             if (response.IsSuccessStatusCode)

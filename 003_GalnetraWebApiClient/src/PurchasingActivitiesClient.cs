@@ -1,4 +1,5 @@
 using System;
+using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Web;
@@ -34,7 +35,7 @@ namespace Galnetra.WebApi.Client {
 
             // Send request to Web API
             var url = String.Format("{0}?filter={1}&take={2}&skip={3}&sort={4}&sortDirection={5}", ResourceRoot,
-                      filter, take, skip, sort, sortDirection);
+                      WebUtility.UrlEncode(filter), take, skip, WebUtility.UrlEncode(sort), WebUtility.UrlEncode(sortDirection));
 
             HttpResponseMessage response = await HttpClient.GetAsync(url);
 
@@ -57,7 +58,7 @@ namespace Galnetra.WebApi.Client {
 
             // Send request to Web API
             var url = String.Format("{0}?Filter={1}&Take={2}&Skip={3}&Sort={4}&SortDirection={5}", ResourceRoot,
-                      pageRequest.Filter, pageRequest.Take, pageRequest.Skip, pageRequest.Sort, pageRequest.SortDirection);
+                      WebUtility.UrlEncode(pageRequest.Filter), pageRequest.Take, pageRequest.Skip, WebUtility.UrlEncode(pageRequest.Sort), WebUtility.UrlEncode(pageRequest.SortDirection));
 
             HttpResponseMessage response = await HttpClient.GetAsync(url);
 
@@ -231,7 +232,7 @@ namespace Galnetra.WebApi.Client {
 
             // Send request to Web API
             var url = String.Format("{0}/ETags?filter={1}&take={2}&skip={3}&sort={4}&sortDirection={5}", ResourceRoot,
-                      filter, take, skip, sort, sortDirection);
+                      WebUtility.UrlEncode(filter), take, skip, WebUtility.UrlEncode(sort), WebUtility.UrlEncode(sortDirection));
 
             HttpResponseMessage response = await HttpClient.GetAsync(url);
 
@@ -252,7 +253,7 @@ namespace Galnetra.WebApi.Client {
 
             // Send request to Web API
             var url = String.Format("{0}/ETags?filter={1}&take={2}&skip={3}&sort={4}&sortDirection={5}", ResourceRoot,
-                      pageRequest.Filter, pageRequest.Take, pageRequest.Skip, pageRequest.Sort, pageRequest.SortDirection);
+                      WebUtility.UrlEncode(pageRequest.Filter), pageRequest.Take, pageRequest.Skip, WebUtility.UrlEncode(pageRequest.Sort), WebUtility.UrlEncode(pageRequest.SortDirection));
 
             HttpResponseMessage response = await HttpClient.GetAsync(url);
 

@@ -1,3 +1,4 @@
+using System.Net;
 using System.Net.Http;
 using System.Net.Http.Formatting;
 using System.Threading.Tasks;
@@ -25,9 +26,9 @@ namespace Galnetra.WebApi.Client
         public async Task<SubdivisionPageResource> GetAsync(string filter = "All", int take = 1024, int skip = 0, string sort = "Default", string sortDirection = "Default")
         {
             SubdivisionPageResource result = null;
-            // Filter, sort and sortDirection are placed into the query string without URL
-            // encoding, so values holding '&', '=', '#' or spaces change the request sent.
-            var requestUrl = string.Format("{0}?filter={1}&take={2}&skip={3}&sort={4}&sortDirection={5}", ResourceRoot, filter, take, skip, sort, sortDirection);
+            // Filter, sort and sortDirection are URL encoded into the query string, so values
+            // holding '&', '=', '#' or spaces reach the server whole.
+            var requestUrl = string.Format("{0}?filter={1}&take={2}&skip={3}&sort={4}&sortDirection={5}", ResourceRoot, WebUtility.UrlEncode(filter), take, skip, WebUtility.UrlEncode(sort), WebUtility.UrlEncode(sortDirection));
             var response = await HttpClient.GetAsync(requestUrl);
             if (response.IsSuccessStatusCode)
             {
@@ -46,7 +47,7 @@ namespace Galnetra.WebApi.Client
             SubdivisionPageResource result = null;
             // These query keys are capitalized while the other listing calls use lower case; the
             // server must match them case-insensitively for both forms to work.
-            var requestUrl = string.Format("{0}?Filter={1}&Take={2}&Skip={3}&Sort={4}&SortDirection={5}", ResourceRoot, pageRequest.Filter, pageRequest.Take, pageRequest.Skip, pageRequest.Sort, pageRequest.SortDirection);
+            var requestUrl = string.Format("{0}?Filter={1}&Take={2}&Skip={3}&Sort={4}&SortDirection={5}", ResourceRoot, WebUtility.UrlEncode(pageRequest.Filter), pageRequest.Take, pageRequest.Skip, WebUtility.UrlEncode(pageRequest.Sort), WebUtility.UrlEncode(pageRequest.SortDirection));
             var response = await HttpClient.GetAsync(requestUrl);
             if (response.IsSuccessStatusCode)
             {
@@ -152,7 +153,7 @@ namespace Galnetra.WebApi.Client
             ETagPageResource result = null;
             // ETags for a page come from the "/ETags" sub-path with the same query shape as the
             // listing, so one page request can fetch matching tags and items.
-            var requestUrl = string.Format("{0}/ETags?filter={1}&take={2}&skip={3}&sort={4}&sortDirection={5}", ResourceRoot, filter, take, skip, sort, sortDirection);
+            var requestUrl = string.Format("{0}/ETags?filter={1}&take={2}&skip={3}&sort={4}&sortDirection={5}", ResourceRoot, WebUtility.UrlEncode(filter), take, skip, WebUtility.UrlEncode(sort), WebUtility.UrlEncode(sortDirection));
             var response = await HttpClient.GetAsync(requestUrl);
             if (response.IsSuccessStatusCode)
             {
@@ -171,7 +172,7 @@ namespace Galnetra.WebApi.Client
             ETagPageResource result = null;
             // Unlike GetAsync(PageRequest), this uses lower-case query keys for the same
             // PageRequest fields.
-            var requestUrl = string.Format("{0}/ETags?filter={1}&take={2}&skip={3}&sort={4}&sortDirection={5}", ResourceRoot, pageRequest.Filter, pageRequest.Take, pageRequest.Skip, pageRequest.Sort, pageRequest.SortDirection);
+            var requestUrl = string.Format("{0}/ETags?filter={1}&take={2}&skip={3}&sort={4}&sortDirection={5}", ResourceRoot, WebUtility.UrlEncode(pageRequest.Filter), pageRequest.Take, pageRequest.Skip, WebUtility.UrlEncode(pageRequest.Sort), WebUtility.UrlEncode(pageRequest.SortDirection));
             var response = await HttpClient.GetAsync(requestUrl);
             if (response.IsSuccessStatusCode)
             {
@@ -210,7 +211,7 @@ namespace Galnetra.WebApi.Client
             JobPageResource result = null;
             // Jobs are scoped by the subdivision id in the path and paged by the query; skip 20
             // with take 10 asks for the third page of ten.
-            var requestUrl = string.Format("{0}/{1}/Jobs?filter={2}&take={3}&skip={4}&sort={5}&sortDirection={6}", ResourceRoot, id, pageRequest.Filter, pageRequest.Take, pageRequest.Skip, pageRequest.Sort, pageRequest.SortDirection);
+            var requestUrl = string.Format("{0}/{1}/Jobs?filter={2}&take={3}&skip={4}&sort={5}&sortDirection={6}", ResourceRoot, id, WebUtility.UrlEncode(pageRequest.Filter), pageRequest.Take, pageRequest.Skip, WebUtility.UrlEncode(pageRequest.Sort), WebUtility.UrlEncode(pageRequest.SortDirection));
             var response = await HttpClient.GetAsync(requestUrl);
             if (response.IsSuccessStatusCode)
             {
@@ -228,7 +229,7 @@ namespace Galnetra.WebApi.Client
         public async Task<JobPageResource> GetJobsForSubdivisionAsync(int id, string filter = "All", int take = 1024, int skip = 0, string sort = "Default", string sortDirection = "Default")
         {
             JobPageResource result = null;
-            var requestUrl = string.Format("{0}/{1}/Jobs?filter={2}&take={3}&skip={4}&sort={5}&sortDirection={6}", ResourceRoot, id, filter, take, skip, sort, sortDirection);
+            var requestUrl = string.Format("{0}/{1}/Jobs?filter={2}&take={3}&skip={4}&sort={5}&sortDirection={6}", ResourceRoot, id, WebUtility.UrlEncode(filter), take, skip, WebUtility.UrlEncode(sort), WebUtility.UrlEncode(sortDirection));
             var response = await HttpClient.GetAsync(requestUrl);
             if (response.IsSuccessStatusCode)
             {

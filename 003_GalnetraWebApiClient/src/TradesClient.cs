@@ -3,6 +3,7 @@ using Galnetra.WebApi.Shared.Resources;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
+using System.Net;
 using System.Net.Http;
 using System.Net.Http.Formatting;
 
@@ -30,9 +31,9 @@ namespace Galnetra.WebApi.Client
             TradePageResource result = null;
 
             // With the defaults the query reads
-            // "?filter=All&take=1024&skip=0&sort=Default&sortDirection=Default". Values are
-            // inserted as given, with no encoding applied here.
-            var requestUri = string.Format("{0}?filter={1}&take={2}&skip={3}&sort={4}&sortDirection={5}", ResourceRoot, filter, take, skip, sort, sortDirection);
+            // "?filter=All&take=1024&skip=0&sort=Default&sortDirection=Default". Text values are
+            // URL encoded.
+            var requestUri = string.Format("{0}?filter={1}&take={2}&skip={3}&sort={4}&sortDirection={5}", ResourceRoot, WebUtility.UrlEncode(filter), take, skip, WebUtility.UrlEncode(sort), WebUtility.UrlEncode(sortDirection));
             HttpResponseMessage response = await HttpClient.GetAsync(requestUri);
 
             // Only a success status is read as a page. Any other status leaves result null and the
@@ -55,7 +56,7 @@ namespace Galnetra.WebApi.Client
 
             // This builds the same query as the parameter overload, taking its values from
             // pageRequest. The key names here start with a capital letter.
-            var requestUri = string.Format("{0}?Filter={1}&Take={2}&Skip={3}&Sort={4}&SortDirection={5}", ResourceRoot, pageRequest.Filter, pageRequest.Take, pageRequest.Skip, pageRequest.Sort, pageRequest.SortDirection);
+            var requestUri = string.Format("{0}?Filter={1}&Take={2}&Skip={3}&Sort={4}&SortDirection={5}", ResourceRoot, WebUtility.UrlEncode(pageRequest.Filter), pageRequest.Take, pageRequest.Skip, WebUtility.UrlEncode(pageRequest.Sort), WebUtility.UrlEncode(pageRequest.SortDirection));
             HttpResponseMessage response = await HttpClient.GetAsync(requestUri);
 
             if (response.IsSuccessStatusCode)
@@ -179,7 +180,7 @@ namespace Galnetra.WebApi.Client
 
             // The trade id sits in the path before the query, so id 7 gives
             // "{ResourceRoot}/7/PurchasingActivities?Filter=All&Take=1024&Skip=0&...".
-            var requestUri = string.Format("{0}/{1}/PurchasingActivities?Filter={2}&Take={3}&Skip={4}&sort={5}&sortDirection={6}", ResourceRoot, id, filter, take, skip, sort, sortDirection);
+            var requestUri = string.Format("{0}/{1}/PurchasingActivities?Filter={2}&Take={3}&Skip={4}&sort={5}&sortDirection={6}", ResourceRoot, id, WebUtility.UrlEncode(filter), take, skip, WebUtility.UrlEncode(sort), WebUtility.UrlEncode(sortDirection));
 
             HttpResponseMessage response = await HttpClient.GetAsync(requestUri);
 
@@ -200,7 +201,7 @@ namespace Galnetra.WebApi.Client
         {
             PurchasingActivityPageResource result = null;
 
-            var requestUri = string.Format("{0}/{1}/PurchasingActivities?Filter={2}&Take={3}&Skip={4}&Sort={5}&SortDirection={6}", ResourceRoot, id, pageRequest.Filter, pageRequest.Take, pageRequest.Skip, pageRequest.Sort, pageRequest.SortDirection);
+            var requestUri = string.Format("{0}/{1}/PurchasingActivities?Filter={2}&Take={3}&Skip={4}&Sort={5}&SortDirection={6}", ResourceRoot, id, WebUtility.UrlEncode(pageRequest.Filter), pageRequest.Take, pageRequest.Skip, WebUtility.UrlEncode(pageRequest.Sort), WebUtility.UrlEncode(pageRequest.SortDirection));
             HttpResponseMessage response = await HttpClient.GetAsync(requestUri);
 
             if (response.IsSuccessStatusCode)
@@ -228,7 +229,7 @@ namespace Galnetra.WebApi.Client
 
             // With the defaults the URI is
             // "{ResourceRoot}/ETags?Filter=All&Take=1024&skip=0&sort=Default&sortDirection=Default".
-            var requestUri = string.Format("{0}/ETags?Filter={1}&Take={2}&skip={3}&sort={4}&sortDirection={5}", ResourceRoot, filter, take, skip, sort, sortDirection);
+            var requestUri = string.Format("{0}/ETags?Filter={1}&Take={2}&skip={3}&sort={4}&sortDirection={5}", ResourceRoot, WebUtility.UrlEncode(filter), take, skip, WebUtility.UrlEncode(sort), WebUtility.UrlEncode(sortDirection));
 
             HttpResponseMessage response = await HttpClient.GetAsync(requestUri);
 
@@ -248,7 +249,7 @@ namespace Galnetra.WebApi.Client
         {
             ETagPageResource result = null;
 
-            var requestUri = string.Format("{0}/ETags?Filter={1}&Take={2}&Skip={3}&Sort={4}&SortDirection={5}", ResourceRoot, pageRequest.Filter, pageRequest.Take, pageRequest.Skip, pageRequest.Sort, pageRequest.SortDirection);
+            var requestUri = string.Format("{0}/ETags?Filter={1}&Take={2}&Skip={3}&Sort={4}&SortDirection={5}", ResourceRoot, WebUtility.UrlEncode(pageRequest.Filter), pageRequest.Take, pageRequest.Skip, WebUtility.UrlEncode(pageRequest.Sort), WebUtility.UrlEncode(pageRequest.SortDirection));
 
             HttpResponseMessage response = await HttpClient.GetAsync(requestUri);
 

@@ -1,3 +1,4 @@
+using System.Net;
 using System.Net.Http;
 using System.Threading.Tasks;
 using Galnetra.WebApi.Shared.Interfaces;
@@ -24,10 +25,10 @@ namespace Galnetra.WebApi.Client
             string sort = "Default", string sortDirection = "Default")
         {
             UnitPageResource result = null;
-            // Values are inserted without URL encoding, so a filter or sort holding '&', '=' or
-            // '#' changes the query. With the defaults the query reads
+            // Values are URL encoded, so a filter or sort holding '&', '=' or '#' stays one value.
+            // With the defaults the query reads
             // filter=All&take=1024&skip=0&sort=Default&sortDirection=Default.
-            var url = $"{ResourceRoot}?filter={filter}&take={take}&skip={skip}&sort={sort}&sortDirection={sortDirection}";
+            var url = $"{ResourceRoot}?filter={WebUtility.UrlEncode(filter)}&take={take}&skip={skip}&sort={WebUtility.UrlEncode(sort)}&sortDirection={WebUtility.UrlEncode(sortDirection)}";
             var response = await HttpClient.GetAsync(url);
             if (response.IsSuccessStatusCode)
                 result = await response.Content.ReadAsAsync<UnitPageResource>();
@@ -47,7 +48,7 @@ namespace Galnetra.WebApi.Client
             // Query keys here are capitalized (Filter, Take), unlike the lowercase keys of the
             // overload above. The request only matches if the service binds keys
             // case-insensitively.
-            var url = $"{ResourceRoot}?Filter={pageRequest.Filter}&Take={pageRequest.Take}&Skip={pageRequest.Skip}&Sort={pageRequest.Sort}&SortDirection={pageRequest.SortDirection}";
+            var url = $"{ResourceRoot}?Filter={WebUtility.UrlEncode(pageRequest.Filter)}&Take={pageRequest.Take}&Skip={pageRequest.Skip}&Sort={WebUtility.UrlEncode(pageRequest.Sort)}&SortDirection={WebUtility.UrlEncode(pageRequest.SortDirection)}";
             var response = await HttpClient.GetAsync(url);
             if (response.IsSuccessStatusCode)
                 result = await response.Content.ReadAsAsync<UnitPageResource>();
@@ -141,7 +142,7 @@ namespace Galnetra.WebApi.Client
             ETagPageResource result = null;
             // Same query shape as the unit list, but under "/ETags", so take and skip page the
             // tags the same way they page units.
-            var url = $"{ResourceRoot}/ETags?filter={filter}&take={take}&skip={skip}&sort={sort}&sortDirection={sortDirection}";
+            var url = $"{ResourceRoot}/ETags?filter={WebUtility.UrlEncode(filter)}&take={take}&skip={skip}&sort={WebUtility.UrlEncode(sort)}&sortDirection={WebUtility.UrlEncode(sortDirection)}";
             var response = await HttpClient.GetAsync(url);
             if (response.IsSuccessStatusCode)
                 result = await response.Content.ReadAsAsync<ETagPageResource>();
@@ -158,7 +159,7 @@ namespace Galnetra.WebApi.Client
         {
             ETagPageResource result = null;
 
-            var url = $"{ResourceRoot}/ETags?filter={pageRequest.Filter}&take={pageRequest.Take}&skip={pageRequest.Skip}&sort={pageRequest.Sort}&sortDirection={pageRequest.SortDirection}";
+            var url = $"{ResourceRoot}/ETags?filter={WebUtility.UrlEncode(pageRequest.Filter)}&take={pageRequest.Take}&skip={pageRequest.Skip}&sort={WebUtility.UrlEncode(pageRequest.Sort)}&sortDirection={WebUtility.UrlEncode(pageRequest.SortDirection)}";
             var response = await HttpClient.GetAsync(url);
             if (response.IsSuccessStatusCode)
                 result = await response.Content.ReadAsAsync<ETagPageResource>();
