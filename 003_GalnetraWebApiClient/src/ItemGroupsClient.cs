@@ -35,7 +35,7 @@ namespace Galnetra.WebApi.Client
         {
             // Waiting on .Result blocks the calling thread and wraps any failure in an
             // AggregateException rather than throwing the original exception.
-            return GetAsync(filter, take, skip, sort, sortDirection).Result;
+            return Task.Run(() => GetAsync(filter, take, skip, sort, sortDirection)).Result;
         }
 
         /// <summary>
