@@ -8,9 +8,8 @@ using Galnetra.WebApi.Shared.Resources;
 namespace Galnetra.WebApi.Client
 {
     /// <summary>
-    /// Each synchronous method blocks on its async counterpart through .Result. Calling one on a
-    /// thread with a single-threaded synchronization context can deadlock, and failures arrive
-    /// wrapped in AggregateException. Every method returns null when the status code is not a
+    /// Each synchronous method runs its async counterpart on the thread pool and blocks on
+    /// .Result, so failures arrive wrapped in AggregateException. Every method returns null when the status code is not a
     /// success, so callers cannot tell a missing record from a rejected request.
     /// </summary>
     public class CutoffPhasesClient : BaseClient, ICutoffPhasesHandler
@@ -18,7 +17,7 @@ namespace Galnetra.WebApi.Client
         public CutoffPhasePageResource Get(int divId = 0, string filter = "All", 
             int take = 1024, int skip = 0, string sort = "Default", string sortDirection = "Default")
         {
-            return GetAsync(divId, filter, take, skip, sort, sortDirection).Result;
+            return Task.Run(() => GetAsync(divId, filter, take, skip, sort, sortDirection)).Result;
         }
 
         public async Task<CutoffPhasePageResource> GetAsync(int divId = 0, string filter = "All", 
@@ -40,7 +39,7 @@ namespace Galnetra.WebApi.Client
 
         public CutoffPhasePageResource Get(PageRequest pageRequest, int divId = 0)
         {
-            return GetAsync(pageRequest, divId).Result;
+            return Task.Run(() => GetAsync(pageRequest, divId)).Result;
         }
 
         /// <summary>
@@ -64,7 +63,7 @@ namespace Galnetra.WebApi.Client
         
         public CutoffPhaseResource Get(int id)
         {
-            return GetAsync(id).Result;
+            return Task.Run(() => GetAsync(id)).Result;
         }
 
         public async Task<CutoffPhaseResource> GetAsync(int id)
@@ -81,7 +80,7 @@ namespace Galnetra.WebApi.Client
 
         public CutoffPhaseResource Put(CutoffPhaseResource resource)
         {
-            return PutAsync(resource).Result;
+            return Task.Run(() => PutAsync(resource)).Result;
         }
 
         /// <summary>
@@ -102,7 +101,7 @@ namespace Galnetra.WebApi.Client
 
         public CutoffPhaseResource Post(CutoffPhaseResource resource)
         {
-            return PostAsync(resource).Result;
+            return Task.Run(() => PostAsync(resource)).Result;
         }
 
         public async Task<CutoffPhaseResource> PostAsync(CutoffPhaseResource resource)
@@ -119,7 +118,7 @@ namespace Galnetra.WebApi.Client
 
         public StandardResult Delete(int id)
         {
-            return DeleteAsync(id).Result;
+            return Task.Run(() => DeleteAsync(id)).Result;
         }
 
         /// <summary>
@@ -144,7 +143,7 @@ namespace Galnetra.WebApi.Client
         public ETagPageResource GetETagsForCutoffPhases(int divId = 0, string filter = "All",
             int take = 1024, int skip = 0, string sort = "Default", string sortDirection = "Default")
         {
-            return GetETagsAsync(divId, filter, take, skip, sort, sortDirection).Result;
+            return Task.Run(() => GetETagsAsync(divId, filter, take, skip, sort, sortDirection)).Result;
         }
 
         public async Task<ETagPageResource> GetETagsAsync(int divId = 0, string filter = "All",
@@ -163,7 +162,7 @@ namespace Galnetra.WebApi.Client
 
         public ETagPageResource GetETagsForCutoffPhases(PageRequest pageRequest, int divId = 0)
 		{
-			return GetETagsAsync(pageRequest, divId).Result;
+			return Task.Run(() => GetETagsAsync(pageRequest, divId)).Result;
 		}
 
         public async Task<ETagPageResource> GetETagsAsync(PageRequest pageRequest, int divId = 0)
@@ -181,7 +180,7 @@ namespace Galnetra.WebApi.Client
 
         public ETagResource GetETagForCutoffPhase(int id)
         {
-            return GetETagForCutoffPhaseAsync(id).Result;
+            return Task.Run(() => GetETagForCutoffPhaseAsync(id)).Result;
         }
 
         public async Task<ETagResource> GetETagForCutoffPhaseAsync(int id)

@@ -16,10 +16,10 @@ namespace Galnetra.WebApi.Client
     {
         public DivisionPageResource Get(string filter = "All", int take = 1024, int skip = 0, string sort = "Default", string sortDirection = "Default")
         {
-            // This blocks on .Result. On a thread with a single-threaded synchronization context
-            // that is also needed to finish the awaits, this can deadlock, and faults arrive
-            // wrapped in AggregateException.
-            return GetAsync(filter, take, skip, sort, sortDirection).Result;
+            // This runs on the thread pool and blocks on .Result, so the awaits need no
+            // synchronization context of the caller, and faults arrive wrapped in
+            // AggregateException.
+            return Task.Run(() => GetAsync(filter, take, skip, sort, sortDirection)).Result;
         }
 
         public async Task<DivisionPageResource> GetAsync(string filter = "All", int take = 1024, int skip = 0, string sort = "Default", string sortDirection = "Default")
@@ -41,7 +41,7 @@ namespace Galnetra.WebApi.Client
 
         public DivisionPageResource Get(PageRequest pageRequest)
         {
-            return GetAsync(pageRequest).Result;
+            return Task.Run(() => GetAsync(pageRequest)).Result;
         }
 
         public async Task<DivisionPageResource> GetAsync(PageRequest pageRequest)
@@ -62,7 +62,7 @@ namespace Galnetra.WebApi.Client
 
         public DivisionResource Get(int id)
         {
-            return GetAsync(id).Result;
+            return Task.Run(() => GetAsync(id)).Result;
         }
 
         public async Task<DivisionResource> GetAsync(int id)
@@ -80,7 +80,7 @@ namespace Galnetra.WebApi.Client
 
         public DivisionResource Put(DivisionResource resource)
         {
-            return PutAsync(resource).Result;
+            return Task.Run(() => PutAsync(resource)).Result;
         }
 
         public async Task<DivisionResource> PutAsync(DivisionResource resource)
@@ -102,7 +102,7 @@ namespace Galnetra.WebApi.Client
 
         public DivisionResource Post(DivisionResource resource)
         {
-            return PostAsync(resource).Result;
+            return Task.Run(() => PostAsync(resource)).Result;
         }
 
         public async Task<DivisionResource> PostAsync(DivisionResource resource)
@@ -122,7 +122,7 @@ namespace Galnetra.WebApi.Client
 
         public StandardResult Delete(int id)
         {
-            return DeleteAsync(id).Result;
+            return Task.Run(() => DeleteAsync(id)).Result;
         }
 
         public async Task<StandardResult> DeleteAsync(int id)
@@ -145,7 +145,7 @@ namespace Galnetra.WebApi.Client
         /// </summary>
         public ETagPageResource GetETagsForDivisions(PageRequest pageRequest)
         {
-            return GetETagsAsync(pageRequest).Result;
+            return Task.Run(() => GetETagsAsync(pageRequest)).Result;
         }
 
         public async Task<ETagPageResource> GetETagsAsync(PageRequest pageRequest)
@@ -165,7 +165,7 @@ namespace Galnetra.WebApi.Client
 
         public ETagPageResource GetETagsForDivisions(string filter = "All", int take = 1024, int skip = 0, string sort = "Default", string sortDirection = "Default")
         {
-            return GetETagsAsync(filter, take, skip, sort, sortDirection).Result;
+            return Task.Run(() => GetETagsAsync(filter, take, skip, sort, sortDirection)).Result;
         }
 
         public async Task<ETagPageResource> GetETagsAsync(string filter = "All", int take = 1024, int skip = 0, string sort = "Default", string sortDirection = "Default")
@@ -183,7 +183,7 @@ namespace Galnetra.WebApi.Client
 
         public ETagResource GetETagForDivision(int id)
         {
-            return GetETagForDivisionAsync(id).Result;
+            return Task.Run(() => GetETagForDivisionAsync(id)).Result;
         }
 
         public async Task<ETagResource> GetETagForDivisionAsync(int id)
@@ -207,7 +207,7 @@ namespace Galnetra.WebApi.Client
         /// </summary>
         public JobPageResource GetJobs(int id, string filter = "All", int take = 1024, int skip = 0, string sort = "Default", string sortDirection = "Default")
         {
-            return GetJobsAsync(id, filter, take, skip, sort, sortDirection).Result;
+            return Task.Run(() => GetJobsAsync(id, filter, take, skip, sort, sortDirection)).Result;
         }
 
         public async Task<JobPageResource> GetJobsAsync(int id, string filter, int take, int skip, string sort, string sortDirection)
@@ -225,7 +225,7 @@ namespace Galnetra.WebApi.Client
 
         public JobPageResource GetJobs(int id, PageRequest pageRequest)
         {
-            return GetJobsAsync(id, pageRequest).Result;
+            return Task.Run(() => GetJobsAsync(id, pageRequest)).Result;
         }
 
         public async Task<JobPageResource> GetJobsAsync(int id, PageRequest pageRequest)
@@ -245,7 +245,7 @@ namespace Galnetra.WebApi.Client
 
         public SubdivisionPageResource GetSubdivisions(int id, PageRequest pageRequest)
         {
-            return GetSubdivisionsAsync(id, pageRequest).Result;
+            return Task.Run(() => GetSubdivisionsAsync(id, pageRequest)).Result;
         }
 
         /// <summary>

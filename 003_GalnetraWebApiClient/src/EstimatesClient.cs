@@ -15,9 +15,9 @@ namespace Galnetra.WebApi.Client
     {
         public TakeoffEstimatePageResource Get(string filter = "All", int take = 1024, int skip = 0, string sort = "Default", string sortDirection = "Default")
         {
-            // This blocks on .Result. It can deadlock under a single-threaded synchronization
-            // context, and exceptions arrive as AggregateException.
-            return GetAsync(filter, take, skip, sort, sortDirection).Result;
+            // This runs on the thread pool and blocks on .Result, and exceptions arrive as
+            // AggregateException.
+            return Task.Run(() => GetAsync(filter, take, skip, sort, sortDirection)).Result;
         }
 
         public async Task<TakeoffEstimatePageResource> GetAsync(string filter = "All", int take = 1024, int skip = 0, string sort = "Default", string sortDirection = "Default")
@@ -37,7 +37,7 @@ namespace Galnetra.WebApi.Client
 
         public TakeoffEstimatePageResource Get(PageRequest pageRequest)
         {
-            return GetAsync(pageRequest).Result;
+            return Task.Run(() => GetAsync(pageRequest)).Result;
         }
 
         public async Task<TakeoffEstimatePageResource> GetAsync(PageRequest pageRequest)
@@ -57,7 +57,7 @@ namespace Galnetra.WebApi.Client
 
         public TakeoffEstimateResource Get(int id)
         {
-            return GetAsync(id).Result;
+            return Task.Run(() => GetAsync(id)).Result;
         }
 
         public async Task<TakeoffEstimateResource> GetAsync(int id)
@@ -79,7 +79,7 @@ namespace Galnetra.WebApi.Client
         /// </summary>
         public TakeoffEstimateResource Put(TakeoffWorksheetResource resource)
         {
-            return PutAsync(resource).Result;
+            return Task.Run(() => PutAsync(resource)).Result;
         }
 
         public async Task<TakeoffEstimateResource> PutAsync(TakeoffWorksheetResource resource)
@@ -99,7 +99,7 @@ namespace Galnetra.WebApi.Client
 
         public TakeoffEstimateResource Post(TakeoffWorksheetResource resource)
         {
-            return PostAsync(resource).Result;
+            return Task.Run(() => PostAsync(resource)).Result;
         }
 
         public async Task<TakeoffEstimateResource> PostAsync(TakeoffWorksheetResource resource)
@@ -119,7 +119,7 @@ namespace Galnetra.WebApi.Client
 
         public StandardResult Delete(int id)
         {
-            return DeleteAsync(id).Result;
+            return Task.Run(() => DeleteAsync(id)).Result;
         }
 
         public async Task<StandardResult> DeleteAsync(int id)

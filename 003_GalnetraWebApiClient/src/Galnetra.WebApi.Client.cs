@@ -19,10 +19,10 @@ namespace Galnetra.WebApi.Client
         /// </summary>
         public Galnetra.WebApi.Shared.Resources.ModelTakeoffEstimatePageResource Get(string filter = "All", int take = 1024, int skip = 0, string sort = "Default", string sortDirection = "Default")
         {
-            // The sync wrapper blocks on .Result. Because the awaits inside GetAsync do not use
-            // ConfigureAwait(false), calling this on a thread with a synchronization context can
-            // deadlock. Any failure also arrives wrapped in an AggregateException.
-            return this.GetAsync(filter, take, skip, sort, sortDirection).Result;
+            // The sync wrapper runs GetAsync on the thread pool, so its awaits do not need the
+            // caller's synchronization context, and blocks on .Result. Any failure arrives
+            // wrapped in an AggregateException.
+            return System.Threading.Tasks.Task.Run(() => this.GetAsync(filter, take, skip, sort, sortDirection)).Result;
         }
         /// <summary>
         /// Get
@@ -52,7 +52,7 @@ namespace Galnetra.WebApi.Client
         /// </summary>
         public Galnetra.WebApi.Shared.Resources.ModelTakeoffEstimatePageResource Get(Galnetra.WebApi.Shared.Resources.PageRequest pageRequest)
         {
-            return this.GetAsync(pageRequest).Result;
+            return System.Threading.Tasks.Task.Run(() => this.GetAsync(pageRequest)).Result;
         }
         /// <summary>
         /// Get
@@ -82,7 +82,7 @@ namespace Galnetra.WebApi.Client
         /// </summary>
         public Galnetra.WebApi.Shared.Resources.ModelTakeoffEstimateResource Get(int id)
         {
-            return this.GetAsync(id).Result;
+            return System.Threading.Tasks.Task.Run(() => this.GetAsync(id)).Result;
         }
         /// <summary>
         /// Get
@@ -108,7 +108,7 @@ namespace Galnetra.WebApi.Client
         /// </summary>
         public Galnetra.WebApi.Shared.Resources.ModelTakeoffEstimateResource Put(Galnetra.WebApi.Shared.Resources.ModelTakeoffEstimateResource resource)
         {
-            return this.PutAsync(resource).Result;
+            return System.Threading.Tasks.Task.Run(() => this.PutAsync(resource)).Result;
         }
         /// <summary>
         /// Put
@@ -137,7 +137,7 @@ namespace Galnetra.WebApi.Client
         /// </summary>
         public Galnetra.WebApi.Shared.Resources.ModelTakeoffEstimateResource Post(Galnetra.WebApi.Shared.Resources.ModelTakeoffEstimateResource resource)
         {
-            return this.PostAsync(resource).Result;
+            return System.Threading.Tasks.Task.Run(() => this.PostAsync(resource)).Result;
         }
         /// <summary>
         /// Post
@@ -166,7 +166,7 @@ namespace Galnetra.WebApi.Client
         /// </summary>
         public Galnetra.WebApi.Shared.Resources.StandardResult Delete(int id)
         {
-            return this.DeleteAsync(id).Result;
+            return System.Threading.Tasks.Task.Run(() => this.DeleteAsync(id)).Result;
         }
         /// <summary>
         /// Delete
@@ -203,7 +203,7 @@ namespace Galnetra.WebApi.Client
         /// </summary>
         public Galnetra.WebApi.Shared.Resources.OptionCategoryPageResource Get(string filter = "All", int take = 1024, int skip = 0, string sort = "Default", string sortDirection = "Default")
         {
-            return this.GetAsync(filter, take, skip, sort, sortDirection).Result;
+            return System.Threading.Tasks.Task.Run(() => this.GetAsync(filter, take, skip, sort, sortDirection)).Result;
         }
         /// <summary>
         /// Get
@@ -227,7 +227,7 @@ namespace Galnetra.WebApi.Client
         /// </summary>
         public Galnetra.WebApi.Shared.Resources.OptionCategoryPageResource Get(Galnetra.WebApi.Shared.Resources.PageRequest pageRequest)
         {
-            return this.GetAsync(pageRequest).Result;
+            return System.Threading.Tasks.Task.Run(() => this.GetAsync(pageRequest)).Result;
         }
         /// <summary>
         /// Get
@@ -255,7 +255,7 @@ namespace Galnetra.WebApi.Client
         /// </summary>
         public Galnetra.WebApi.Shared.Resources.OptionCategoryResource Get(int id)
         {
-            return this.GetAsync(id).Result;
+            return System.Threading.Tasks.Task.Run(() => this.GetAsync(id)).Result;
         }
         /// <summary>
         /// Get
@@ -283,7 +283,7 @@ namespace Galnetra.WebApi.Client
         /// </summary>
         public Galnetra.WebApi.Shared.Resources.OptionCategoryResource Put(Galnetra.WebApi.Shared.Resources.OptionCategoryResource resource)
         {
-            return this.PutAsync(resource).Result;
+            return System.Threading.Tasks.Task.Run(() => this.PutAsync(resource)).Result;
         }
         /// <summary>
         /// Put
@@ -309,7 +309,7 @@ namespace Galnetra.WebApi.Client
         /// </summary>
         public Galnetra.WebApi.Shared.Resources.OptionCategoryResource Post(Galnetra.WebApi.Shared.Resources.OptionCategoryResource resource)
         {
-            return this.PostAsync(resource).Result;
+            return System.Threading.Tasks.Task.Run(() => this.PostAsync(resource)).Result;
         }
         /// <summary>
         /// Post
@@ -335,7 +335,7 @@ namespace Galnetra.WebApi.Client
         /// </summary>
         public Galnetra.WebApi.Shared.Resources.StandardResult Delete(int id)
         {
-            return this.DeleteAsync(id).Result;
+            return System.Threading.Tasks.Task.Run(() => this.DeleteAsync(id)).Result;
         }
         /// <summary>
         /// Delete
@@ -358,7 +358,7 @@ namespace Galnetra.WebApi.Client
         /// </summary>
         public Galnetra.WebApi.Shared.Resources.StandardResult Delete()
         {
-            return this.DeleteAsync().Result;
+            return System.Threading.Tasks.Task.Run(() => this.DeleteAsync()).Result;
         }
         /// <summary>
         /// Delete
@@ -392,7 +392,7 @@ namespace Galnetra.WebApi.Client
             // The names differ from the methods they call: GetETagsForOptionCategories calls
             // GetETagsAsync. Renaming either one must keep the handler interface members that they
             // implement.
-            return this.GetETagsAsync(filter, take, skip, sort, sortDirection).Result;
+            return System.Threading.Tasks.Task.Run(() => this.GetETagsAsync(filter, take, skip, sort, sortDirection)).Result;
         }
         /// <summary>
         /// GetETags
@@ -419,7 +419,7 @@ namespace Galnetra.WebApi.Client
         /// </summary>
         public Galnetra.WebApi.Shared.Resources.ETagPageResource GetETagsForOptionCategories(Galnetra.WebApi.Shared.Resources.PageRequest pageRequest)
         {
-            return this.GetETagsAsync(pageRequest).Result;
+            return System.Threading.Tasks.Task.Run(() => this.GetETagsAsync(pageRequest)).Result;
         }
         /// <summary>
         /// GetETags
@@ -447,7 +447,7 @@ namespace Galnetra.WebApi.Client
         /// </summary>
         public Galnetra.WebApi.Shared.Resources.ETagResource GetETagForOptionCategory(int id)
         {
-            return this.GetETagForOptionCategoryAsync(id).Result;
+            return System.Threading.Tasks.Task.Run(() => this.GetETagForOptionCategoryAsync(id)).Result;
         }
         /// <summary>
         /// GetETagForOptionCategory

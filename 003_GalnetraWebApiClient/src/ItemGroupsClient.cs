@@ -84,7 +84,7 @@ namespace Galnetra.WebApi.Client
         /// </returns>
         public ItemGroupPageResource Get(PageRequest pageRequest)
         {
-            return GetAsync(pageRequest).Result;
+            return Task.Run(() => GetAsync(pageRequest)).Result;
         }
 
         /// <summary>
@@ -123,7 +123,7 @@ namespace Galnetra.WebApi.Client
         /// </returns>
         public ItemGroupResource Get(int id)
         {
-            return GetAsync(id).Result;
+            return Task.Run(() => GetAsync(id)).Result;
         }
 
         /// <summary>
@@ -164,7 +164,7 @@ namespace Galnetra.WebApi.Client
         /// </returns>
         public ItemGroupResource Put(ItemGroupResource resource)
         {
-            return PutAsync(resource).Result;
+            return Task.Run(() => PutAsync(resource)).Result;
         }
 
         /// <summary>
@@ -207,7 +207,7 @@ namespace Galnetra.WebApi.Client
         /// </returns>
         public ItemGroupResource Post(ItemGroupResource resource)
         {
-            return PostAsync(resource).Result;
+            return Task.Run(() => PostAsync(resource)).Result;
         }
 
         /// <summary>
@@ -243,7 +243,7 @@ namespace Galnetra.WebApi.Client
         /// </summary>
         public StandardResult Delete(int id)
         {
-            return DeleteAsync(id).Result;
+            return Task.Run(() => DeleteAsync(id)).Result;
         }
 
         /// <summary>
@@ -271,7 +271,7 @@ namespace Galnetra.WebApi.Client
         /// </summary>
         public StandardResult Delete()
         {
-            return DeleteAsync().Result;
+            return Task.Run(() => DeleteAsync()).Result;
         }
 
         /// <summary>
@@ -300,7 +300,7 @@ namespace Galnetra.WebApi.Client
         /// </summary>
         public ETagResource GetETagForItemGroup(int id)
         {
-            return GetETagForItemGroupAsync(id).Result;
+            return Task.Run(() => GetETagForItemGroupAsync(id)).Result;
         }
 
         /// <summary>
@@ -335,7 +335,7 @@ namespace Galnetra.WebApi.Client
             string sort = "Default",
             string sortDirection = "Default")
         {
-            return GetETagsAsync(filter, take, skip, sort, sortDirection).Result;
+            return Task.Run(() => GetETagsAsync(filter, take, skip, sort, sortDirection)).Result;
         }
 
         /// <summary>
@@ -381,7 +381,7 @@ namespace Galnetra.WebApi.Client
         /// </summary>
         public ETagPageResource GetETagsForItemGroups( PageRequest pageRequest)
         {
-            return GetETagsAsync(pageRequest).Result;
+            return Task.Run(() => GetETagsAsync(pageRequest)).Result;
         }
 
         /// <summary>

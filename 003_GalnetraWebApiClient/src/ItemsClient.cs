@@ -17,13 +17,13 @@ namespace Galnetra.WebApi.Client
     {
         #region IItemsHandler Members
         /// <summary>
-        /// Blocks on the async call through .Result, so a failure surfaces as an AggregateException
-        /// and a caller holding a synchronization context can deadlock.
+        /// Blocks on the async call, run on the thread pool, through .Result, so a failure surfaces
+        /// as an AggregateException.
         /// </summary>
         public ItemPageResource Get(string filter = "All", int take = 1024, int skip = 0, string sort = "Default", string sortDirection = "Default")
         {
             // configure the synchronous call to the async method
-            return GetAsync(filter, take, skip, sort, sortDirection).Result;
+            return Task.Run(() => GetAsync(filter, take, skip, sort, sortDirection)).Result;
         }
 
         /// <summary>
@@ -51,7 +51,7 @@ namespace Galnetra.WebApi.Client
         public ItemPageResource Get(PageRequest pageRequest)
         {
             // configure the synchronous call to the async method
-            return GetAsync(pageRequest).Result;
+            return Task.Run(() => GetAsync(pageRequest)).Result;
         }
 
         /// <summary>
@@ -82,7 +82,7 @@ namespace Galnetra.WebApi.Client
         public ItemResource Get(Int32 id)
         {
             // configure the synchronous call to the async method
-            return GetAsync(id).Result;
+            return Task.Run(() => GetAsync(id)).Result;
         }
 
         public async Task<ItemResource> GetAsync(Int32 id)
@@ -104,7 +104,7 @@ namespace Galnetra.WebApi.Client
         public ItemResource Put(ItemResource resource)
         {
             // configure the synchronous call to the async method
-            return PutAsync(resource).Result;
+            return Task.Run(() => PutAsync(resource)).Result;
         }
 
         /// <summary>
@@ -130,7 +130,7 @@ namespace Galnetra.WebApi.Client
         public ItemResource Post(ItemResource resource)
         {
             // configure the synchronous call to the async method
-            return PostAsync(resource).Result;
+            return Task.Run(() => PostAsync(resource)).Result;
         }
 
         /// <summary>
@@ -155,7 +155,7 @@ namespace Galnetra.WebApi.Client
         public StandardResult Delete(Int32 id)
         {
             // configure the synchronous call to the async method
-            return DeleteAsync(id).Result;
+            return Task.Run(() => DeleteAsync(id)).Result;
         }
 
         /// <summary>
@@ -181,7 +181,7 @@ namespace Galnetra.WebApi.Client
         public ItemGroupResource GetItemGroupForItem(Int32 id)
         {
             // configure the synchronous call to the async method
-            return GetItemGroupForItemAsync(id).Result;
+            return Task.Run(() => GetItemGroupForItemAsync(id)).Result;
         }
 
         /// <summary>
@@ -206,7 +206,7 @@ namespace Galnetra.WebApi.Client
         public PurchasingActivityResource GetPurchasingActivityForItem(Int32 id)
         {
             // configure the synchronous call to the async method
-            return GetPurchasingActivityForItemAsync(id).Result;
+            return Task.Run(() => GetPurchasingActivityForItemAsync(id)).Result;
         }
 
         /// <summary>
@@ -235,7 +235,7 @@ namespace Galnetra.WebApi.Client
         public ETagPageResource GetETagsForItems(string filter = "All", int take = 1024, int skip = 0, string sort = "Default", string sortDirection = "Default")
         {
             // configure the synchronous call to the async method
-            return GetETagsAsync(filter, take, skip, sort, sortDirection).Result;
+            return Task.Run(() => GetETagsAsync(filter, take, skip, sort, sortDirection)).Result;
         }
 
         /// <summary>
@@ -262,7 +262,7 @@ namespace Galnetra.WebApi.Client
         public ETagPageResource GetETagsForItems(PageRequest pageRequest)
         {
             // configure the synchronous call to the async method
-            return GetETagsAsync(pageRequest).Result;
+            return Task.Run(() => GetETagsAsync(pageRequest)).Result;
         }
 
         /// <summary>
@@ -287,7 +287,7 @@ namespace Galnetra.WebApi.Client
         public ETagResource GetETagForItem(Int32 id)
         {
             // configure the synchronous call to the async method
-            return GetETagForItemAsync(id).Result;
+            return Task.Run(() => GetETagForItemAsync(id)).Result;
         }
 
         /// <summary>

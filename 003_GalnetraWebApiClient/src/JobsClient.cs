@@ -19,7 +19,7 @@ namespace Galnetra.WebApi.Client {
       // Blocks on the task with .Result. Any failure arrives wrapped in an AggregateException
       // rather than as the original exception. Every synchronous wrapper in this file behaves the
       // same way.
-      return GetAsync(filter, take, skip, sort, sortDirection).Result;
+      return Task.Run(() => GetAsync(filter, take, skip, sort, sortDirection)).Result;
     }
 
     public async Task<JobEstimatePageResource> GetAsync(string filter = "All", int take = 1024, int skip = 0, string sort = "Default", string sortDirection = "Default") {
@@ -40,7 +40,7 @@ namespace Galnetra.WebApi.Client {
 
 
     public JobEstimatePageResource Get(PageRequest pageRequest) {
-      return GetAsync(pageRequest).Result;
+      return Task.Run(() => GetAsync(pageRequest)).Result;
     }
 
     public async Task<JobEstimatePageResource> GetAsync(PageRequest pageRequest) {
@@ -59,7 +59,7 @@ namespace Galnetra.WebApi.Client {
 
 
     public JobEstimateResource Get(string id) {
-      return GetAsync(id).Result;
+      return Task.Run(() => GetAsync(id)).Result;
     }
 
     public async Task<JobEstimateResource> GetAsync(string id) {
@@ -77,7 +77,7 @@ namespace Galnetra.WebApi.Client {
 
 
     public JobEstimateResource Put(JobEstimateResource resource) {
-      return PutAsync(resource).Result;
+      return Task.Run(() => PutAsync(resource)).Result;
     }
 
     public async Task<JobEstimateResource> PutAsync(JobEstimateResource resource) {
@@ -96,7 +96,7 @@ namespace Galnetra.WebApi.Client {
 
 
     public JobEstimateResource Post(JobEstimateResource resource) {
-      return PostAsync(resource).Result;
+      return Task.Run(() => PostAsync(resource)).Result;
     }
 
     public async Task<JobEstimateResource> PostAsync(JobEstimateResource resource) {
@@ -118,7 +118,7 @@ namespace Galnetra.WebApi.Client {
     /// Calls an HTTP DELETE operation. 
     /// </summary>
     public StandardResult Delete(string id) {
-      return DeleteAsync(id).Result;
+      return Task.Run(() => DeleteAsync(id)).Result;
     }
 
     public async Task<StandardResult> DeleteAsync(string id) {
@@ -148,7 +148,7 @@ namespace Galnetra.WebApi.Client {
   public class JobsClient : BaseClient, IJobsHandler {
 
     public JobPageResource Get(string filter = "All", int take = 1024, int skip = 0, string sort = "Default", string sortDirection = "Default") {
-      return GetAsync(filter, take, skip, sort, sortDirection).Result;
+      return Task.Run(() => GetAsync(filter, take, skip, sort, sortDirection)).Result;
     }
 
     public async Task<JobPageResource> GetAsync(string filter = "All", int take = 1024, int skip = 0, string sort = "Default", string sortDirection = "Default") {
@@ -164,7 +164,7 @@ namespace Galnetra.WebApi.Client {
 
 
     public JobPageResource Get(PageRequest pageRequest) {
-      return GetAsync(pageRequest).Result;
+      return Task.Run(() => GetAsync(pageRequest)).Result;
     }
 
     public async Task<JobPageResource> GetAsync(PageRequest pageRequest) {
@@ -180,7 +180,7 @@ namespace Galnetra.WebApi.Client {
 
 
     public JobResource Get(string id) {
-      return GetAsync(id).Result;
+      return Task.Run(() => GetAsync(id)).Result;
     }
 
     public async Task<JobResource> GetAsync(string id) {
@@ -196,7 +196,7 @@ namespace Galnetra.WebApi.Client {
 
 
     public JobResource Put(JobResource resource) {
-      return PutAsync(resource).Result;
+      return Task.Run(() => PutAsync(resource)).Result;
     }
 
     public async Task<JobResource> PutAsync(JobResource resource) {
@@ -212,7 +212,7 @@ namespace Galnetra.WebApi.Client {
 
 
     public JobResource Post(JobResource resource) {
-      return PostAsync(resource).Result;
+      return Task.Run(() => PostAsync(resource)).Result;
     }
 
     public async Task<JobResource> PostAsync(JobResource resource) {
@@ -232,7 +232,7 @@ namespace Galnetra.WebApi.Client {
     /// Calls an HTTP DELETE operation. 
     /// </summary>
     public StandardResult Delete(string id) {
-      return DeleteAsync(id).Result;
+      return Task.Run(() => DeleteAsync(id)).Result;
     }
 
     public async Task<StandardResult> DeleteAsync(string id) {
@@ -252,7 +252,7 @@ namespace Galnetra.WebApi.Client {
 
 
     public ETagPageResource GetETagsForJobs(string filter = "All", int take = 1024, int skip = 0, string sort = "Default", string sortDirection = "Default") {
-      return GetETagsAsync(filter, take, skip, sort, sortDirection).Result;
+      return Task.Run(() => GetETagsAsync(filter, take, skip, sort, sortDirection)).Result;
     }
 
     public async Task<ETagPageResource> GetETagsAsync(string filter = "All", int take = 1024, int skip = 0, string sort = "Default", string sortDirection = "Default") {
@@ -270,7 +270,7 @@ namespace Galnetra.WebApi.Client {
 
 
     public ETagPageResource GetETagsForJobs(PageRequest pageRequest) {
-      return GetETagsAsync(pageRequest).Result;
+      return Task.Run(() => GetETagsAsync(pageRequest)).Result;
     }
 
     public async Task<ETagPageResource> GetETagsAsync(PageRequest pageRequest) {
@@ -288,7 +288,7 @@ namespace Galnetra.WebApi.Client {
 
 
     public ETagResource GetETagForJob(string id) {
-      return GetETagForJobAsync(id).Result;
+      return Task.Run(() => GetETagForJobAsync(id)).Result;
     }
 
     public async Task<ETagResource> GetETagForJobAsync(string id) {

@@ -23,7 +23,7 @@ namespace Galnetra.WebApi.Client
         {
             // Blocks the caller until the request finishes. A failure inside the task surfaces as
             // an AggregateException, not as the original exception.
-            return GetAsync(filter, take, skip, sort, sortDirection).Result;
+            return Task.Run(() => GetAsync(filter, take, skip, sort, sortDirection)).Result;
         }
         public async Task<ModelPageResource> GetAsync(
             string filter = "All",
@@ -47,7 +47,7 @@ namespace Galnetra.WebApi.Client
         }
         public ModelPageResource Get(PageRequest pageRequest)
         {
-            return GetAsync(pageRequest).Result;
+            return Task.Run(() => GetAsync(pageRequest)).Result;
         }
         public async Task<ModelPageResource> GetAsync(PageRequest pageRequest)
         {
@@ -69,7 +69,7 @@ namespace Galnetra.WebApi.Client
         }
         public ModelResource Get(int id)
         {
-            return GetAsync(id).Result;
+            return Task.Run(() => GetAsync(id)).Result;
         }
         public async Task<ModelResource> GetAsync(int id)
         {
@@ -84,7 +84,7 @@ namespace Galnetra.WebApi.Client
         }
         public ModelResource Put(ModelResource resource)
         {
-            return PutAsync(resource).Result;
+            return Task.Run(() => PutAsync(resource)).Result;
         }
         public async Task<ModelResource> PutAsync(ModelResource resource)
         {
@@ -101,7 +101,7 @@ namespace Galnetra.WebApi.Client
         }
         public ModelResource Post(ModelResource resource)
         {
-            return PostAsync(resource).Result;
+            return Task.Run(() => PostAsync(resource)).Result;
         }
         public async Task<ModelResource> PostAsync(ModelResource resource)
         {
@@ -116,7 +116,7 @@ namespace Galnetra.WebApi.Client
         }
         public StandardResult Delete(int id)
         {
-            return DeleteAsync(id).Result;
+            return Task.Run(() => DeleteAsync(id)).Result;
         }
         public async Task<StandardResult> DeleteAsync(int id)
         {
@@ -131,7 +131,7 @@ namespace Galnetra.WebApi.Client
         }
         public StandardResult Delete()
         {
-            return DeleteAsync().Result;
+            return Task.Run(() => DeleteAsync()).Result;
         }
         /// <summary>
         /// This sends DELETE to the collection root with no id. It is distinct from
@@ -158,7 +158,7 @@ namespace Galnetra.WebApi.Client
         {
             // Passing every argument ensures this binds to the options overload below, not to
             // GetAsync(int).
-            return GetAsync(id, filter, take, skip, sort, sortDirection).Result;
+            return Task.Run(() => GetAsync(id, filter, take, skip, sort, sortDirection)).Result;
         }
         /// <summary>
         /// This overload returns a model's options, not a model. A call such as GetAsync(5) still
@@ -184,7 +184,7 @@ namespace Galnetra.WebApi.Client
         }
         public OptionPageResource GetOptionsForModel(int id, PageRequest pageRequest)
         {
-            return GetAsync(id, pageRequest).Result;
+            return Task.Run(() => GetAsync(id, pageRequest)).Result;
         }
         public async Task<OptionPageResource> GetAsync(int id, PageRequest pageRequest)
         {

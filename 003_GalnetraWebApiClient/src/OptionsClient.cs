@@ -18,10 +18,9 @@ namespace Galnetra.WebApi.Client
     {
         public OptionPageResource Get(string filter="All", int take = 1024, int skip = 0, string sort = "Default", string sortDirection = "Default")
         {
-            // Blocking on .Result wraps failures in AggregateException and can deadlock when
-            // called on a thread with a synchronization context, since the awaits here do not use
-            // ConfigureAwait(false).
-            return GetAsync(filter, take, skip, sort, sortDirection).Result;
+            // Blocking on .Result wraps failures in AggregateException. The call runs on the
+            // thread pool, so the awaits here do not need the caller's synchronization context.
+            return Task.Run(() => GetAsync(filter, take, skip, sort, sortDirection)).Result;
         }
         public async Task<OptionPageResource> GetAsync(string filter="All", int take = 1024, int skip = 0, string sort = "Default", string sortDirection="Default")
         {
@@ -41,7 +40,7 @@ namespace Galnetra.WebApi.Client
 
         public OptionPageResource Get(PageRequest pageRequest)
         {
-            return GetAsync(pageRequest).Result;
+            return Task.Run(() => GetAsync(pageRequest)).Result;
         }
         public async Task<OptionPageResource> GetAsync(PageRequest pageRequest)
         {
@@ -61,7 +60,7 @@ namespace Galnetra.WebApi.Client
 
         public OptionResource Get(int id)
         {
-            return GetAsync(id).Result;
+            return Task.Run(() => GetAsync(id)).Result;
         }
 
         public async Task<OptionResource> GetAsync(int id)
@@ -79,7 +78,7 @@ namespace Galnetra.WebApi.Client
 
         public OptionResource Put(OptionResource resource)
         {
-            return PutAsync(resource).Result;
+            return Task.Run(() => PutAsync(resource)).Result;
         }
 
         public async Task<OptionResource> PutAsync(OptionResource resource)
@@ -99,7 +98,7 @@ namespace Galnetra.WebApi.Client
 
         public OptionResource Post(OptionResource resource)
         {
-            return PostAsync(resource).Result;
+            return Task.Run(() => PostAsync(resource)).Result;
         }
 
         public async Task<OptionResource> PostAsync(OptionResource resource)
@@ -120,7 +119,7 @@ namespace Galnetra.WebApi.Client
 
         public StandardResult Delete(int id)
         {
-            return DeleteAsync(id).Result;
+            return Task.Run(() => DeleteAsync(id)).Result;
         }
 
         public async Task<StandardResult> DeleteAsync(int id)
@@ -138,7 +137,7 @@ namespace Galnetra.WebApi.Client
 
         public StandardResult Delete()
         {
-            return DeleteAsync().Result;
+            return Task.Run(() => DeleteAsync()).Result;
         }
 
         /// <summary>
@@ -163,7 +162,7 @@ namespace Galnetra.WebApi.Client
         /// </summary>
         public ETagPageResource GetETagsForOptions(string filter = "All", int take = 1024, int skip = 0, string sort = "Default", string sortDirection = "Default")
         {
-            return GetETagsAsync(filter, take, skip, sort, sortDirection).Result;
+            return Task.Run(() => GetETagsAsync(filter, take, skip, sort, sortDirection)).Result;
         }
         public async Task<ETagPageResource> GetETagsAsync(string filter = "All", int take = 1024, int skip = 0, string sort = "Default", string sortDirection = "Default")
         {
@@ -181,7 +180,7 @@ namespace Galnetra.WebApi.Client
 
         public ETagPageResource GetETagsForOptions(PageRequest pageRequest)
         {
-            return GetETagsAsync(pageRequest).Result;
+            return Task.Run(() => GetETagsAsync(pageRequest)).Result;
         }
         public async Task<ETagPageResource> GetETagsAsync(PageRequest pageRequest)
         {
@@ -200,7 +199,7 @@ namespace Galnetra.WebApi.Client
 
         public ETagResource GetETagForOption(int id)
         {
-            return GetETagForOptionAsync(id).Result;
+            return Task.Run(() => GetETagForOptionAsync(id)).Result;
         }
 
         public async Task<ETagResource> GetETagForOptionAsync(int id)
@@ -222,7 +221,7 @@ namespace Galnetra.WebApi.Client
         {
             // The name differs from the async method it wraps, so searches for one name will not
             // find the other.
-            return GetOptionCategoryForOptionAsync(id).Result;
+            return Task.Run(() => GetOptionCategoryForOptionAsync(id)).Result;
         }
 
         public async Task<OptionCategoryResource> GetOptionCategoryForOptionAsync(int id)

@@ -15,10 +15,9 @@ namespace Galnetra.WebApi.Client
         /// </summary>
         public PhasePageResource Get(string filter = "All", int take = 1024, int skip = 0, string sort = "Default", string sortDirection = "Default")
         {
-            // Blocking on .Result wraps a failure in AggregateException. On a thread with a
-            // single-threaded synchronization context this can deadlock, because the awaits inside
-            // do not use ConfigureAwait(false).
-            return GetAsync(filter, take, skip, sort, sortDirection).Result;
+            // Blocking on .Result wraps a failure in AggregateException. The call runs on the
+            // thread pool, so the awaits inside do not need the caller's synchronization context.
+            return Task.Run(() => GetAsync(filter, take, skip, sort, sortDirection)).Result;
         }
         public async Task<PhasePageResource> GetAsync(string filter = "All", int take = 1024, int skip = 0, string sort = "Default", string sortDirection = "Default")
         {
@@ -39,7 +38,7 @@ namespace Galnetra.WebApi.Client
         }
         public PhasePageResource Get(PageRequest pageRequest)
         {
-            return GetAsync(pageRequest).Result;
+            return Task.Run(() => GetAsync(pageRequest)).Result;
         }
 
         public async Task<PhasePageResource> GetAsync(PageRequest pageRequest)
@@ -61,7 +60,7 @@ namespace Galnetra.WebApi.Client
 
         public PhaseResource Get(int id)
         {
-            return GetAsync(id).Result;
+            return Task.Run(() => GetAsync(id)).Result;
         }
         public async Task<PhaseResource> GetAsync(int id)
         {
@@ -79,7 +78,7 @@ namespace Galnetra.WebApi.Client
 
         public PhaseResource Put(PhaseResource resource)
         {
-            return PutAsync(resource).Result;
+            return Task.Run(() => PutAsync(resource)).Result;
         }
         public async Task<PhaseResource> PutAsync(PhaseResource resource)
         {
@@ -99,7 +98,7 @@ namespace Galnetra.WebApi.Client
 
         public PhaseResource Post(PhaseResource resource, int? estDbId)
         {
-            return PostAsync(resource, estDbId).Result;
+            return Task.Run(() => PostAsync(resource, estDbId)).Result;
         }
         public async Task<PhaseResource> PostAsync(PhaseResource resource, int? estDbId)
         {
@@ -119,7 +118,7 @@ namespace Galnetra.WebApi.Client
 
         public StandardResult Delete(int id)
         {
-            return DeleteAsync(id).Result;
+            return Task.Run(() => DeleteAsync(id)).Result;
         }
 
         public async Task<StandardResult> DeleteAsync(int id)
@@ -144,7 +143,7 @@ namespace Galnetra.WebApi.Client
         /// </summary>
         public ETagPageResource GetETagsForPhases(string filter = "All", int take = 1024, int skip = 0, string sort = "Default", string sortDirection = "Default")
         {
-            return GetETagsAsync(filter, take, skip, sort, sortDirection).Result;
+            return Task.Run(() => GetETagsAsync(filter, take, skip, sort, sortDirection)).Result;
         }
         public async Task<ETagPageResource> GetETagsAsync(string filter = "All", int take = 1024, int skip = 0, string sort = "Default", string sortDirection = "Default")
         {
@@ -161,7 +160,7 @@ namespace Galnetra.WebApi.Client
         }
         public ETagPageResource GetETagsForPhases(PageRequest pageRequest)
         {
-            return GetETagsAsync(pageRequest).Result;
+            return Task.Run(() => GetETagsAsync(pageRequest)).Result;
         }
 
         public async Task<ETagPageResource> GetETagsAsync(PageRequest pageRequest)
@@ -182,7 +181,7 @@ namespace Galnetra.WebApi.Client
 
         public ETagResource GetETagForPhase(int id)
         {
-            return GetETagForPhaseAsync(id).Result;
+            return Task.Run(() => GetETagForPhaseAsync(id)).Result;
         }
         public async Task<ETagResource> GetETagForPhaseAsync(int id)
         {

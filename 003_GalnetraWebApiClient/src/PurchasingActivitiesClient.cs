@@ -20,10 +20,9 @@ namespace Galnetra.WebApi.Client {
                                  int skip = 0,
                                  string sort = "Default",
                                  string sortDirection = "Default") {
-            // Blocking on Result can deadlock when called from a context with a synchronization
-            // context, since the awaited continuation needs that context; failures surface wrapped
-            // in an AggregateException.
-            return GetAsync(filter, take, skip, sort, sortDirection).Result;
+            // The call runs on the thread pool, so the awaited continuation does not need the
+            // caller's synchronization context; failures surface wrapped in an AggregateException.
+            return Task.Run(() => GetAsync(filter, take, skip, sort, sortDirection)).Result;
         }
 
         public async Task<PurchasingActivityPageResource> GetAsync(string filter = "All",
@@ -50,7 +49,7 @@ namespace Galnetra.WebApi.Client {
         }
 
         public PurchasingActivityPageResource Get(PageRequest pageRequest){
-             return GetAsync(pageRequest).Result;
+             return Task.Run(() => GetAsync(pageRequest)).Result;
         }
 
         public async Task<PurchasingActivityPageResource> GetAsync(PageRequest pageRequest){
@@ -72,7 +71,7 @@ namespace Galnetra.WebApi.Client {
 
         public PurchasingActivityResource Get(int id)
         {
-            return GetAsync(id).Result;
+            return Task.Run(() => GetAsync(id)).Result;
         }
 
         public async Task<PurchasingActivityResource> GetAsync(int id)
@@ -94,7 +93,7 @@ namespace Galnetra.WebApi.Client {
 
         public PurchasingActivityResource Put(PurchasingActivityResource resource)
         {
-            return PutAsync(resource).Result;
+            return Task.Run(() => PutAsync(resource)).Result;
         }
 
         public async Task<PurchasingActivityResource> PutAsync(PurchasingActivityResource resource)
@@ -120,7 +119,7 @@ namespace Galnetra.WebApi.Client {
 
         public PurchasingActivityResource Post(PurchasingActivityResource resource)
         {
-            return PostAsync(resource).Result;
+            return Task.Run(() => PostAsync(resource)).Result;
         }
 
         public async Task<PurchasingActivityResource> PostAsync(PurchasingActivityResource resource)
@@ -143,7 +142,7 @@ namespace Galnetra.WebApi.Client {
 
         public StandardResult Delete(int id)
         {
-            return DeleteAsync(id).Result;
+            return Task.Run(() => DeleteAsync(id)).Result;
         }
 
         public async Task<StandardResult> DeleteAsync(int id)
@@ -165,7 +164,7 @@ namespace Galnetra.WebApi.Client {
 
         public StandardResult Delete()
         {
-            return DeleteAsync().Result;
+            return Task.Run(() => DeleteAsync()).Result;
         }
 
         public async Task<StandardResult> DeleteAsync()
@@ -189,7 +188,7 @@ namespace Galnetra.WebApi.Client {
 
         public ETagResource GetETagForPurchasingActivity(int id)
         {
-            return GetETagForPurchasingActivityAsync(id).Result;
+            return Task.Run(() => GetETagForPurchasingActivityAsync(id)).Result;
         }
 
         public async Task<ETagResource> GetETagForPurchasingActivityAsync(int id)
@@ -220,7 +219,7 @@ namespace Galnetra.WebApi.Client {
                                  int skip = 0,
                                  string sort = "Default",
                                  string sortDirection = "Default") {
-            return GetETagsAsync(filter, take, skip, sort, sortDirection).Result;
+            return Task.Run(() => GetETagsAsync(filter, take, skip, sort, sortDirection)).Result;
         }
 
         public async Task<ETagPageResource> GetETagsAsync(string filter = "All",
@@ -245,7 +244,7 @@ namespace Galnetra.WebApi.Client {
         }
 
         public ETagPageResource GetETagsForPurchasingActivities(PageRequest pageRequest){
-             return GetETagsAsync(pageRequest).Result;
+             return Task.Run(() => GetETagsAsync(pageRequest)).Result;
         }
 
         public async Task<ETagPageResource> GetETagsAsync(PageRequest pageRequest){

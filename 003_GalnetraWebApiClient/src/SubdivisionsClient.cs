@@ -18,9 +18,9 @@ namespace Galnetra.WebApi.Client
 
         public SubdivisionPageResource Get(string filter = "All", int take = 1024, int skip = 0, string sort = "Default", string sortDirection = "Default")
         {
-            // Blocking on .Result can deadlock when called on a thread with a synchronization
-            // context, because the awaits below do not use ConfigureAwait(false).
-            return GetAsync(filter, take, skip, sort, sortDirection).Result;
+            // The call runs on the thread pool, so blocking on .Result does not wait on the
+            // caller's synchronization context.
+            return Task.Run(() => GetAsync(filter, take, skip, sort, sortDirection)).Result;
         }
 
         public async Task<SubdivisionPageResource> GetAsync(string filter = "All", int take = 1024, int skip = 0, string sort = "Default", string sortDirection = "Default")
@@ -39,7 +39,7 @@ namespace Galnetra.WebApi.Client
 
         public SubdivisionPageResource Get(PageRequest pageRequest)
         {
-            return GetAsync(pageRequest).Result;
+            return Task.Run(() => GetAsync(pageRequest)).Result;
         }
 
         public async Task<SubdivisionPageResource> GetAsync(PageRequest pageRequest)
@@ -59,7 +59,7 @@ namespace Galnetra.WebApi.Client
 
         public SubdivisionResource Get(int id)
         {
-            return GetAsync(id).Result;
+            return Task.Run(() => GetAsync(id)).Result;
         }
 
         public async Task<SubdivisionResource> GetAsync(int id)
@@ -79,7 +79,7 @@ namespace Galnetra.WebApi.Client
 
         public SubdivisionResource Put(SubdivisionResource resource)
         {
-            return PutAsync(resource).Result;
+            return Task.Run(() => PutAsync(resource)).Result;
         }
 
         public async Task<SubdivisionResource> PutAsync(SubdivisionResource resource)
@@ -99,7 +99,7 @@ namespace Galnetra.WebApi.Client
 
         public SubdivisionResource Post(SubdivisionResource resource)
         {
-            return PostAsync(resource).Result;
+            return Task.Run(() => PostAsync(resource)).Result;
         }
 
         public async Task<SubdivisionResource> PostAsync(SubdivisionResource resource)
@@ -119,7 +119,7 @@ namespace Galnetra.WebApi.Client
 
         public StandardResult Delete(int id)
         {
-            return DeleteAsync(id).Result;
+            return Task.Run(() => DeleteAsync(id)).Result;
         }
 
         public async Task<StandardResult> DeleteAsync(int id)
@@ -145,7 +145,7 @@ namespace Galnetra.WebApi.Client
         /// </summary>
         public ETagPageResource GetETagsForSubdivisions(string filter = "All", int take = 1024, int skip = 0, string sort = "Default", string sortDirection = "Default")
         {
-            return GetETagsAsync(filter, take, skip, sort, sortDirection).Result;
+            return Task.Run(() => GetETagsAsync(filter, take, skip, sort, sortDirection)).Result;
         }
 
         public async Task<ETagPageResource> GetETagsAsync(string filter = "All", int take = 1024, int skip = 0, string sort = "Default", string sortDirection = "Default")
@@ -164,7 +164,7 @@ namespace Galnetra.WebApi.Client
 
         public ETagPageResource GetETagsForSubdivisions(PageRequest pageRequest)
         {
-            return GetETagsAsync(pageRequest).Result;
+            return Task.Run(() => GetETagsAsync(pageRequest)).Result;
         }
 
         public async Task<ETagPageResource> GetETagsAsync(PageRequest pageRequest)
@@ -184,7 +184,7 @@ namespace Galnetra.WebApi.Client
 
         public ETagResource GetETagForSubdivision(int id)
         {
-            return GetETagForSubdivisionAsync(id).Result;
+            return Task.Run(() => GetETagForSubdivisionAsync(id)).Result;
         }
 
         public async Task<ETagResource> GetETagForSubdivisionAsync(int id)
@@ -203,7 +203,7 @@ namespace Galnetra.WebApi.Client
 
         public JobPageResource GetJobsForSubdivision(int id, PageRequest pageRequest)
         {
-            return GetJobsForSubdivisionAsync(id, pageRequest).Result;
+            return Task.Run(() => GetJobsForSubdivisionAsync(id, pageRequest)).Result;
         }
 
         public async Task<JobPageResource> GetJobsForSubdivisionAsync(int id, PageRequest pageRequest)
@@ -223,7 +223,7 @@ namespace Galnetra.WebApi.Client
 
         public JobPageResource GetJobsForSubdivision(int id, string filter = "All", int take = 1024, int skip = 0, string sort = "Default", string sortDirection = "Default")
         {
-            return GetJobsForSubdivisionAsync(id, filter, take, skip, sort, sortDirection).Result;
+            return Task.Run(() => GetJobsForSubdivisionAsync(id, filter, take, skip, sort, sortDirection)).Result;
         }
 
         public async Task<JobPageResource> GetJobsForSubdivisionAsync(int id, string filter = "All", int take = 1024, int skip = 0, string sort = "Default", string sortDirection = "Default")

@@ -20,7 +20,7 @@ namespace Galnetra.WebApi.Client
         {
             // The blocking form waits on the task through Result, so a failure inside GetAsync
             // surfaces here wrapped in an AggregateException.
-            return GetAsync(filter, take, skip, sort, sortDirection).Result;
+            return Task.Run(() => GetAsync(filter, take, skip, sort, sortDirection)).Result;
         }
         /// <summary>
         /// Returns null, not an empty page, when the service answers with a non-success status
@@ -48,7 +48,7 @@ namespace Galnetra.WebApi.Client
 
         public TradePageResource Get(PageRequest pageRequest)
         {
-            return GetAsync(pageRequest).Result;
+            return Task.Run(() => GetAsync(pageRequest)).Result;
         }
         public async Task<TradePageResource> GetAsync(PageRequest pageRequest)
         {
@@ -69,7 +69,7 @@ namespace Galnetra.WebApi.Client
 
         public TradeResource Get(int id)
         {
-            return GetAsync(id).Result;
+            return Task.Run(() => GetAsync(id)).Result;
         }
         /// <summary>
         /// Fetches one trade by id, or returns null on a non-success status.
@@ -93,7 +93,7 @@ namespace Galnetra.WebApi.Client
 
         public TradeResource Put(TradeResource resource)
         {
-            return PutAsync(resource).Result;
+            return Task.Run(() => PutAsync(resource)).Result;
         }
         /// <summary>
         /// Sends the whole resource to the collection root, not to an id path, so the body alone
@@ -118,7 +118,7 @@ namespace Galnetra.WebApi.Client
 
         public TradeResource Post(TradeResource resource)
         {
-            return PostAsync(resource).Result;
+            return Task.Run(() => PostAsync(resource)).Result;
         }
         /// <summary>
         /// Creates a trade from the resource and returns what the service sends back, or null on a
@@ -142,7 +142,7 @@ namespace Galnetra.WebApi.Client
 
         public StandardResult Delete(int id)
         {
-            return DeleteAsync(id).Result;
+            return Task.Run(() => DeleteAsync(id)).Result;
         }
         /// <summary>
         /// Returns the service's StandardResult, or null when the status is not a success. A null
@@ -168,7 +168,7 @@ namespace Galnetra.WebApi.Client
 
         public PurchasingActivityPageResource GetPurchasingActivitiesForTrade(int id, string filter = "All", int take = 1024, int skip = 0, string sort = "Default", string sortDirection = "Default")
         {
-            return GetPurchasingActivitiesForTradeAsync(id, filter, take, skip, sort, sortDirection).Result;
+            return Task.Run(() => GetPurchasingActivitiesForTradeAsync(id, filter, take, skip, sort, sortDirection)).Result;
         }
         /// <summary>
         /// Lists the purchasing activities under one trade, with the same paging defaults as the
@@ -195,7 +195,7 @@ namespace Galnetra.WebApi.Client
 
         public PurchasingActivityPageResource GetPurchasingActivitiesForTrade(int id, PageRequest pageRequest)
         {
-            return GetPurchasingActivitiesForTradeAsync(id, pageRequest).Result;
+            return Task.Run(() => GetPurchasingActivitiesForTradeAsync(id, pageRequest)).Result;
         }
         public async Task<PurchasingActivityPageResource> GetPurchasingActivitiesForTradeAsync(int id, PageRequest pageRequest)
         {
@@ -217,7 +217,7 @@ namespace Galnetra.WebApi.Client
 
         public ETagPageResource GetETagsForTrade(string filter = "All", int take = 1024, int skip = 0, string sort = "Default", string sortDirection = "Default")
         {
-            return GetETagsAsync(filter, take, skip, sort, sortDirection).Result;
+            return Task.Run(() => GetETagsAsync(filter, take, skip, sort, sortDirection)).Result;
         }
         /// <summary>
         /// Requests the "ETags" path directly under ResourceRoot, without any trade id. Returns
@@ -243,7 +243,7 @@ namespace Galnetra.WebApi.Client
 
         public ETagPageResource GetETagsForTrade(PageRequest pageRequest)
         {
-            return GetETagsAsync(pageRequest).Result;
+            return Task.Run(() => GetETagsAsync(pageRequest)).Result;
         }
         public async Task<ETagPageResource> GetETagsAsync(PageRequest pageRequest)
         {
@@ -263,7 +263,7 @@ namespace Galnetra.WebApi.Client
 
         public ETagResource GetETagForTrade(int id)
         {
-            return GetETagForTradeAsync(id).Result;
+            return Task.Run(() => GetETagForTradeAsync(id)).Result;
         }
         /// <summary>
         /// Reads the single ETag resource of one trade, or returns null on a non-success status.

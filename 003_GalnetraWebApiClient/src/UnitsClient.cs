@@ -15,10 +15,9 @@ namespace Galnetra.WebApi.Client
         public UnitPageResource Get(string filter = "All", int take = 1024, int skip = 0, string sort = "Default",
             string sortDirection = "Default")
         {
-            // .Result blocks the calling thread until the request completes, and faults arrive
-            // wrapped in AggregateException. Calling this on a thread with a single-threaded
-            // synchronization context can deadlock.
-            return GetAsync(filter, take, skip, sort, sortDirection).Result;
+            // .Result blocks the calling thread until the request completes on the thread pool,
+            // and faults arrive wrapped in AggregateException.
+            return Task.Run(() => GetAsync(filter, take, skip, sort, sortDirection)).Result;
         }
 
         public async Task<UnitPageResource> GetAsync(string filter = "All", int take = 1024, int skip = 0,
@@ -38,7 +37,7 @@ namespace Galnetra.WebApi.Client
 
         public UnitPageResource Get(PageRequest pageRequest)
         {
-            return GetAsync(pageRequest).Result;
+            return Task.Run(() => GetAsync(pageRequest)).Result;
         }
 
         public async Task<UnitPageResource> GetAsync(PageRequest pageRequest)
@@ -58,7 +57,7 @@ namespace Galnetra.WebApi.Client
 
         public UnitResource Get(int id)
         {
-            return GetAsync(id).Result;
+            return Task.Run(() => GetAsync(id)).Result;
         }
 
         public async Task<UnitResource> GetAsync(int id)
@@ -75,7 +74,7 @@ namespace Galnetra.WebApi.Client
 
         public UnitResource Put(UnitResource resource)
         {
-            return PutAsync(resource).Result;
+            return Task.Run(() => PutAsync(resource)).Result;
         }
 
         public async Task<UnitResource> PutAsync(UnitResource resource)
@@ -95,7 +94,7 @@ namespace Galnetra.WebApi.Client
 
         public UnitResource Post(UnitResource resource)
         {
-            return PostAsync(resource).Result;
+            return Task.Run(() => PostAsync(resource)).Result;
         }
 
         public async Task<UnitResource> PostAsync(UnitResource resource)
@@ -113,7 +112,7 @@ namespace Galnetra.WebApi.Client
 
         public StandardResult Delete(int id)
         {
-            return DeleteAsync(id).Result;
+            return Task.Run(() => DeleteAsync(id)).Result;
         }
 
         public async Task<StandardResult> DeleteAsync(int id)
@@ -133,7 +132,7 @@ namespace Galnetra.WebApi.Client
             string sort = "Default",
             string sortDirection = "Default")
         {
-            return GetETagsAsync(filter, take, skip, sort, sortDirection).Result;
+            return Task.Run(() => GetETagsAsync(filter, take, skip, sort, sortDirection)).Result;
         }
 
         public async Task<ETagPageResource> GetETagsAsync(string filter = "All", int take = 1024, int skip = 0, string sort = "Default",
@@ -152,7 +151,7 @@ namespace Galnetra.WebApi.Client
 
         public ETagPageResource GetETagsForUnits(PageRequest pageRequest)
         {
-            return GetETagsAsync(pageRequest).Result;
+            return Task.Run(() => GetETagsAsync(pageRequest)).Result;
         }
 
         public async Task<ETagPageResource> GetETagsAsync(PageRequest pageRequest)
@@ -169,7 +168,7 @@ namespace Galnetra.WebApi.Client
 
         public ETagResource GetETagForUnit(int id)
         {
-            return GetETagForUnitAsync(id).Result;
+            return Task.Run(() => GetETagForUnitAsync(id)).Result;
         }
 
         public async Task<ETagResource> GetETagForUnitAsync(int id)

@@ -12,7 +12,7 @@ namespace Galnetra.WebApi.Client
     {
         public VersionResource Get()
         {
-            return GetAsync().Result;
+            return Task.Run(() => GetAsync()).Result;
         }
 
         private async Task<VersionResource> GetAsync()

@@ -39,6 +39,16 @@ namespace Enterprise.Tests.GalnetraWebApiClient
 		}
 
 		[Fact]
+		public void BlockingCalls_ReturnOnAWindowThread()
+		{
+			Assert.Equal(0, MaterialManager.Ui.Run(() =>
+			{
+				_client.Logon(7, "tester", "secret");
+				return _client.UnitsClient.Get().TotalCount;
+			}, 20));
+		}
+
+		[Fact]
 		public void SecondLogon_OnAnHttpClientWithItsOwnAddress_KeepsRequestsSigned()
 		{
 			var client = new ClientManager(new HttpClient { BaseAddress = new Uri(_server.RootUri) });
