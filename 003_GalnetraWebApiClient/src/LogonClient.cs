@@ -18,7 +18,7 @@ namespace Galnetra.WebApi.Client
         public LogonResource Get()
         {
             // Blocking wait on the async call; exceptions arrive wrapped in an AggregateException.
-            return GetAsync().Result;
+            return Task.Run(() => GetAsync()).Result;
         }
 
         // asynchronous
@@ -39,7 +39,7 @@ namespace Galnetra.WebApi.Client
 
         public LogonResultResource Post(LogonResource resource)
         {
-            return PostAsync(resource).Result;
+            return Task.Run(() => PostAsync(resource)).Result;
         }
 
         /// <summary>
@@ -64,7 +64,7 @@ namespace Galnetra.WebApi.Client
 
         public LogonResultResource LogonPersistant(LogonResource resource)
         {
-            return LogonPersistantAsync(resource).Result;
+            return Task.Run(() => LogonPersistantAsync(resource)).Result;
         }
 
         /// <summary>
