@@ -53,6 +53,7 @@ namespace RenlaDex.EntityFrameworkDAC
             catch (DataServiceRequestException dsrex)
             {
                 CreatErrorLogEntry(dsrex);
+                _context.Detach(entity);
             }
         }
 

@@ -69,6 +69,7 @@ namespace RenlaDex.EntityFrameworkDAC
             catch (DataServiceRequestException ex)
             {
                 CreatErrorLogEntry(ex);
+                _context.Detach(entity);
             }
         }
 
