@@ -265,7 +265,7 @@ namespace Galnetra.Common.Lib.IO
         /// <param name="fileName">The serialized filename</param>
         public static void WriteXML<T>(List<T> list, string fileName)
         {
-            XmlTextWriter iniWriter = new XmlTextWriter(fileName, Encoding.ASCII);
+            XmlTextWriter iniWriter = new XmlTextWriter(fileName, new UTF8Encoding(false));
             iniWriter.Formatting = Formatting.Indented;
             XmlSerializer serializer = new XmlSerializer(typeof(List<T>));
             serializer.Serialize(iniWriter, list);

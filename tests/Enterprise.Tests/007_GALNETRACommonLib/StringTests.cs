@@ -74,8 +74,8 @@ namespace Enterprise.Tests.GalnetraCommonLib
 			Assert.Equal(new[] { "Größe", "3" }, FileUtils.UTF8Reader(file));
 			Assert.Null(FileUtils.UTF8Reader(TempFile()));
 
-			FileUtils.WriteXML(new List<int> { 4, 5 }, file);
-			Assert.Equal(new[] { 4, 5 }, FileUtils.ReadXML<int>(file));
+			FileUtils.WriteXML(new List<string> { "Größe", "5" }, file);
+			Assert.Equal(new[] { "Größe", "5" }, FileUtils.ReadXML<string>(file));
 			FileUtils.WriteBinary(new List<string> { "a", "b" }, file);
 			Assert.Equal(new[] { "a", "b" }, FileUtils.ReadBinary<string>(file));
 			Assert.Equal("C:\\data\\", FileUtils.IncludeTrailingCharacter("C:\\data", '\\'));
