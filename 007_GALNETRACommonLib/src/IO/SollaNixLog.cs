@@ -127,9 +127,9 @@ namespace Galnetra.Common.Lib.IO
                 if (string.IsNullOrEmpty(strSetting) || !strSetting.ToBool())
                     return;
             }
-            // Messages of 32766 characters or more go to an archive file, and only a pointer to
+            // Messages of 31840 characters or more go to an archive file, and only a pointer to
             // that file is logged.
-            if (message.Length < 32766)
+            if (message.Length < 31840)
                 log.WriteEntry(message, entryType);
             else
             {
