@@ -110,9 +110,8 @@ namespace Galnetra.Common.Lib.IO
             try
             {
                 DateTime logDate = DateTime.Now;
-                // hh is the 12-hour clock with no AM/PM marker, so 14:05:09 is written as
-                // 02:05:09.
-                string logEntry = string.Format("[{0}] {1}", logDate.ToString("yyyy-MM-dd hh:mm:ss"), logMessage);
+                // HH is the 24-hour clock, so 14:05:09 is written as 14:05:09.
+                string logEntry = string.Format("[{0}] {1}", logDate.ToString("yyyy-MM-dd HH:mm:ss"), logMessage);
                 TextLogWriterEventArgs args = new TextLogWriterEventArgs(logEntry, logDate, logMessage);
                 // An empty message writes a blank line with no timestamp. The event arguments
                 // still carry the stamped entry.
