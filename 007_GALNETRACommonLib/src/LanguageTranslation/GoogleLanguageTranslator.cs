@@ -86,7 +86,7 @@ namespace Galnetra.Common.Lib.LanguageTranslation
                     strResult = strResult + "en|fr";
                     break;
             }
-            strResult = strResult + "&text=" + m_strText;
+            strResult = strResult + "&text=" + System.Uri.EscapeDataString(m_strText);
             return strResult;
         }
 

@@ -29,7 +29,7 @@ namespace Enterprise.Tests.GalnetraCommonLib
 				var body = new char[length];
 				reader.ReadBlock(body, 0, length);
 				string form = new string(body);
-				string text = form.Split('&').First(p => p.StartsWith("text=")).Substring(5);
+				string text = Uri.UnescapeDataString(form.Split('&').First(p => p.StartsWith("text=")).Substring(5));
 				string page = withResultBox
 					? "<html><div dir=ltr align=left><div id=result_box dir=\"ltr\"><span>" + text.ToUpperInvariant() + "</span></div></div></html>"
 					: "<html>busy</html>";
@@ -60,7 +60,7 @@ namespace Enterprise.Tests.GalnetraCommonLib
 			Assert.Equal("STUFE DREI", Translate(true, out string request));
 			string[] lines = request.Split('\n');
 			Assert.Equal("POST http://translate.google.com/translate_t HTTP/1.1", lines[0]);
-			Assert.Equal(new[] { "hl=en", "ie=UTF8", "oe=UTF8", "submit=Translate", "langpair=de|en", "text=stufe drei" }, lines[1].Split('&'));
+			Assert.Equal(new[] { "hl=en", "ie=UTF8", "oe=UTF8", "submit=Translate", "langpair=de|en", "text=stufe%20drei" }, lines[1].Split('&'));
 		}
 
 		[Fact]
