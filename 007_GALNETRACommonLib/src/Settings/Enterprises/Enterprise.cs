@@ -378,7 +378,14 @@ namespace Galnetra.Common.Lib.Settings.Enterprises
                 clientPassword = RegistrationClientPassword;
                 if (!String.IsNullOrEmpty(clientID))
                 {
-                    Save();
+                    try
+                    {
+                        Save();
+                    }
+                    catch (Exception ex)
+                    {
+                        SollaNixLog.WriteMessage("Error saving settings to the GalnetraNet.config file - " + ex.Message, EventLogEntryType.Error);
+                    }
                 }
             }
 
