@@ -89,17 +89,20 @@ namespace CynoVia.BOM
       {
 
         this.OptionsBehavior.AllowRecursiveNodeChecking = false;
-        if (_rootNode != null)
+        if (_rootNode.Value != null)
         {
 
           // Reading Value builds the whole tree on the first call.
-          CheckCurrentBusinessUnit(_rootNode.Value);
+          foreach (TreeListNode node in this.Nodes)
+            CheckCurrentBusinessUnit(node);
         }
 
       }
       else
       {
         this.OptionsBehavior.AllowRecursiveNodeChecking = true;
+        // Reading Value builds the whole tree on the first call.
+        TreeListNode rootNode = _rootNode.Value;
         SetComponentCheckedStates(componentId, tableId);
       }
 
@@ -255,8 +258,10 @@ namespace CynoVia.BOM
       // IsBusinessUnitSetFromProgram can tell it apart from user input.
       _isBusinessUnitSetFromProgram = true;
       _activeBusinessUnit = activeBusinessUnit;
-      _rootNode.Value.UncheckAll();
-      CheckCurrentBusinessUnit(_rootNode.Value);
+      if (_rootNode.Value != null)
+        this.UncheckAll();
+      foreach (TreeListNode node in this.Nodes)
+        CheckCurrentBusinessUnit(node);
       _isBusinessUnitSetFromProgram = false;
     }
 
