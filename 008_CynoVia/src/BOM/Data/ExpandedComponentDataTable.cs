@@ -42,8 +42,8 @@ namespace CynoVia.BOM.Data
                         int conditionId = 0;
                         if (!dtTemp.Rows[i]["ConditionID"].Equals(System.DBNull.Value))
                         {
-                            // ConditionID is read as a 16-bit value, so IDs above 32767 overflow.
-                            conditionId = System.Convert.ToInt16(dtTemp.Rows[i]["ConditionID"]);
+                            // ConditionID is read as a 32-bit value.
+                            conditionId = System.Convert.ToInt32(dtTemp.Rows[i]["ConditionID"]);
                         }
 
                         // Rows with a condition whose option string solves to false are dropped;
