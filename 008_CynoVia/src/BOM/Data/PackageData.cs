@@ -317,17 +317,19 @@ namespace CynoVia.BOM.Data
                 if (!isCopy)
                 {
                     // On a move the old sub-package link is removed in the database. On a copy it
-                    // is kept there, but the cached link row is still deleted below.
+                    // is kept there, and the cached link row is kept too.
                     DatabaseServiceWrapper.DeleteSubPackage(pdFrom.SubPackageID, pdFrom.PackageID);
                 }
 
-                if (pdFrom.SubPackageDataRow != null)
+                if (!isCopy && pdFrom.SubPackageDataRow != null)
                 {
                     pdFrom.SubPackageDataRow.Delete();
                 }
-                // The cached package row is re-parented to this object class whether this is a
-                // copy or a move.
-                pdFrom.PackageDataRow["ParentObjectClassID"] = PackageID;
+                // The cached package row is re-parented to this object class only on a move.
+                if (!isCopy)
+                {
+                    pdFrom.PackageDataRow["ParentObjectClassID"] = PackageID;
+                }
 
             }
             else if (NodeType == BlackpointTreeList.NodeTypeClass.ROOTPACKAGE_CLASS &&
