@@ -868,7 +868,7 @@ namespace CynoVia.BOM.Forms
                 }
                 else if (column == "ChildPackageID")
                 {
-                    var expression = string.Format("PackageID = '{1}'", column, (e.Row as DataRowView).Row["MiniPackageID"].ToString());
+                    var expression = string.Format("PackageID = '{1}'", column, (e.Row as DataRowView).Row[column].ToString());
                     foundRows = table.Select(expression);
                     // For ChildPackageID the shown value is the matched package's PackageID, not
                     // the synced field named in the column.
