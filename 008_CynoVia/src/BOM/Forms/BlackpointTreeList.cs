@@ -571,8 +571,8 @@ namespace CynoVia.BOM.Forms
 
                 if (foundPackage == true && foundData.Table.TableName.Equals("PackageInfo"))
                 {
-                    if (hitNode.NodeType == NodeTypeClass.SUBPACKAGE_CLASS ||
-                        hitNode.NodeType == NodeTypeClass.ROOTPACKAGE_CLASS)
+                    if (hitNode != null && (hitNode.NodeType == NodeTypeClass.SUBPACKAGE_CLASS ||
+                        hitNode.NodeType == NodeTypeClass.ROOTPACKAGE_CLASS))
                     {
                         var subPackageBMIComponent = new PackageData(foundData);
                         //  Do not let the user drop the currently selected package on itself.
@@ -594,7 +594,7 @@ namespace CynoVia.BOM.Forms
                 }
                 else if (foundPackage == true && foundData.Table.TableName.Equals("Components"))
                 {
-                    if (hitNode.NodeType == NodeTypeClass.SUBPACKAGE_CLASS || hitNode.NodeType == NodeTypeClass.ROOTPACKAGE_CLASS || hitNode.NodeType == NodeTypeClass.SUBROOTPACKAGE_CLASS)
+                    if (hitNode != null && (hitNode.NodeType == NodeTypeClass.SUBPACKAGE_CLASS || hitNode.NodeType == NodeTypeClass.ROOTPACKAGE_CLASS || hitNode.NodeType == NodeTypeClass.SUBROOTPACKAGE_CLASS))
                     {
                         var subComponentBMIComponent = new ComponentData(foundData);
                         subComponentBMIComponent.PackageId = Convert.ToInt32(hitNode.GetValue("PackageID"));
@@ -625,7 +625,7 @@ namespace CynoVia.BOM.Forms
                 // The focused node is added to the list of dragged nodes when it is not already
                 // selected. This check compares it against the drop target, not against the
                 // selection.
-                if (draggedNode.Id != hitNode.Id)                                               // If the focused node is not one of the nodes selection.  Add it to the list.
+                if (hitNode != null && draggedNode.Id != hitNode.Id)                                               // If the focused node is not one of the nodes selection.  Add it to the list.
                 {
                     var found = false;
                     foreach (TreeListNode t in selectedNodes)
@@ -681,6 +681,11 @@ namespace CynoVia.BOM.Forms
                         }
                         else // Normal Move
                         {
+                            if (hitNode.GetValue("PackageID") == null)
+                            {
+                                e.Effect = DragDropEffects.None;
+                                continue;
+                            }
                             parentPackageId = Convert.ToInt32(hitNode.GetValue("PackageID"));
 
                             // Dragging a root package under another package turns it into a
@@ -1668,7 +1673,7 @@ namespace CynoVia.BOM.Forms
                 var nodeId = int.Parse(Nodes[objectClassNodeIter]["Id"].ToString());
                 if (nodeId == objectType)
                 {
-                    if (_isBuildDynamically)
+                    if (_isBuildDynamically && Nodes[objectClassNodeIter].Nodes.Count == 0)
                     {
                         BuildRootPackages(nodeId, Nodes[objectClassNodeIter]);
                     }
