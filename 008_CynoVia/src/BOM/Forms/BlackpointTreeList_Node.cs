@@ -72,11 +72,12 @@ namespace CynoVia.BOM.Forms
                 if (bpNode.GetValue("ComponentID") != null)
                     checkId = Convert.ToInt32(bpNode.GetValue("ComponentID"));
             }
-            else if (bpNode.NodeType == BlackpointTreeList.NodeTypeClass.ROOTPACKAGE_CLASS
+            else if (_triggerNode.NodeType != BlackpointTreeList.NodeTypeClass.COMPONENT_CLASS
+                       && (bpNode.NodeType == BlackpointTreeList.NodeTypeClass.ROOTPACKAGE_CLASS
                        || bpNode.NodeType == BlackpointTreeList.NodeTypeClass.ROOTGROUP_CLASS
                        || bpNode.NodeType == BlackpointTreeList.NodeTypeClass.SUBGROUP_CLASS
                        || bpNode.NodeType == BlackpointTreeList.NodeTypeClass.SUBROOTPACKAGE_CLASS
-                       || bpNode.NodeType == BlackpointTreeList.NodeTypeClass.SUBPACKAGE_CLASS)
+                       || bpNode.NodeType == BlackpointTreeList.NodeTypeClass.SUBPACKAGE_CLASS))
             {
                 if (bpNode.GetValue("PackageID") != null)
                     checkId = Convert.ToInt32(bpNode.GetValue("PackageID"));
@@ -855,8 +856,8 @@ namespace CynoVia.BOM.Forms
 
             List<int> receivingParentPlusParents = new List<int>();
             receivingParentPlusParents.Add(receivingPackageId);
-            // Ancestors are taken from this node's parents, not from receivingNode's parents.
-            receivingParentPlusParents.AddRange(GetParentPackages());
+            // Ancestors are taken from receivingNode's parents.
+            receivingParentPlusParents.AddRange(receivingNode.GetParentPackages());
 
             if(thePackagesAndTheirChildrenIds.Intersect(receivingParentPlusParents).ToList().Count>0)
                 result = true;
