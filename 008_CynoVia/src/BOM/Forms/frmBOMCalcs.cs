@@ -262,7 +262,7 @@ namespace CynoVia.BOM.Forms
             try
             {
                 string tmpUPM = upmCode.Replace("'", "''");
-                rolloutView.RowFilter = "UPMCode='" + tmpUPM.Replace("'", "''") + "'";
+                rolloutView.RowFilter = "UPMCode='" + tmpUPM + "'";
                 if (activity.Length > 0)
                 {
                     rolloutView.RowFilter = rolloutView.RowFilter + " AND Activity='" + activity.Replace("'", "''") + "'";
@@ -280,6 +280,7 @@ namespace CynoVia.BOM.Forms
                 int subComponentID = Convert.ToInt32(drv["ComponentID"]);
                 DataRow subComponent = subComponents.Rows.Find(subComponentID);
 
+                wasteFactor = 0;
                 if (!subComponent["WasteFactor"].Equals(DBNull.Value)) {
                     wasteFactor = Convert.ToDouble(subComponent["WasteFactor"]);
                 }
@@ -741,7 +742,7 @@ namespace CynoVia.BOM.Forms
             bool isFound = false;
             foreach (CalcItem calcItem in calcArray)
             {
-                if (calcItem.ParentRowId == subPackageID)
+                if (calcItem.TypeCalc == "SubPackage" && calcItem.ParentRowId == subPackageID)
                 {
                     isFound = true;
                     return isFound;
