@@ -33,6 +33,7 @@ namespace Enterprise.Tests.MaterialManager
             var window = BehindLicence.OpenMainWindow();
             Ui.Run(() => Ui.Click(window, "Components"));
             Ui.Run(() => Ui.Click(window, "Material Tree"));
+            Ui.Run(() => Ui.Click(window, "Option Conditions"));
             Assert.Equal(DockVisibility.Visible, Ui.Run(() => Panel(window, "Components").Visibility));
             Assert.IsType<ucComponentGrid>(Ui.Run(() => Panel(window, "Components").Controls.OfType<ucComponentGrid>().Single()));
             Assert.Equal(DockingStyle.Left, Ui.Run(() => Panel(window, "MasterTree").Dock));
@@ -43,8 +44,9 @@ namespace Enterprise.Tests.MaterialManager
             window = BehindLicence.OpenMainWindow();
             try
             {
-                Assert.Equal(new[] { "Components", "MasterTree" }, Ui.Run(() => Ui.All<DockPanel>(window).Select(p => p.Name).OrderBy(n => n).ToArray()));
+                Assert.Equal(new[] { "Components", "MasterTree", "Option Rules" }, Ui.Run(() => Ui.All<DockPanel>(window).Select(p => p.Name).OrderBy(n => n).ToArray()));
                 Assert.Single(Ui.Run(() => Panel(window, "MasterTree").Controls.OfType<ucDevTree>().ToList()));
+                Assert.Single(Ui.Run(() => Panel(window, "Option Rules").Controls.OfType<ucOptionRulesGrid>().ToList()));
 
                 Ui.OnNextModal(f => Ui.Click(f, "Yes"));
                 Ui.Run(() => Ui.Click(window, "Reset Panel Arrangement"));

@@ -388,12 +388,14 @@ namespace CynoVia.BOM.Forms
                 List<string> sButtonText = new List<string>();
                 // Captions are copied into a list first because AssociatePanelToUserControl
                 // rewrites Text and Name while the panels are being matched. Name takes the
-                // caption so it equals the panel-name constants that ActivePanelChanged and the
-                // later lookups compare against.
+                // caption, with the Option Rules caption mapped back to its panel name, so it
+                // equals the panel-name constants that ActivePanelChanged and the later lookups
+                // compare against.
                 foreach (DockPanel dockpan in dockManager.Panels)
                 {
-                    sButtonText.Add(dockpan.Text);
-                    dockpan.Name = dockpan.Text;
+                    string restoredName = dockpan.Text == "Option Conditions" ? OptionRulesPanelName : dockpan.Text;
+                    sButtonText.Add(restoredName);
+                    dockpan.Name = restoredName;
                 }
                 foreach (string dpbuttonhash in sButtonText)
                 {
