@@ -211,6 +211,7 @@ namespace CynoVia.BOM.Forms
             if (e.Column.FieldName == "ActivityID")
             {
                 DataRow dr = gvRuleConditionsGrid.GetDataRow(e.RowHandle);
+                if (dr["ActivityID"] == DBNull.Value) return;
                 int activityId = Convert.ToInt32(dr["ActivityID"]);
                 // The chosen activity id is copied into three more columns of the same row.
                 dr["Description"] = activityId;
@@ -255,7 +256,7 @@ namespace CynoVia.BOM.Forms
                 GridView.Columns["BusinessUnitAssigned"].ColumnEdit = _treeLookUp;
                 DataRow[] businessUnitLinks = MasterData.BusinessUnitDataSet.Tables["BusinessUnitLinks"].Select("TableID = " +
                      VelnoVex.Tools.BusinessUnitTools.GetTableID("ActivityUse") + " AND RecordID = " +
-                     Convert.ToInt32((_gridControl.DataSource as DataTable).Rows[e.RowHandle]["ActivityUseID"]));
+                     Convert.ToInt32(gvRuleConditionsGrid.GetDataRow(e.RowHandle)["ActivityUseID"]));
                 // Clears the checks left by the previous row, because the tree list is shared
                 // across rows.
                 foreach (TreeListNode node in _treeLookUp.TreeList.GetAllCheckedNodes())
@@ -291,7 +292,7 @@ namespace CynoVia.BOM.Forms
         /// </summary>
         private void RecursiveCheckNodes(TreeListNode currentNode, ArrayList ids)
         {
-            if (ids.Count == 0)
+            if (ids.Count == 0 || currentNode == null)
             {
                 return;
             }
@@ -339,7 +340,8 @@ namespace CynoVia.BOM.Forms
             gvRuleConditionsGrid.Columns["BusinessUnitAssigned"].ColumnEdit = _treeLookUp;
             _treeLookUp.TreeList = (gvRuleConditionsGrid.Columns["BusinessUnitAssigned"].ColumnEdit as RepositoryItemTreeListLookUpEdit).TreeList;
             DataTable dataTableBusinessUnitLinks = MasterData.BusinessUnitDataSet.Tables["BusinessUnitLinks"];
-            int recordID = Convert.ToInt32((_gridControl.DataSource as DataTable).Rows[rowIndex]["ActivityUseID"]);
+            DataRow gridRow = gvRuleConditionsGrid.GetDataRow(rowIndex);
+            int recordID = Convert.ToInt32(gridRow["ActivityUseID"]);
             // Existing links for the record are deleted and saved before the checked units are
             // written, so the stored set always matches the tree and never gains duplicates.
             ClearBusinessUnit(dataTableBusinessUnitLinks, recordID);
@@ -354,15 +356,15 @@ namespace CynoVia.BOM.Forms
 
             if (checkedNodes != string.Empty)
             {
-                (_gridControl.DataSource as DataTable).Rows[rowIndex]["BusinessUnitAssigned"] = "assigned";
+                gridRow["BusinessUnitAssigned"] = "assigned";
                 // Drops the trailing separator: "North, South, " becomes "North, South".
                 checkedNodes = checkedNodes.Substring(0, checkedNodes.Length - 2);
-                (_gridControl.DataSource as DataTable).Rows[rowIndex]["BusinessUnitText"] = checkedNodes;
+                gridRow["BusinessUnitText"] = checkedNodes;
             }
             else
             {
-                (_gridControl.DataSource as DataTable).Rows[rowIndex]["BusinessUnitAssigned"] = string.Empty;
-                (_gridControl.DataSource as DataTable).Rows[rowIndex]["BusinessUnitText"] = string.Empty;
+                gridRow["BusinessUnitAssigned"] = string.Empty;
+                gridRow["BusinessUnitText"] = string.Empty;
             }
             GridView.Columns["BusinessUnitAssigned"].ColumnEdit = null;
         }
