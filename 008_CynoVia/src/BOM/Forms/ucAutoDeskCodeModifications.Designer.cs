@@ -79,7 +79,7 @@ namespace CynoVia.BOM.Forms
 
             // Only allow ACAD or ACA objects
             Dictionary<int, string> dictOption =
-               MasterData.ItemDefinitionsBC.CollectedItemDefinitionDictionaryMappedName;
+               new Dictionary<int, string>(MasterData.ItemDefinitionsBC.CollectedItemDefinitionDictionaryMappedName);
 
             foreach (KeyValuePair<int, string> item in MasterData.ItemDefinitionsBC.CollectedItemDefinitionDictionaryMappedName)
             {
