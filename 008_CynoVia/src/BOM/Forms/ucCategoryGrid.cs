@@ -109,7 +109,7 @@ namespace CynoVia.BOM.Forms
                 return;
 
             // Rows without a category keep the column-wide dropdown.
-            if (GridView.GetRowCellValue(e.RowHandle, "CategoryID") == null)
+            if (GridView.GetRowCellValue(e.RowHandle, "CategoryID") == null || Convert.IsDBNull(GridView.GetRowCellValue(e.RowHandle, "CategoryID")))
                 return;
 
             int categoryId = (int)GridView.GetRowCellValue(e.RowHandle, "CategoryID");
