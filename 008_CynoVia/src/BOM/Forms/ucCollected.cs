@@ -334,7 +334,7 @@ namespace CynoVia.BOM.Forms
             // stored under the previous object type. For example, switching from ACA_WALL saves to
             // "Layout_MaterialManager_Collected_ACA_WALL".
             SaveLayout();
-            _selection = barGrid.EditValue.ToString();
+            _selection = Convert.ToString(barGrid.EditValue);
             // An unknown table name gives a null table. The grid is rebound even when _selection
             // is empty, but a layout is loaded only for a named type.
             SetDataTable(RollBOM.CollectedObjects.CollectedDataSet.Tables[_selection]);
