@@ -677,6 +677,9 @@ namespace CynoVia.BOM.Forms
 
             foreach (DataRow dataRow in rows)
             {
+                // Group rows give no DataRow, so they are skipped.
+                if (dataRow == null)
+                    continue;
                 dataRow.Delete();
             }
 

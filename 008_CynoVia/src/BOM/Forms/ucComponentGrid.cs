@@ -278,6 +278,9 @@ namespace CynoVia.BOM.Forms
             }
             foreach (System.Data.DataRow row in delRows)
             {
+                // Group rows give no DataRow, so they are skipped.
+                if (row == null)
+                    continue;
                 int iComponentId = Convert.ToInt32(row["ComponentId"]);
                 var componentUsed = MaterialTools.IsComponentBeingUsed(iComponentId);
                 // A component used in a package is reported and skipped. The other rows are only

@@ -149,6 +149,9 @@ namespace CynoVia.BOM.Forms
 
             foreach (var row in rows)
             {
+                // Group rows give no DataRow, so they are skipped.
+                if (row == null)
+                    continue;
                 int packageid = Convert.ToInt32(row["PackageId"]);
 
                 // A package still in use is skipped with its own message, and the other rows are
