@@ -50,7 +50,7 @@ namespace CynoVia.BOM.Forms
 
             // The child lookup reads the same PackageInfo table as the parent. Its added columns
             // are renamed with the "MiniPackage - " prefix.
-            SetColumnDropdownWithViewColumns( "MiniPackageID", "PackageInfo", "PackageID", new string[] { "MiniPackageID", "PackageDescription", "AutodeskCode", "Notes", "ModifyTimeStamp" }, true);
+            SetColumnDropdownWithViewColumns( "MiniPackageID", "PackageInfo", "PackageID", new string[] { "PackageID", "PackageDescription", "AutodeskCode", "Notes", "ModifyTimeStamp" }, true);
 
             newNames = new Dictionary<string, string>();
             newNames.Add("MiniPackage - PackageID", "Child Package ID");
