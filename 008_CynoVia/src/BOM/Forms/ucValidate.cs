@@ -243,12 +243,15 @@ namespace CynoVia.BOM.Forms {
 
             // A package is empty when no SubPackages row and no SubComponents row carries its
             // PackageID.
-            for (int i = 0; i < _dtEmptyPackages.Rows.Count; i++) {
-                // The ID is read from dtPack by the same index used on the copy. This stays
-                // matched only while Delete marks rows instead of removing them, as it does for
-                // rows already accepted. The marked rows are dropped only by AcceptChanges after
-                // the loop.
-                int intPackId = Convert.ToInt32(dtPack.Rows[i]["PackageID"]);
+            for (int i = _dtEmptyPackages.Rows.Count - 1; i >= 0; i--) {
+                // The ID is read from the copy, walking from last to first, so an added row that
+                // Delete removes outright does not shift the rows still to be read. Rows already
+                // marked Deleted are passed over. The marked rows are dropped only by
+                // AcceptChanges after the loop.
+                if (_dtEmptyPackages.Rows[i].RowState == DataRowState.Deleted) {
+                    continue;
+                }
+                int intPackId = Convert.ToInt32(_dtEmptyPackages.Rows[i]["PackageID"]);
                 if (DataSetTools.HasRowByField(dtSubPack, "PackageID", intPackId.ToString(), true)) {
                     _dtEmptyPackages.Rows[i].Delete();
                 } else if (DataSetTools.HasRowByField(dtSubComp, "PackageID", intPackId.ToString(), true)) {
@@ -499,6 +502,11 @@ namespace CynoVia.BOM.Forms {
             BlackpointTreeList treeList = GetMainMaterialTreeList();
 
             foreach (TreeListNode checkedNode in operation.CheckedNodes) {
+                // Headings are passed over even if checked, since they have no parent to give
+                // a class ID.
+                if (checkedNode.ParentNode == null) {
+                    continue;
+                }
                 string strCode = checkedNode.GetValue("Object Class").ToString();
                 // Each checked node is a code under a heading, and the heading's Tag gives the
                 // class ID passed to CreateNewItem.
@@ -973,14 +981,13 @@ namespace CynoVia.BOM.Forms {
             #region Create Package Node
             string strNodeValue = string.Empty;
 
-            // treeList is used below without a null check, so the main tree list must exist when
-            // this runs.
+            // Nodes are added to the main tree list only when it exists.
             var treeList = GetMainMaterialTreeList();
 
             BlackpointTreeNode ParentNode = null;
 
             // Nodes are added by hand only when the tree is not built dynamically.
-            if (!treeList.IsBuildDynamically) {
+            if (treeList != null && !treeList.IsBuildDynamically) {
                 // The class node key reads "ObjectClass|<id>", e.g. "ObjectClass|12".
                 var node = treeList.FindNodeByKeyID("ObjectClass|" + iClassType);
                 ParentNode = treeList.AppendNode(new object[] {
@@ -1039,7 +1046,7 @@ namespace CynoVia.BOM.Forms {
                 #endregion Create Component Data
 
                 #region Create Component Node
-                if (!treeList.IsBuildDynamically) {
+                if (treeList != null && !treeList.IsBuildDynamically) {
                     string strNodeName = string.Empty;
 
                     BlackpointTreeNode CompNode = treeList.AppendNode(new object[] {
@@ -1054,7 +1061,7 @@ namespace CynoVia.BOM.Forms {
             #region Update Tree
             // ParentNode is set only when the tree is not built dynamically, and only then is it
             // refreshed.
-            if (!treeList.IsBuildDynamically) {
+            if (treeList != null && !treeList.IsBuildDynamically) {
                 ParentNode.RefreshNodeData(true);
                 treeList.RefreshNode(ParentNode);
             }
