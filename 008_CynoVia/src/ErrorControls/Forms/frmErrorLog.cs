@@ -221,10 +221,14 @@ namespace CynoVia.ErrorControls.Forms
     {
       // Cancelled is checked first because reading e.Result of a cancelled run throws. On cancel
       // or disposal the grid and load panel are left as they are, but _loadComplete is still set.
-      if (!this.IsDisposed && !e.Cancelled)
+      if (!this.IsDisposed && !e.Cancelled && e.Error == null)
       {
         gcErrorLog.DataSource = e.Result;
         this.InitializeGrid();
+        ppnlLoadPanel.Hide();
+      }
+      else if (!this.IsDisposed && e.Error != null)
+      {
         ppnlLoadPanel.Hide();
       }
       _loadComplete = true;
