@@ -616,6 +616,7 @@ namespace CynoVia.Forms {
             _portalApiVersion = string.Empty;
 
             bool isValid = ValidateServiceAddressOnly();
+            if (!isValid) { return isValid; }
 
             // Check Selected Portal
             if (cbSelectedPortal.SelectedItem.ToString() == "Sapphire Build")
@@ -759,7 +760,7 @@ namespace CynoVia.Forms {
         {
             foreach (Control control in Controls) { control.Enabled = false; } Cursor = Cursors.WaitCursor;
             bool settingsValid = true;
-            try { await ApplySettings(); }
+            try { settingsValid = await ApplySettings(); }
             catch (Exception ex) { MessageBox.Show(ex.Message, "Error"); settingsValid = false; }
             finally { Cursor = Cursors.Arrow; foreach (Control control in Controls) { control.Enabled = true; } }
 
@@ -774,7 +775,7 @@ namespace CynoVia.Forms {
         {
             Cursor = Cursors.WaitCursor;
             bool settingsValid = true;
-            try { await ApplySettings(); }
+            try { settingsValid = await ApplySettings(); }
             catch (Exception ex) { MessageBox.Show(ex.Message, "Error"); settingsValid = false; }
             finally { Cursor = Cursors.Arrow; }
             if (settingsValid) { Close(); }

@@ -37,7 +37,7 @@ namespace Enterprise.Tests.MaterialManager
                 new XElement("HostServiceAddresses", new XElement("Host", new XAttribute("Address", DeadAddress)), new XElement("Host", new XAttribute("Address", address))).ToString());
             var window = BehindLicence.OpenMainWindow();
             List<string> listed = null;
-            string database = null, dead = null, test = null;
+            string database = null, dead = null, test = null, refused = null;
             using (var portal = PortalServer.Start("--seed", Path.Combine(Path.GetDirectoryName(typeof(ConnectionSettingsTests).Assembly.Location), "PortalSeed.json")))
             {
                 try
@@ -55,16 +55,21 @@ namespace Enterprise.Tests.MaterialManager
                         Ui.Find<TextBox>(f, "tbxPortalServiceAddress").Text = portal.RootUri;
                         Ui.Find<TextBox>(f, "tbxPortalToken").Text = "portal-token";
                         Ui.Click(f, "Test Portal Settings");
+                        Ui.Find<TextBox>(f, "tbxPortalServiceAddress").Text = DeadAddress;
+                        Ui.Click(f, "Save and Reload Settings");
+                        Ui.Find<TextBox>(f, "tbxPortalServiceAddress").Text = portal.RootUri;
                         Ui.Click(f, "Save and Reload Settings");
                     });
                     Ui.OnNextModal(m => { dead = Ui.MessageText(m); Ui.Click(m, "OK"); });
                     Ui.OnNextModal(m => { test = Ui.MessageText(m); Ui.Click(m, "OK"); });
+                    Ui.OnNextModal(m => { refused = Ui.MessageText(m); Ui.Click(m, "OK"); });
                     Ui.Run(() => Ui.Click(window, "Connection"));
 
                     Assert.Equal(new[] { DeadAddress, address }, listed);
                     Assert.Equal("Unable to connect to Service Address: " + DeadAddress, dead);
                     Assert.EndsWith("Name:  Blackpoint", database);
                     Assert.Equal("Test was successful.\nService Version: 3.0.0\nPortal API Version: 4.1\nOData Online", test);
+                    Assert.StartsWith("Invalid portal address", refused);
                     Assert.Equal(Definitions.PORTAL_TYPES[1], DatabaseServiceWrapper.GetCompanySetting(address, "SelectedPortal"));
                     Assert.Equal(portal.RootUri, DatabaseServiceWrapper.GetCompanySetting(address, "WebPortalUrl"));
                     Assert.Equal("portal-token", DatabaseServiceWrapper.GetUserSetting(address, "AWPAuthToken"));
