@@ -110,8 +110,8 @@ namespace CynoVia.Options.Forms
             // Skipped in the designer, where MasterData is not available.
             if (!DesignMode)
             {
-                _dataTableModelOptions = MasterData.MasterOptionsDataSet.Tables["ModelOptions"];
-                if (null == _dataTableModelOptions || _dataTableModelOptions.Rows.Count == 0)
+                DataTable masterModelOptions = MasterData.MasterOptionsDataSet.Tables["ModelOptions"];
+                if (null == masterModelOptions || masterModelOptions.Rows.Count == 0)
                 {
                     MasterData.LoadTable("ModelOptions");                   
                 }
@@ -293,10 +293,9 @@ namespace CynoVia.Options.Forms
         {
 			if (_dataTableModelOptions == null) { return; }
             
-			// A non-empty table is swapped for the master ExtendedModelOptions table, so a table
-			// passed to LoadTablesRemote only decides whether the swap happens; an empty table
-			// stays bound as it is.
-			if (_dataTableModelOptions.Rows.Count > 0)
+			// A non-empty table is swapped for the master ExtendedModelOptions table unless it was
+			// passed to LoadTablesRemote; an empty table stays bound as it is.
+			if (!IsEditingSetFromTempSet && _dataTableModelOptions.Rows.Count > 0)
                 _dataTableModelOptions = MasterData.MasterOptionsDataSet.Tables["ExtendedModelOptions"];
 
             if (!_dataTableModelOptions.Columns.Contains(_checkColumn))
@@ -344,6 +343,7 @@ namespace CynoVia.Options.Forms
                 {
                     if (dr["OptionName"].ToString() == optionName)
                     {
+                        if (!true.Equals(dr[_checkColumn])) _selectionCount++;
                         dr[_checkColumn] = true;
                         break;
                     }
