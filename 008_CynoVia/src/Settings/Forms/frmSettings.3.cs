@@ -39,11 +39,16 @@ namespace CynoVia.Settings.Forms
 			// Validate data first
 			if (!string.IsNullOrEmpty(tbxMinBoxOptionTextSize.Text) && !string.IsNullOrEmpty(tbxMaxBoxOptionTextSize.Text))
 			{
-				// Convert.ToInt32 throws FormatException on non-numeric text and OverflowException
-				// outside the Int32 range; only empty text is skipped. Equal values pass, so min
-				// 10 and max 10 is accepted while min 12 and max 10 is rejected.
-				int min = Convert.ToInt32(tbxMinBoxOptionTextSize.Text);
-				int max = Convert.ToInt32(tbxMaxBoxOptionTextSize.Text);
+				// Non-numeric text and values outside the Int32 range are rejected with a message;
+				// only empty text is skipped. Equal values pass, so min 10 and max 10 is accepted
+				// while min 12 and max 10 is rejected.
+				int min, max;
+				if (!int.TryParse(tbxMinBoxOptionTextSize.Text, out min) || !int.TryParse(tbxMaxBoxOptionTextSize.Text, out max))
+				{
+					MessageBox.Show("Minimum and maximum text size must be whole numbers for auto-labeling operation.");
+					tbxMinBoxOptionTextSize.Focus();
+					return false;
+				}
 
 				if (min > max)
 				{
