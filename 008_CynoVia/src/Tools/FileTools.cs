@@ -39,7 +39,7 @@ namespace CynoVia.Tools
         public static void OpenFileLocationExplorer(string fullFilePath)
         {
             // Quoting keeps paths with spaces as one argument.
-            System.Diagnostics.Process.Start("explorer.exe", "\"" + fullFilePath + "\"");
+            System.Diagnostics.Process.Start("explorer.exe", "/select,\"" + fullFilePath + "\"");
         }
     }
 }
