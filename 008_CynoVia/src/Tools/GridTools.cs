@@ -101,10 +101,10 @@ namespace CynoVia.Tools {
                 finalSelectionCount = 0;
             }
             // With no active filter, the loop total is replaced by a count taken from the view's
-            // own row and group counts.
+            // own data row count.
             if (!gv.ActiveFilterEnabled) {
                 finalSelectionCount = checkAll 
-                    ? gv.DataRowCount - gv.GroupCount 
+                    ? gv.DataRowCount 
                     : 0;
             }
             gv.RefreshData();
