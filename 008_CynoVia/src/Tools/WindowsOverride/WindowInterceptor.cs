@@ -88,8 +88,8 @@ namespace CynoVia.Tools.WindowsOverride
             switch ((HookMessage)msg.message)
             {
                 case HookMessage.WM_INITDIALOG:
-                    // The caption is passed as the class-name argument of FindWindow.
-                    int handle = Functions.FindWindow(_windowCaption, null);
+                    // The caption is passed as the window-name argument of FindWindow.
+                    int handle = Functions.FindWindow(null, _windowCaption);
                     // A zero owner accepts every dialog; otherwise the window found must be the
                     // given owner.
                     if ((_ownerWindow == IntPtr.Zero) || (_ownerWindow == new IntPtr(handle)))
