@@ -264,11 +264,11 @@ namespace SyneTo.BOM
                     {
                         bool flag3 = true;
                         DataRow row3 = table2.Rows[i];
-                        // Columns 0 and 1 are skipped when comparing rows. When ID is created
+                        // Column 0 is skipped when comparing rows. When ID is created
                         // here, it is column 0 and auto-increments, so it always differs and must
                         // not count. A new row that equals an existing row in every other column
                         // is dropped as a duplicate.
-                        for (int j = 2; (j < table2.Columns.Count) && flag3; j++)
+                        for (int j = 1; (j < table2.Columns.Count) && flag3; j++)
                         {
                             if (!row2[j].Equals(row3[j]))
                             {
