@@ -245,6 +245,8 @@ namespace SyneTo.BOM
             // Clear keeps the columns and the table instance, so the backup assignment below
             // points at this same table.
             _rollOutDataTable.Clear();
+            _boardsDataTable.Clear();
+            _boardPartsDataTable.Clear();
             
             #region Unmerged Backup
 
@@ -1225,7 +1227,7 @@ namespace SyneTo.BOM
                         if (matchSingleLabel.Success)
                         {
                             string matchstring = matchSingleLabel.Value;
-                            strCalcRule = strCalcRule.Replace(matchstring, "0");
+                            strCalcRule = Regex.Replace(strCalcRule, @"(([A-Z])\w+)[@](([A-Z])\w+)", "0");
                         }
                     }
                     else
@@ -1804,7 +1806,7 @@ namespace SyneTo.BOM
                         drBoardPart["BoardID"] = boardID;
                         drBoardPart["Code"] = precutView[0]["Code"];
                         drBoardPart["Style"] = precutView[0]["Style"];
-                        drBoardPart["Length"] = precutView[0]["Length"];
+                        drBoardPart["Length"] = hasStockProperty ? precutView[0]["StockHolder"] : precutView[0]["Length"];
                         drBoardPart["Construct"] = precutView[0]["Construct"];
                         drBoardPart["Location"] = precutView[0]["Location"];
                         drBoardPart["OptionString"] = precutView[0]["OptionString"];
@@ -1865,7 +1867,14 @@ namespace SyneTo.BOM
                             drBoardPart["BoardID"] = boardsView[0]["BoardID"];
                             drBoardPart["Code"] = stockLengths.Rows[0]["Code"];
                             drBoardPart["Style"] = stockLengths.Rows[0]["Style"];
-                            drBoardPart["Length"] = stockLengths.Rows[0]["Length"];
+                            if (hasStockProperty)
+                            {
+                                drBoardPart["Length"] = stockLengths.Rows[0]["StockHolder"];
+                            }
+                            else
+                            {
+                                drBoardPart["Length"] = stockLengths.Rows[0]["Length"];
+                            }
                             drBoardPart["Construct"] = stockLengths.Rows[0]["Construct"];
                             drBoardPart["Location"] = stockLengths.Rows[0]["Location"];
                             drBoardPart["OptionString"] = stockLengths.Rows[0]["OptionString"];
