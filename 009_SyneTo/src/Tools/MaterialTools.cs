@@ -818,7 +818,7 @@ namespace SyneTo.Tools
 				return returnValue;
 			}
 
-			var optionParts = OptionStringTools.BreakStringToStringArray(sourceOptString);
+			var optionParts = OptionStringTools.BreakStringToStringArray(sourceOptString.Replace("NOT ", _notReplacer));
 			for (var i = 0; i < optionParts.Length; i++)
 				if (!optionParts[i].Equals("AND"))
 				{
@@ -841,7 +841,7 @@ namespace SyneTo.Tools
 									continue;
 								// Two values of the same selection, for example "Color:Red" and
 								// "Color:Blue", can never both hold, so the row is invalid.
-								if (selection1 == selection2)
+								if (selection1 == selection2 && !optPart1.StartsWith("~"))
 								{
 									returnValue = true;
 									break;
@@ -986,7 +986,7 @@ namespace SyneTo.Tools
 				else
 				{
 					var notIndex = DoesOptionStringHaveNOT(sourceOptString);
-					if (notIndex > -1)
+					if (notIndex > -1 && attempt == 1)
 					{
 						var nottest = sourceOptString.Substring(notIndex);
 						var spaceafternot = nottest.Substring(4).IndexOf(" ");

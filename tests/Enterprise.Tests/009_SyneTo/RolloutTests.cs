@@ -92,6 +92,17 @@ namespace Enterprise.Tests.BomEngine
         }
 
         [Fact]
+        public void RolloutOptimization_KeepsARowThatExcludesTwoValuesOfOneSelection()
+        {
+            var rollout = new RolloutBOM(true);
+            rollout.RunRollout(Walls(160m, "NOT Color:Red AND NOT Color:Blue"), false);
+            DataTable table = rollout.RolloutDataTable;
+            MaterialTools.RolloutOptimization(ref table, true, false);
+
+            Assert.Equal(11m, Quantity(table, "STUD-2X4-8"));
+        }
+
+        [Fact]
         public void CalcRules_OfferOnlyTheRulesTheObjectsPropertiesCanEvaluate()
         {
             DataTable rules = MasterData.MasterBOMDataSet.Tables["CalcRules"].Clone();
