@@ -118,8 +118,11 @@ namespace VelnoVex.EntityFramework
             // the stored rows and they would not be deleted.
             _dac.LoadProperty(setting, "MachineApplicationAssignments");
 
-            // A fresh component is created on each call and replaces the one kept for SaveChanges.
-            _machineAssignmentsBC = new MachineApplicationAssignmentsBC();
+            // A component is created on the first call and kept for SaveChanges.
+            if (_machineAssignmentsBC == null)
+            {
+                _machineAssignmentsBC = new MachineApplicationAssignmentsBC();
+            }
             foreach (var machAssignment in setting.MachineApplicationAssignments)
             {
                 _machineAssignmentsBC.Delete(machAssignment);
