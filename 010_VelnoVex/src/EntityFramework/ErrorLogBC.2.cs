@@ -81,7 +81,7 @@ namespace VelnoVex.EntityFramework
         /// </summary>
         public void DeleteErrorLogsAfterDataID(int id)
         {
-            IEnumerable<ErrorLog> sessionErrors = _dac.Read(err => err.ErrorLogID > id);
+            IEnumerable<ErrorLog> sessionErrors = _dac.ReadAll().Where(err => err.ErrorLogID > id).ToList();
             foreach (var err in sessionErrors)
             {
                 Delete(err);
