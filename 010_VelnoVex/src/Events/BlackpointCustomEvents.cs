@@ -72,6 +72,7 @@ namespace VelnoVex.Events
         {
             // The delegate is copied to a local first. If the last subscriber detaches between the
             // null check and the call, the copy is still non-null and the call does not throw.
+            if (!EventsAreValid()) return;
             EventHandler<BlackpointEventArgs> handler = PreOrderTaskEventHandler;
 
             if (handler != null)
