@@ -32,9 +32,13 @@ namespace VelnoVex.Melvofen
             // test that the connection is valid, return error if not
             if (!MelvofenAPI.TestConnection())
             {
-                // On a failed connection an empty, column-less table replaces any existing one, so
-                // stale data is cleared before the warning is logged.
-                DataSetTools.ReplaceTableInDataset(dset, dt);
+                // On a failed connection an empty, column-less table replaces any existing one, except
+                // ModelOptions, whose rows are cleared and schema kept, so stale data is cleared
+                // before the warning is logged.
+                if (tableName == "ModelOptions" && dset.Tables.Contains(tableName))
+                    dset.Tables[tableName].Clear();
+                else
+                    DataSetTools.ReplaceTableInDataset(dset, dt);
 
                 const string message =
                     "The connection to the Sapphire Build Web Portal is invalid.  Please check Web Portal Address in Connection Settings and confirm that the portal is available.";
@@ -347,9 +351,10 @@ namespace VelnoVex.Melvofen
                 row["ParentBusinessUnitID"] = 0;
 
                 dtGeneral.Rows.Add(row);
-                // Every root is passed on, but a root with no children has no dictionary entry and
-                // the lookup in InsertChildBusinessUnits throws KeyNotFoundException.
-                InsertChildBusinessUnits(melvofenDictionary, dtGeneral, genId);
+                // Only roots with children are passed on, since a root with no children has no
+                // dictionary entry.
+                if (melvofenDictionary.ContainsKey(genId))
+                    InsertChildBusinessUnits(melvofenDictionary, dtGeneral, genId);
             }
             DataSetTools.ReplaceTableInDataset(dset, dtGeneral);
         }

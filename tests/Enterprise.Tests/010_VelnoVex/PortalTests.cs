@@ -98,6 +98,8 @@ namespace Enterprise.Tests.BusinessLayer
         public void DataLoader_FillsTheOptionTablesFromThePortal()
         {
             var set = new DataSet();
+            // A second root with no units under it.
+            _portal.Store.Rows("BUnit").Add(new JObject { ["BUnitID"] = "WEST", ["BUnitRID"] = "BUnit.1.4", ["Name"] = "West", ["Parent"] = "" });
             Assert.True(MelvofenDataLoader.LoadMelvofenData("BusinessUnits", set));
             Assert.True(MelvofenDataLoader.LoadMelvofenData("OptionCategory", set));
             Assert.True(MelvofenDataLoader.LoadMelvofenData("OptionLocation", set));
@@ -107,6 +109,7 @@ namespace Enterprise.Tests.BusinessLayer
             Assert.True(MelvofenDataLoader.LoadMelvofenData("MasterOptions", set));
 
             Assert.Equal(new object[] { 3, "South Division", 2, 1 }, set.Tables["BusinessUnits"].Rows.Find(3).ItemArray);
+            Assert.Equal(new object[] { 4, "West", 1, 0 }, set.Tables["BusinessUnits"].Rows.Find(4).ItemArray);
             Assert.Equal("Interior", set.Tables["OptionCategory"].Rows.Find("INT")["OptionCategoryName"]);
             Assert.Equal("Kitchen", set.Tables["OptionLocation"].Rows.Find("KIT")["OptionLocationName"]);
             // "ISLAND:Large" replaces the bare ISLAND option.
