@@ -52,14 +52,14 @@ namespace VelnoVex.Tools
                 OptionsAvailable.Add(optName);
 
             }
-            // A thrown exception is logged as a warning and yields a successful Result, since rv
-            // still holds the Success=true set earlier.
+            // A thrown exception is logged as a warning and yields a failed Result.
             try
             {
                 rv = SolveOptionString(os, OptionsAvailable, deferredLogging);
             }
             catch
             {
+                rv.Success = false;
                 SBErrorLog.CreateEntryAndNotify(eErrorType.Warning, "TOOLS", "OPTIONSTRING", "problem solving optionstring: " + os);
             }
 
@@ -185,7 +185,7 @@ namespace VelnoVex.Tools
                         if (!evaluateSuccess)
                         {
                             SBErrorLog.CreateEntryAndNotify(eErrorType.Warning, "TOOLS", "OPTIONSTRING", "problem solving nest in optionstring: " + os);
-                            os.Replace(nest, nestResult.ToString());
+                            os = os.Replace(nest, nestResult.ToString());
                         }
                         firstParen = os.IndexOf("(");
                     }
@@ -213,22 +213,17 @@ namespace VelnoVex.Tools
             {
                 workingString = "";
 
-                if (notSplit[1].StartsWith(" 0"))
+                string rest = notSplit[1].TrimStart();
+                string lead = notSplit[1].Substring(0, notSplit[1].Length - rest.Length);
+                if (rest.StartsWith("0"))
                 {
-                    notSplit[1] = " 1" + notSplit[1].Substring(2);
+                    notSplit[1] = lead + "1" + rest.Substring(1);
                 }
-                else
+                else if (rest.Length > 0 && char.IsDigit(rest[0]))
                 {
-                    // The two characters after NOT are parsed, for example " 1" parses to 1, so a
-                    // positive value becomes 0. A piece shorter than two characters makes
-                    // Substring throw.
-                    string firstTwoOfNext = notSplit[1].Substring(0, 2);
-                    int testInt = 0;
-                    int.TryParse(firstTwoOfNext, out testInt);
-                    if (testInt > 0)
-                    {
-                        notSplit[1] = " 0" + notSplit[1].Substring(2);
-                    }
+                    // The first digit after NOT and any spaces is flipped, so a positive value
+                    // becomes 0.
+                    notSplit[1] = lead + "0" + rest.Substring(1);
                 }
 
                 for (int splitCount = 0; splitCount < notSplit.Length; splitCount++)

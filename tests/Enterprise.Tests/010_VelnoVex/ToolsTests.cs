@@ -27,6 +27,8 @@ namespace Enterprise.Tests.BusinessLayer
         [InlineData("GARAGE/DECK OR ALWAYS", true)]
         [InlineData("NOT (DECK OR NEVER) AND GARAGE", true)]
         [InlineData("NOT GARAGE", false)]
+        [InlineData("NOT(DECK) AND GARAGE", true)]
+        [InlineData("NOT(GARAGE)", false)]
         public void OptionString_SolvesAgainstTheSelectedOptions(string optionString, bool solved)
         {
             Assert.Equal(solved, (bool)OptionStringTools.SolveOptionString(optionString, new ArrayList { "GARAGE" }));
