@@ -22,7 +22,7 @@ namespace RenviNix.Geometry
 		{
 			_centre = new Point3d(centre);
 			_radius = radius;
-			_normal = new Point3d(centre.X, centre.Y + radius, _centre.Z);
+			_normal = new Point3d(centre.X, centre.Y, _centre.Z + radius);
 		}
 		public Circle(Point3d centre, Point3d normal, double radius)
 		{
