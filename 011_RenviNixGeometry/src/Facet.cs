@@ -143,17 +143,17 @@ namespace RenviNix.Geometry
 
             /// <summary>
             /// Finds the first pair of crossing non-adjacent edges, cuts the ring at the crossing
-            /// point into two loops and splits each loop again in turn. The outer loop starts at 1
-            /// and the inner loop at seg0Cnt + 2, so edges that share a corner are never tested
-            /// against each other.
+            /// point into two loops and splits each loop again in turn. The inner loop starts at
+            /// seg0Cnt + 2 and skips the last edge when seg0Cnt is 0, so edges that share a corner
+            /// are never tested against each other.
             /// </summary>
             private APolygon[] SelfIntersecting()
             {
                 int endCnt = _segments.Length;
-                for (int seg0Cnt = 1; seg0Cnt < endCnt; seg0Cnt++)
+                for (int seg0Cnt = 0; seg0Cnt < endCnt; seg0Cnt++)
                 {
                     ASegment seg0 = _segments[seg0Cnt];
-                    for (int seg1Cnt = seg0Cnt + 2; seg1Cnt < endCnt; seg1Cnt++)
+                    for (int seg1Cnt = seg0Cnt + 2; seg1Cnt < endCnt - (seg0Cnt == 0 ? 1 : 0); seg1Cnt++)
                     {
                         ASegment seg1 = _segments[seg1Cnt];
                         ASegment segTemp;
