@@ -216,17 +216,20 @@ namespace RenviNix.Geometry
         {
             if (obj == null) return false;
             Interval intvl;
-            intvl = (Interval)obj;
+            intvl = obj as Interval;
+            if (intvl == null) return false;
             return this == intvl;
         }
 
         /// <summary>
         /// Computes the HashCode for the current <see cref="Interval"/>.
         /// </summary>
-        /// <returns>A number which serves as the unique identifier for this instance.</returns>
+        /// <returns>A number that is the same for every instance, since equality uses a tolerance.</returns>
         public override int GetHashCode()
         {
-            return (_Minimum + _Maximum).GetHashCode();
+            // Equality compares ends within a tolerance and is not transitive, so only a constant
+            // hash code stays consistent with Equals.
+            return 0;
         }
 
         /// <summary>

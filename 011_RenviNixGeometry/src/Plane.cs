@@ -388,7 +388,8 @@ namespace RenviNix.Geometry
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            // Equality compares within a tolerance, so only a constant hash code stays consistent with it.
+            return 0;
         }
 
 

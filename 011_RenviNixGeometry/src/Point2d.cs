@@ -201,14 +201,15 @@ namespace RenviNix.Geometry
 
         public override bool Equals(Object obj)
         {
-            if(obj == null) return false;
+            if(!(obj is Point2d)) return false;
             Point2d p= (Point2d) obj;
             return (this == p);
         }
 
         public override int GetHashCode()
         {
-            return (_X + _Y).GetHashCode();
+            // Equality compares within a tolerance, so only a constant hash code stays consistent with it.
+            return 0;
         }
 
         public static bool operator !=(Point2d lhs, Point2d rhs)

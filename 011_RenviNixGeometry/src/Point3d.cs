@@ -241,19 +241,16 @@ namespace RenviNix.Geometry
 		/// <returns>True if the points are the same, false otherwise.</returns>
 		public override bool Equals(object obj)
 		{
-			if (obj == null)
+			if (!(obj is Point3d))
 				return false;
 
-			// Any non-null object that is not a Point3d makes this unboxing cast throw
-			// InvalidCastException instead of returning false.
 			Point3d objPoint = (Point3d)obj;
 			return this == objPoint;
 		}
 		public override int GetHashCode()
 		{
-			// Because the components are summed, points such as (1,2,3) and (3,2,1) share a hash
-			// code.
-			return (_X + _Y + _Z).GetHashCode();
+			// Equality compares within a tolerance, so only a constant hash code stays consistent with it.
+			return 0;
 		}
 		/// <summary>
 		/// Compares two points for inequality.

@@ -235,11 +235,10 @@ namespace RenviNix.Geometry
         /// <summary>
         /// Computes the HashCode for the current <see cref="TransformationMatrix"/>.
         /// </summary>
-        /// <returns>A number which serves as the unique identifier for this instance.</returns>
+        /// <returns>A number that is the same for every instance, since equality uses a tolerance.</returns>
         public override int GetHashCode()
         {
-            double total = Origin.GetHashCode() + Xdir.GetHashCode() + Ydir.GetHashCode() + Zdir.GetHashCode();
-            return total.GetHashCode();
+            return 0;
         }
         #endregion
         #region Static methods

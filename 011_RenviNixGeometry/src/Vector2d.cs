@@ -287,16 +287,16 @@ namespace RenviNix.Geometry
 		/// <returns>True if the vectors are the same, false otherwise.</returns>
 		public override bool Equals(object obj)
 		{
-			if (obj == null)
+			if (!(obj is Vector2d))
 				return false;
 
-			// A non-null object that is not a Vector2d makes this cast throw InvalidCastException.
 			Vector2d objVector = (Vector2d)obj;
 			return this == objVector;
 		}
 		public override int GetHashCode()
 		{
-			return (_X + _Y).GetHashCode();
+			// Equality compares within a tolerance, so only a constant hash code stays consistent with it.
+			return 0;
 		}
 		/// <summary>
 		/// Compares two vectors for inequality.

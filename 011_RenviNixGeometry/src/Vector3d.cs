@@ -203,7 +203,7 @@ namespace RenviNix.Geometry
 		}
 		public override bool Equals(object obj)
 		{
-			if (obj == null)
+			if (!(obj is Vector3d))
 				return false;
 
 			Vector3d objVector = (Vector3d)obj;
@@ -211,7 +211,8 @@ namespace RenviNix.Geometry
 		}
 		public override int GetHashCode()
 		{
-			return (_X + _Y + _Z).GetHashCode();
+			// Equality compares within a tolerance, so only a constant hash code stays consistent with it.
+			return 0;
 		}
 		#endregion
 		#region Public Overrides
