@@ -327,9 +327,9 @@ namespace RenviNix.Geometry
                 double distance = (line.PointOnLine() - this.PointOnLine()).CrossProduct(line.Direction());
                 Debug.Assert((Math.Abs(determinant) >= 0.0001), 
                     "Intersect with parallel assumptions failed");
-                // A near-zero numerator means this base point already lies on the other infinite
-                // line, so it is used directly.
-                if (Math.Abs(distance) < 0.0001)
+                // A near-zero numerator, relative to the other direction's length, means this base
+                // point already lies on the other infinite line, so it is used directly.
+                if (Math.Abs(distance) / line.Direction().Length < 0.0001)
                 {
                     point = this.PointOnLine();
                 }
