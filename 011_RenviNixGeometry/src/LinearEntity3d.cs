@@ -159,11 +159,18 @@ namespace RenviNix.Geometry
 
                 Line3d thisLine = this.InfiniteLine();
                 Line3d xLineUxl = line.InfiniteLine();
-                // Parallel entities are measured between their infinite lines, so parallel
-                // segments that do not overlap still get the perpendicular gap rather than the
-                // distance between ends.
+                // Parallel entities are measured between their infinite lines, unless both are
+                // segments, which are measured from each end to the other segment.
                 if (thisLine.IsParallelTo(xLineUxl))
                 {
+                    if (this.IsSegment() && line.IsSegment())
+                    {
+                        double gap = line.DistanceTo(this.PointOnLine());
+                        gap = Math.Min(gap, line.DistanceTo(this.PointOnLine() + this.Direction()));
+                        gap = Math.Min(gap, this.DistanceTo(line.PointOnLine()));
+                        gap = Math.Min(gap, this.DistanceTo(line.PointOnLine() + line.Direction()));
+                        return gap;
+                    }
                     return thisLine.DistanceTo(xLineUxl.PointOnLine());
                 }
 
@@ -263,8 +270,8 @@ namespace RenviNix.Geometry
             // comparison is the distance between the line's PointOnLines.
             else if (kCrossJ1.IsZeroLength())
             {
-                point = this.PointOnLine();
-                return true;
+                point = this.PointOnLine() + (kCrossJ1.DotProduct(xJAxis) / xJAxis.DotProduct(xJAxis)) * this.Direction();
+                return this.IsOn(point) && line.IsOn(point);
             }
             else if (xJAxis.IsParallelTo(kCrossJ1))
             {
