@@ -85,6 +85,7 @@ namespace RenviNix.Geometry
         public Plane(double a, double b, double c, double d)
         {
             Set(a, b, c, d);
+            _pointOnPlane = new Point3d(-_a * _d, -_b * _d, -_c * _d);
         }
 
         /// <summary>
@@ -400,9 +401,12 @@ namespace RenviNix.Geometry
         /// <returns></returns>
         public bool IsParallel(Plane plane)
         {
-            return Tolerance.IsNormalNearZero(_a - plane._a)
+            return (Tolerance.IsNormalNearZero(_a - plane._a)
                 && Tolerance.IsNormalNearZero(_b - plane._b)
-                && Tolerance.IsNormalNearZero(_c - plane._c);
+                && Tolerance.IsNormalNearZero(_c - plane._c))
+                || (Tolerance.IsNormalNearZero(_a + plane._a)
+                && Tolerance.IsNormalNearZero(_b + plane._b)
+                && Tolerance.IsNormalNearZero(_c + plane._c));
         }
 
         public static bool Intersect(Plane plane0, Plane plane1, out Line3d line)
@@ -508,7 +512,7 @@ namespace RenviNix.Geometry
 
             // Drops the coordinate along which the normal is largest and keeps the other two,
             // relative to originPoint, scaled by 1/|that component|.
-            if (absA > absB && absA > absC)
+            if (absA >= absB && absA > absC)
             {
                 for (int i = 0; i < pointsCount; ++i)
                 {
@@ -543,7 +547,7 @@ namespace RenviNix.Geometry
             double absC = Math.Abs(_c);
 
             double y, z, x;
-            if (absA > absB && absA > absC)
+            if (absA >= absB && absA > absC)
             {
                 for (int i = 0; i < pointsCount; ++i)
                 {
@@ -597,7 +601,7 @@ namespace RenviNix.Geometry
             // Shoelace sum on the two coordinates kept by the same axis choice as
             // TransformToAxisPlane. Dividing by |normal component| turns the projected area into
             // the true area: with C = 0.5, a projected area of 1 becomes 2.
-            if (absA > absB && absA > absC)
+            if (absA >= absB && absA > absC)
             {
                 // Needs at least two points, or indexing fails; two points give 0. The result is
                 // signed: the unit square (0,0), (1,0), (1,1), (0,1) in XYPlane gives -1, and the
@@ -646,8 +650,8 @@ namespace RenviNix.Geometry
             double cosTheta = Math.Cos(theta);
             double sinTheta = Math.Sin(theta);
             double t = Math.Sqrt(this.A * this.A + this.B * this.B);
-            double axisX = this.B / t;
-            double axisY = -(this.A / t);
+            double axisX = Tolerance.IsNormalNearZero(t) ? 1.0 : this.B / t;
+            double axisY = Tolerance.IsNormalNearZero(t) ? 0.0 : -(this.A / t);
             double axisOne = axisX * axisY * (1 - cosTheta);
             double axisTwo = axisY * sinTheta;
             double axisThree = axisX * sinTheta;

@@ -21,6 +21,8 @@ namespace Enterprise.Tests.RenviNixGeometry
 			Assert.True(line.IsParallelTo(new Line3d(P(0, 1), new Vector3d(-3, 0, 0))));
 			Assert.True(line.IsPerpendicularTo(Line3d.ZAxis));
 			Assert.True(line.IsColinearWith(Line3d.XAxis));
+			Assert.Equal(2.0, new LineSeg3d(P(0, 0), P(1, 0)).DistanceTo(new LineSeg3d(P(3, 0), P(5, 0))), 6);
+			Assert.False(new LineSeg3d(P(0, 0), P(0, 5)).IntersectWith(new LineSeg3d(P(2, 0), P(3, 0)), out hit));
 
 			var line2d = new Line2d(new Point2d(0, 0), new Point2d(2, 2));
 			Point2d cross;
@@ -47,6 +49,8 @@ namespace Enterprise.Tests.RenviNixGeometry
 			var plane = new Plane(P(0, 0, 5), Vector3d.ZAxis);
 			Point3d hit;
 			Assert.True(plane.IntersectWith(new Line3d(P(1, 2), Vector3d.ZAxis), out hit));
+			Assert.Equal(P(1, 2, 5), hit);
+			Assert.True(new Plane(0, 0, 1, -5).IntersectWith(new Line3d(P(1, 2), Vector3d.ZAxis), out hit));
 			Assert.Equal(P(1, 2, 5), hit);
 			Line3d cut;
 			Assert.True(Plane.Intersect(plane, Plane.XZPlane, out cut));
@@ -89,9 +93,14 @@ namespace Enterprise.Tests.RenviNixGeometry
 			ring.ConsistentlyOrientRing();
 			Assert.Equal(-12.0, ring.Area(), 6);
 			Assert.Equal(new Point3dCollection { P(0, 0), P(4, 0), P(4, 3) }.Normal, Vector3d.ZAxis);
+			var diamond = new Ring();
+			diamond.AddVertices(P(0, 0), P(4, -4), P(8, 0), P(4, 4));
+			Assert.True(diamond.IsPointInRing3D(P(4, 0)));
 
 			var bowTie = new Facet { Vertices = new Point3dCollection { P(0, 0), P(2, 2), P(2, 0), P(0, 2) } };
 			Assert.Equal(2, bowTie.MakeNonSelfIntersecting(P(0, 0), Vector3d.ZAxis).Count);
+			var closedByACrossing = new Facet { Vertices = new Point3dCollection { P(2, 2), P(2, 0), P(0, 2), P(0, 0) } };
+			Assert.Equal(2, closedByACrossing.MakeNonSelfIntersecting(P(0, 0), Vector3d.ZAxis).Count);
 
 			var polyline = new Polyline();
 			Assert.True(polyline.AddSection(new LineSeg3d(P(0, 0), P(1, 0))));
