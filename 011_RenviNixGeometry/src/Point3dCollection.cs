@@ -222,8 +222,8 @@ namespace RenviNix.Geometry
                     // Local X runs along the first edge, so the first two points must differ.
                     Vector3d localXAxis = (this[1] - this[0]).Normal();
                     Vector3d localZAxis = Normal;
-                    // X cross Z gives the local Y axis.
-                    Vector3d localYAxis = localXAxis.CrossProduct(localZAxis);
+                    // Z cross X gives the local Y axis.
+                    Vector3d localYAxis = localZAxis.CrossProduct(localXAxis);
                     return new TransformationMatrix(origin, localXAxis, localYAxis, localZAxis);
                 }
             }
@@ -370,6 +370,7 @@ namespace RenviNix.Geometry
             while (planeNormal.IsZeroLength() && i < Count)
             {
                 secondVector = this[i] - this[0];
+                i++;
                 while (secondVector.IsZeroLength() && i < Count)
                 {
                     secondVector = this[i] - this[0];
@@ -377,7 +378,6 @@ namespace RenviNix.Geometry
                 }
                 secondVector.Normalize();
                 planeNormal = firstVector.CrossProduct(secondVector);
-                i++;
             }
             if (i == Count)
             {
