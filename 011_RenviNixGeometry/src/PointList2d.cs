@@ -179,7 +179,7 @@ namespace RenviNix.Geometry
         }
 
         /// <summary>
-        /// Compares each segment with its counterpart in a right-to-left copy: the pair matches
+        /// Compares each segment with its counterpart in a reversed copy: the pair matches
         /// when Y components agree and X components are negated, so (0,0),(1,1),(2,0) has
         /// directions (1,1),(1,-1) against (-1,1),(-1,-1) and is symmetric.
         /// </summary>
@@ -187,9 +187,8 @@ namespace RenviNix.Geometry
         {
             bool isSymmetrical = true;
             PointList2d reverseList = new PointList2d(this);
-            // Lists already running right to left are reversed twice by OrderRightToLeft, so the
-            // copy can keep this list's own order.
-            reverseList.OrderRightToLeft();
+            // The copy is always reversed, whatever direction this list runs in.
+            reverseList.Reverse();
             // Both lists have the same point count, so the two segment lists are the same length.
             List<LineSeg2d> segmentlist = this.Segments;
             List<LineSeg2d> reverseSegmentlist = reverseList.Segments;
