@@ -729,15 +729,15 @@ namespace RenviNix.Geometry
             {
                 // The "beyond the point" test uses the first axis along which the ray has a
                 // nonzero component, so the parity count works for planes parallel to any axis.
-                if(!Tolerance.IsNearZeroSquared(direction.X)
-                    && Tolerance.CompareDouble(intersection.X, point.X, Tolerance.ComparisonTolerance) > 0)
+                if(!Tolerance.IsNearZeroSquared(direction.X))
                 {
-                    count++;
+                    if(Tolerance.CompareDouble(intersection.X, point.X, Tolerance.ComparisonTolerance) > 0)
+                        count++;
                 }
-                else if(!Tolerance.IsNearZeroSquared(direction.Y)
-                    && Tolerance.CompareDouble(intersection.Y, point.Y, Tolerance.ComparisonTolerance) > 0)
+                else if(!Tolerance.IsNearZeroSquared(direction.Y))
                 {
-                    count++;
+                    if(Tolerance.CompareDouble(intersection.Y, point.Y, Tolerance.ComparisonTolerance) > 0)
+                        count++;
                 }
                 else if(Tolerance.CompareDouble(intersection.Z, point.Z, Tolerance.ComparisonTolerance) > 0)
                 {
