@@ -88,6 +88,7 @@ namespace RenviNix.Geometry
             _comparisonToleranceSquared = _comparisonTolerance*_comparisonTolerance;
             _convertFromMetreFactor = convertFromMetreFactor;
             _normalisedTolerance = _comparisonTolerance / 1000000.0;
+            _normalisedToleranceSquared = _normalisedTolerance*_normalisedTolerance;
         }
 
         /// <summary>
