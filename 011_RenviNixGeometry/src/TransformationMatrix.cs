@@ -228,7 +228,8 @@ namespace RenviNix.Geometry
         {
             if (obj == null) return false;
             TransformationMatrix matrix;
-            matrix = (TransformationMatrix)obj;
+            matrix = obj as TransformationMatrix;
+            if ((object)matrix == null) return false;
             return this == matrix;
         }
 
