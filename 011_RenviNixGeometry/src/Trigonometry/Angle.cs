@@ -305,8 +305,8 @@ namespace RenviNix.Geometry.Trigonometry
 
 			angFrom= angFrom.ToPositive;
 			gap= (new Angle(angTo._angle - angFrom._angle)).ToPositive;
-			dif= (new Angle(_angle - angFrom._angle)).ToPositive;
-			return (dif._angle >= - tolerance._angle && dif._angle <= gap._angle + tolerance._angle);
+			dif= (new Angle(_angle - angFrom._angle + tolerance._angle)).ToPositive;
+			return (dif._angle >= 0.0 && dif._angle <= gap._angle + 2.0 * tolerance._angle);
 		}
 
 		public bool IsVertical()
@@ -350,7 +350,8 @@ namespace RenviNix.Geometry.Trigonometry
 
 		public override int GetHashCode()
 		{
-			return _angle.GetHashCode();
+			// Equality is tolerance based and wraps at 360 degrees, so all angles share one hash code.
+			return 0;
 		}
 
 		public override bool Equals(object obj)
