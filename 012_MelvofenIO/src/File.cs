@@ -10,12 +10,14 @@ namespace Melvofen.IO
     public class File
     {
         /// <summary>
-        /// Replaces each non-overlapping pair of separators with one, left to right, so "a\\\\\\b"
-        /// (three backslashes) becomes "a\\\\b" (two).
+        /// Keeps a leading pair of separators (network share), then replaces each non-overlapping
+        /// pair of separators with one, left to right, so "a\\\\\\b" (three backslashes) becomes "a\\\\b" (two).
         /// </summary>
         public static string ParseDoubleDirectorySeparatorCharsFromPath(string path)
         {
-            return path.Replace(System.IO.Path.DirectorySeparatorChar.ToString() + System.IO.Path.DirectorySeparatorChar, System.IO.Path.DirectorySeparatorChar + "");
+            string doubleSeparator = System.IO.Path.DirectorySeparatorChar.ToString() + System.IO.Path.DirectorySeparatorChar;
+            string prefix = path.StartsWith(doubleSeparator, StringComparison.Ordinal) ? doubleSeparator : "";
+            return prefix + path.Substring(prefix.Length).Replace(doubleSeparator, System.IO.Path.DirectorySeparatorChar + "");
         }
 
         public static bool Exists(string fileName)
