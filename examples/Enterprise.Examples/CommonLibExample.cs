@@ -7,7 +7,7 @@ using Galnetra.Common.Lib.Strings;
 namespace Enterprise.Examples
 {
 	/// <summary>
-	/// 007 common library: encrypts and decrypts a string, writes and reads an INI file and parses
+	/// Galnetra.Common.Lib: encrypts and decrypts a string, writes and reads an INI file and parses
 	/// a settings string. Usage: common [text] [folder] (the folder is made when missing)
 	/// </summary>
 	public static class CommonLibExample

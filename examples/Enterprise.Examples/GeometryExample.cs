@@ -4,7 +4,7 @@ using RenviNix.Geometry;
 namespace Enterprise.Examples
 {
 	/// <summary>
-	/// 011 RenviNix.Geometry: lines, a plane and a transform, a ring and a circle, on points made here.
+	/// RenviNix.Geometry: lines, a plane and a transform, a ring and a circle, on points made here.
 	/// </summary>
 	public static class GeometryExample
 	{

@@ -4,7 +4,7 @@ using Melvofen.IO;
 namespace Enterprise.Examples
 {
 	/// <summary>
-	/// 012 Melvofen.IO: file, directory and path wrappers on a folder made under the temp folder.
+	/// Melvofen.IO: file, directory and path wrappers on a folder made under the temp folder.
 	/// Paths of up to MelvofenIOConfig.MAX_PATH_LENGTH characters go to System.IO (AlphaFS, for
 	/// longer ones, needs Windows).
 	/// </summary>

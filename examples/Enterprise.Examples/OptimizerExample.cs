@@ -8,7 +8,7 @@ using RALRAREX.Interfaces.Takeoffs.Optimizer;
 namespace Enterprise.Examples
 {
 	/// <summary>
-	/// 002/009 takeoff optimizer: does the takeoff host's part. It composes the optimizer factories
+	/// Takeoff optimizer (RALRAREX.Interfaces.Takeoffs.Optimizer, SyneTo): does the takeoff host's part. It composes the optimizer factories
 	/// that SyneTo.dll beside this program exports, takes the one named "Blackpoint", and optimizes a
 	/// small takeoff whose option strings use OR, NOT and ALWAYS. Args: optimizer.
 	/// </summary>

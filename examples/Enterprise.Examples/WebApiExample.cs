@@ -7,7 +7,7 @@ using Galnetra.WebApi.Shared.Resources;
 namespace Enterprise.Examples
 {
 	/// <summary>
-	/// 003 Web API client: logs on to a running Web API (the stand-in in stubs/GalnetraWebApi), reads
+	/// Galnetra.WebApi.Client: logs on to a running Web API (the stand-in in stubs/GalnetraWebApi), reads
 	/// units and models, adds a model with an option, updates the model, and prints what the server
 	/// then holds. Args: webapi rootUri [company user password].
 	/// </summary>

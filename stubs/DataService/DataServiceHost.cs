@@ -1,6 +1,6 @@
 // Stand-in for the absent data service (the product's WCF Data Services host, which Mono cannot
 // run). A hand-written OData v2 Atom server on 127.0.0.1 for the three client contexts of
-// 005_RenlaDexEntityFrameworkDAC, with rows kept in memory and seeded from seed.xml.
+// RenlaDex.EntityFrameworkDAC, with rows kept in memory and seeded from seed.xml.
 //
 // Roots, under the base address http://127.0.0.1:<port>/ :
 //   <base>GalridorModel.svc/           GalridorModel: the SelraLin.EntityFramework sets and the

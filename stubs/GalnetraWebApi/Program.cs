@@ -1,4 +1,4 @@
-// Stand-in for the estimating Web API server that 003_GalnetraWebApiClient talks to (not in the
+// Stand-in for the estimating Web API server that Galnetra.WebApi.Client talks to (not in the
 // project): starts WebApiServer on 127.0.0.1 and keeps it running until the process is stopped.
 using System;
 using System.IO;

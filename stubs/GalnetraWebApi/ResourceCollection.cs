@@ -1,5 +1,5 @@
 // Stand-in for the estimating Web API server (not in the project): one kind of resource it keeps
-// in memory, with the paging, filtering, sorting and ETags that 003_GalnetraWebApiClient asks for.
+// in memory, with the paging, filtering, sorting and ETags that Galnetra.WebApi.Client asks for.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

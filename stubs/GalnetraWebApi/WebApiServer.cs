@@ -1,5 +1,5 @@
 // Stand-in for the estimating Web API server (not in the project): an HttpListener on 127.0.0.1
-// that serves every route 003_GalnetraWebApiClient calls, from resources kept in memory.
+// that serves every route Galnetra.WebApi.Client calls, from resources kept in memory.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -20,7 +20,7 @@ namespace GalnetraWebApi
     /// Every route except POST Logon, POST Logon/Persistant, GET Version and GET enterprise/serverVersion
     /// needs the Signature header that a logon returned (401 without it). SollaNixClient asks for the
     /// server version on port 5010 of the configured host: start the server with --port 5010 and one
-    /// listener answers both that call and the 003 routes.
+    /// listener answers both that call and the Galnetra.WebApi.Client routes.
     /// </summary>
     public class WebApiServer : IDisposable
     {

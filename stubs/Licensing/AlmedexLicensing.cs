@@ -1,4 +1,4 @@
-// Stands in for the licence dialog library that 008_CynoVia's Settings/Forms/frmSettings.Buttons.cs imports
+// Stands in for the licence dialog library that CynoVia's Settings/Forms/frmSettings.Buttons.cs imports
 // (not served by any registry). Its dialog activates nothing: it says that no licence can be activated.
 using System.Windows.Forms;
 

@@ -1,4 +1,4 @@
-// Stands in for the licence library that 008_CynoVia's Tools/LicenseTool.cs imports (the client of a
+// Stands in for the licence library that CynoVia's Tools/LicenseTool.cs imports (the client of a
 // licence server, not served by any registry). No licence can be had through it: every check refuses.
 using System;
 

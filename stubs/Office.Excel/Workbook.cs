@@ -1,5 +1,5 @@
 // Stands in for Microsoft.Office.Interop.Excel (Excel is a host program, not served by any registry):
-// the application, its workbooks and styles, kept in memory. Only the members 008_CynoVia calls.
+// the application, its workbooks and styles, kept in memory. Only the members CynoVia calls.
 using System;
 using System.Collections.Generic;
 

@@ -1,5 +1,5 @@
 // Stands in for Microsoft.Office.Interop.Excel (Excel is a host program, not served by any registry):
-// a sheet, its cells kept in memory, and ranges over them. Only the members 008_CynoVia calls.
+// a sheet, its cells kept in memory, and ranges over them. Only the members CynoVia calls.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,6 @@
 // Stands in for Microsoft.Reporting.WinForms (the RDLC report viewer, a renderer not served by any
 // registry): a plain viewer control that shows the report's parameters and the rows of its data
-// sources in grids. It renders no report layout. Only the members 008_CynoVia calls.
+// sources in grids. It renders no report layout. Only the members CynoVia calls.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Enterprise.Tests.BusinessLayer
 {
-    /// <summary>Business controls over the 005 DACs and the error log, against the stand-in.</summary>
+    /// <summary>Business controls over the RenlaDex.EntityFrameworkDAC DACs and the error log, against the stand-in.</summary>
     [Collection("DataService")]
     public class BusinessControlTests
     {

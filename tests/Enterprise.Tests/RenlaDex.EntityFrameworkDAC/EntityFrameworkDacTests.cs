@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Enterprise.Tests.DataAccess
 {
-    /// <summary>The 005 DACs against the data-service stand-in.</summary>
+    /// <summary>The RenlaDex.EntityFrameworkDAC DACs against the data-service stand-in.</summary>
     [Collection("DataService")]
     public class EntityFrameworkDacTests
     {

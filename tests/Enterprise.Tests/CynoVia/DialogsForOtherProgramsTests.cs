@@ -23,7 +23,7 @@ using Xunit;
 namespace Enterprise.Tests.MaterialManager
 {
     /// <summary>
-    /// The dialogs and controls 008 makes for the CAD host and other programs, each opened on
+    /// The dialogs and controls CynoVia makes for the CAD host and other programs, each opened on
     /// a form of the test's own as such a host does: the option-string editor of a BaseGrid, the
     /// option-set control, the filter expression builder, the report form, the progress dialog,
     /// the tray icon and the Win32 window hooks.
