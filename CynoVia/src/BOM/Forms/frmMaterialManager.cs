@@ -397,11 +397,11 @@ namespace CynoVia.BOM.Forms
                     sButtonText.Add(restoredName);
                     dockpan.Name = restoredName;
                 }
-                foreach (string dpbuttonhash in sButtonText)
+                foreach (string panelName in sButtonText)
                 {
                     // Tab containers restored from the layout hold other panels rather than a user
                     // control, so they are not matched to a constant.
-                    if (dpbuttonhash.Contains("panelContainer") == false) AssociatePanelToUserControl(dockManager.Panels[dpbuttonhash], dpbuttonhash);
+                    if (panelName.Contains("panelContainer") == false) AssociatePanelToUserControl(dockManager.Panels[panelName], panelName);
                 }
             }
             dockManager.EndUpdate();

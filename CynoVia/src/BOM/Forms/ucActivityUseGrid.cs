@@ -162,8 +162,8 @@ namespace CynoVia.BOM.Forms
             // Hands the edited tree back to _treeLookUp before saving. Only the first selected row
             // receives the checked units.
             _treeLookUp.TreeList = (sender as TreeListLookUpEdit).Properties.TreeList;
-            int rowIndex = gvRuleConditionsGrid.GetSelectedRows()[0];
-            SetBusinessUnit(rowIndex);
+            int rowHandle = gvRuleConditionsGrid.GetSelectedRows()[0];
+            SetBusinessUnit(rowHandle);
         }
 
         private void btnDelete_Click(object sender, EventArgs e)
@@ -330,7 +330,7 @@ namespace CynoVia.BOM.Forms
         /// Only acts while the tree editor is attached to the column, so it runs after an edit in
         /// that cell, not on other columns.
         /// </summary>
-        private void SetBusinessUnit(int rowIndex)
+        private void SetBusinessUnit(int rowHandle)
         {
             if (gvRuleConditionsGrid.Columns["BusinessUnitAssigned"] == null)
                 return;
@@ -340,7 +340,7 @@ namespace CynoVia.BOM.Forms
             gvRuleConditionsGrid.Columns["BusinessUnitAssigned"].ColumnEdit = _treeLookUp;
             _treeLookUp.TreeList = (gvRuleConditionsGrid.Columns["BusinessUnitAssigned"].ColumnEdit as RepositoryItemTreeListLookUpEdit).TreeList;
             DataTable dataTableBusinessUnitLinks = MasterData.BusinessUnitDataSet.Tables["BusinessUnitLinks"];
-            DataRow gridRow = gvRuleConditionsGrid.GetDataRow(rowIndex);
+            DataRow gridRow = gvRuleConditionsGrid.GetDataRow(rowHandle);
             int recordID = Convert.ToInt32(gridRow["ActivityUseID"]);
             // Existing links for the record are deleted and saved before the checked units are
             // written, so the stored set always matches the tree and never gains duplicates.
@@ -438,11 +438,11 @@ namespace CynoVia.BOM.Forms
         /// Names are joined with ", ", in link order. A duplicate link repeats a name. A unit id
         /// missing from BusinessUnits adds an empty name, for example "North, , South".
         /// </summary>
-        private string SetBusinessUnitText(int rowHandle, int recordID)
+        private string SetBusinessUnitText(int rowIndex, int recordID)
         {
             DataRow[] businessUnitLinks = MasterData.BusinessUnitDataSet.Tables["BusinessUnitLinks"].Select("TableID = " +
                VelnoVex.Tools.BusinessUnitTools.GetTableID("ActivityUse") + " AND RecordID = " +
-               Convert.ToInt32((_gridControl.DataSource as DataTable).Rows[rowHandle]["ActivityUseID"]));
+               Convert.ToInt32((_gridControl.DataSource as DataTable).Rows[rowIndex]["ActivityUseID"]));
             string businessUnitText = string.Empty;
             foreach (DataRow businessUnitLink in businessUnitLinks)
             {
