@@ -102,7 +102,7 @@ namespace CynoVia.BOM
       {
         this.OptionsBehavior.AllowRecursiveNodeChecking = true;
         // Reading Value builds the whole tree on the first call.
-        TreeListNode rootNode = _rootNode.Value;
+        _ = _rootNode.Value;
         SetComponentCheckedStates(componentId, tableId);
       }
 

@@ -1226,7 +1226,6 @@ namespace SyneTo.BOM
                         var matchSingleLabel = Regex.Match(strCalcRule, @"(([A-Z])\w+)[@](([A-Z])\w+)");
                         if (matchSingleLabel.Success)
                         {
-                            string matchstring = matchSingleLabel.Value;
                             strCalcRule = Regex.Replace(strCalcRule, @"(([A-Z])\w+)[@](([A-Z])\w+)", "0");
                         }
                     }
