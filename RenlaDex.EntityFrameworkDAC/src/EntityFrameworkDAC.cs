@@ -5,6 +5,7 @@ using System.Linq.Expressions;
 using System.Data.Services.Client;
 using System.Xml.Linq;
 using LANROTROBlackpointGeneral;
+using LANROTROBlackpointGeneral.ErrorControls;
 using LANROTRODatabaseWrapper;
 
 namespace RenlaDex.EntityFrameworkDAC
@@ -222,8 +223,8 @@ namespace RenlaDex.EntityFrameworkDAC
         }
 
         /// <summary>
-        /// Success only means the request was started. Errors raised when it completes are
-        /// swallowed in the callback and never reported.
+        /// Success only means the request was started. Errors raised when it completes are written
+        /// to the error log.
         /// </summary>
         public Result SaveChangesAsync()
         {
@@ -237,9 +238,9 @@ namespace RenlaDex.EntityFrameworkDAC
                     {
                         (c.AsyncState as DataServiceContext).EndSaveChanges(c);
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
-                        //Suppress
+                        ErrorLog.CreateEntryAndNotify(eErrorType.Error, "ENTITYFRAMEWORKDAC", "SaveChangesAsync", CreatErrorLogEntry(ex).Message);
                     }
                 }, _context);
 

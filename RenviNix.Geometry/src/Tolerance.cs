@@ -237,9 +237,7 @@ namespace RenviNix.Geometry
 		        adjustedNumber += 0.5m;
 	        }
 
-            // The scaled value must fit in an int; otherwise this conversion throws
-            // OverflowException.
-            adjustedNumber = (decimal)(int)adjustedNumber;
+            adjustedNumber = decimal.Truncate(adjustedNumber);
 
 	        for (int i = 1; i <= numberOfDecimals; i++)
 	        {

@@ -1102,7 +1102,8 @@ namespace VelnoVex
                 return;
             }
 
-            for (int i = 0; i < dtable.Rows.Count; i++)
+            // Backwards, because deleting an Added row removes it at once.
+            for (int i = dtable.Rows.Count - 1; i >= 0; i--)
             {
                 bool IsNameNull = Convert.IsDBNull(dtable.Rows[i]["OptionName"]);
 
@@ -1225,7 +1226,6 @@ namespace VelnoVex
             if (dset.Tables.Contains(dtService.TableName))
             {
                 dset.Tables.Remove(dtService.TableName);
-                dset.AcceptChanges();
             }
 
             dset.Tables.Add(dtService);
@@ -1343,12 +1343,6 @@ namespace VelnoVex
         {
             try
             {
-                // This clears the security set, not the business unit set.
-                if (_securityDataSet != null)
-                {
-                    _securityDataSet.Clear();
-                }
-
                 _businessUnitDataSet = DatabaseServiceWrapper.FillBusinessUnitDataSet();
 
                 BusinessUnitTools.AlterBusinessUnitViewColumns();

@@ -191,7 +191,7 @@ namespace CynoVia.Forms {
                 fileEdit.Enter += clickEvent;
                 fileEdit.AllowNullInput = DevExpress.Utils.DefaultBoolean.False;
                 // The column is read-only so the path can only come from the file dialog, which
-                // sets EditValue directly on the editor.
+                // writes it into the focused cell.
                 GridView.Columns[columnName].OptionsColumn.ReadOnly = true;
                 Columns[columnName].ColumnEdit = fileEdit;
             }
@@ -206,14 +206,15 @@ namespace CynoVia.Forms {
         }
 
         /// <summary>
-        /// The sender is the ButtonEdit editor raising Enter; the chosen path becomes its value,
-        /// and cancelling leaves the value unchanged.
+        /// The sender is the ButtonEdit editor raising Enter; the chosen path becomes its value and
+        /// the focused cell's, and cancelling leaves the value unchanged.
         /// </summary>
         private void fileBrowserClick_FormOpening(object sender, EventArgs e) {
             openFileDialog.InitialDirectory = _initialDirectory;
             if (openFileDialog.ShowDialog() == DialogResult.OK) {
                 string fileName = openFileDialog.FileName;
                 (sender as ButtonEdit).EditValue = fileName;
+                _gridView.SetRowCellValue(_gridView.FocusedRowHandle, _gridView.FocusedColumn, fileName);
             }
         }
 

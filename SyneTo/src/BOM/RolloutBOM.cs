@@ -409,7 +409,7 @@ namespace SyneTo.BOM
         {
             List<ErrorItem> returnErrors = new List<ErrorItem>();
             if (pack.EvaluatedQuantity == 0) { return returnErrors; }
-            RolloutComponents(pack, drCollectedRow);
+            returnErrors.AddRange(RolloutComponents(pack, drCollectedRow));
 
             foreach (SubPackages subPack in pack.SubPackagesList)
             {
@@ -463,7 +463,8 @@ namespace SyneTo.BOM
         /// <summary>
         /// Stock-length subcomponents are rolled out only when their SubComponentID equals the one
         /// the lumber planner chose. When the piece went onto an existing board, the planner
-        /// returns 0, so no new stock board is added to the BOM.
+        /// returns 0, so no new stock board is added to the BOM. A plan that fails for a package
+        /// with stock-length lumber is reported as an error.
         /// </summary>
         private List<ErrorItem> RolloutComponents(PackageInfo pack, DataRow drCollectedRow)
         {
@@ -472,7 +473,12 @@ namespace SyneTo.BOM
             {
                 return returnErrors;
             }
-            int lengthIndex = LumberStockLengthRollout(pack, drCollectedRow).Data;
+            Result<int> stockResult = LumberStockLengthRollout(pack, drCollectedRow);
+            int lengthIndex = stockResult.Data;
+            if (!stockResult.Success && pack.SubComponentList.Any(subComp => subComp.IsStockLength))
+            {
+                returnErrors.Add(new ErrorItem(eErrorType.Error, "ROLLOUTBOM", "LumberStockLengthRollout", "Stock-length lumber left out: " + stockResult.Message));
+            }
 
             #region Roll Out Single Components
             foreach (SubComponents subComp in pack.SubComponentList)

@@ -29,7 +29,7 @@ namespace VelnoVex.EntityFramework
 
         /// <summary>
         /// Returns the existing user with this name, or creates and saves a new one; a new user is
-        /// saved at once, so the caller gets it back already stored.
+        /// saved at once, so the caller gets it back already stored, or null when the save fails.
         /// </summary>
         public User CreateOrAttach(string userName)
         {
@@ -37,7 +37,7 @@ namespace VelnoVex.EntityFramework
             if (user != null) return user;
             user = new User { Name = userName };
             Create(user);
-            SaveChanges();
+            if (!SaveChanges()) return null;
             return user;
         }
 

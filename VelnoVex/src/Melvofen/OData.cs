@@ -130,7 +130,7 @@ namespace VelnoVex.Melvofen
                 }
                 catch (Exception e)
                 {
-
+                    returnRID = -1;
                 }
             }
             return returnRID;

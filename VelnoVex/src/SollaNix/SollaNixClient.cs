@@ -429,9 +429,10 @@ namespace VelnoVex.SollaNix
 			string jobJson = JsonConvert.SerializeObject(jobEstimate, Newtonsoft.Json.Formatting.Indented);
 			File.WriteAllText(Path.Combine(Path.GetTempPath(), "SApphireBuildJobSample.json"), jobJson);
 
-			// The upload blocks until the post finishes; the method returns true whatever the
-			// server answers.
+			// The upload blocks until the post finishes; the method returns false when the server
+			// refuses the estimate.
 			var x = Task.Run(() => _client.JobEstimatesClient.PostAsync(jobEstimate)).Result;
+			success = x != null;
 
 			return success;
 		}
@@ -471,8 +472,9 @@ namespace VelnoVex.SollaNix
 
 				DataRow[] foundRows;
 				// Single quotes are doubled so option strings containing an apostrophe still form
-				// a valid DataTable filter expression.
-				string filterExpression = string.Format("OptionString = '{0}'", optionStringFromList.Replace("'", "''"));
+				// a valid DataTable filter expression. ISNULL lets a DBNull cell match the empty
+				// base-house string.
+				string filterExpression = string.Format("ISNULL(OptionString, '') = '{0}'", optionStringFromList.Replace("'", "''"));
 				foundRows = dtRollout.Select(filterExpression);
 				List<AssemblyDetailResource> assemblyDetailResourceList = new List<AssemblyDetailResource>();
 
@@ -504,6 +506,7 @@ namespace VelnoVex.SollaNix
 			string json = JsonConvert.SerializeObject(modelEstimate, Newtonsoft.Json.Formatting.Indented);
 			File.WriteAllText(Path.Combine(Path.GetTempPath(), "SApphireBuildModelSample.json"), json);
 			var x = Task.Run(() => _client.ModelTakeoffEstimatesClient.PutAsync(modelEstimate)).Result;
+			success = x != null;
 
 			return success;
 		}

@@ -345,14 +345,16 @@ namespace VelnoVex.SollaNix
 
         #region SMPD Data Upload
 
-        public static void UploadModelRollout(DataTable rolloutTable)
+        public static bool UploadModelRollout(DataTable rolloutTable)
         {
             bool result = Task.Run(() => { return WmsClient.UploadModelRollout(rolloutTable); }).Result;
+            return result;
         }
 
-        public static void UploadJobRollout(DataTable rolloutTable)
+        public static bool UploadJobRollout(DataTable rolloutTable)
         {
             bool result = Task.Run(() => { return WmsClient.UploadJobRollout(rolloutTable); }).Result;
+            return result;
         }
 
         #endregion SMPD Data Upload

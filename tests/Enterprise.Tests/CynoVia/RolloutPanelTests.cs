@@ -164,6 +164,13 @@ namespace Enterprise.Tests.MaterialManager
                 Ui.Click(_rollout, "Exports");
                 Ui.Click(_rollout, "Export Sample Report Data");
             });
+            // Cancelling the file dialog writes nothing.
+            Ui.OnNextModal(Ui.WhenReady(Ui.FolderListed, d => Ui.Click(d, "Cancel")));
+            Ui.Run(() =>
+            {
+                Ui.Click(_rollout, "Exports");
+                Ui.Click(_rollout, "Export Sample Report Data");
+            });
             DataTable Read(string file, string table)
             {
                 var set = new DataSet();

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using LANROTROBlackpointGeneral;
 using LANROTRODatabaseWrapper;
 using RenlaDex.EntityFrameworkDAC;
@@ -72,6 +73,17 @@ namespace Enterprise.Tests.DataAccess
             int before = File.Exists(log) ? File.ReadLines(log).Count() : 0;
             new RenlaDex.EntityFrameworkDAC.Company.UnitsDAC().ImmediateUpdate(new SelraLin.Company.Units { ID = 9999, Name = "none" });
             Assert.Contains(File.ReadLines(log).Skip(before), line => line.Contains("\tError\tENTITYFRAMEWORKDAC\tCreatErrorLogEntry\t"));
+        }
+
+        [Fact]
+        public void EntityDac_LogsARefusedAsynchronousSave()
+        {
+            string log = Path.Combine(Definitions.DIR_PATH_BLACKPOINT_APPDATA_USER, "ErrorLog.txt");
+            int before = File.Exists(log) ? File.ReadLines(log).Count() : 0;
+            var dac = new UnitsDAC();
+            dac.Update(new Units { ID = 9999, Name = "none" });
+            Assert.True(dac.SaveChangesAsync());
+            Assert.True(SpinWait.SpinUntil(() => File.Exists(log) && File.ReadLines(log).Skip(before).Any(line => line.Contains("\tError\tENTITYFRAMEWORKDAC\tSaveChangesAsync\t")), 10000));
         }
 
         [Fact]

@@ -138,6 +138,13 @@ namespace Enterprise.Tests.RenviNixGeometry
 		}
 
 		[Fact]
+		public void RoundingGoesHalfAwayFromZeroBeyondTheIntRange()
+		{
+			Assert.Equal(1000000.25m, Tolerance.Rounding(1000000.25, 4));
+			Assert.Equal(-1.3m, Tolerance.Rounding(-1.25, 1));
+		}
+
+		[Fact]
 		public void ErrorPathsReadTheirResourceStrings()
 		{
 			Assert.Equal("Line and vector are not defined", Assert.Throws<InvalidOperationException>(

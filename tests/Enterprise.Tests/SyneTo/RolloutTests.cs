@@ -65,6 +65,30 @@ namespace Enterprise.Tests.BomEngine
         }
 
         [Fact]
+        public void RunRollout_ReportsStockLengthLumberItCannotPlan()
+        {
+            var components = new RenlaDex.EntityFrameworkDAC.ComponentsDAC();
+            var board = new SelraLin.EntityFramework.Components { UPMCode = "PLATE-2X4-16", Description = "2x4x16 plate", Unit = 4, CategoryID = 1, StockLength = 192 };
+            components.ImmediateCreate(board);
+            var subComponents = new RenlaDex.EntityFrameworkDAC.SubComponentsDAC();
+            var plate = new SelraLin.EntityFramework.SubComponents { ComponentID = board.ComponentID, PackageID = 1, Quantity = "1", IsStockLength = true };
+            subComponents.ImmediateCreate(plate);
+            try
+            {
+                // The walls have no Style column, which the lumber planner reads.
+                var result = new RolloutBOM(true).RunRollout(Walls(160m, ""), false);
+                Assert.Contains(result.Data, e => e.SubFunction == "LumberStockLengthRollout");
+            }
+            finally
+            {
+                subComponents.Delete(plate);
+                subComponents.SaveChanges();
+                components.Delete(board);
+                components.SaveChanges();
+            }
+        }
+
+        [Fact]
         public void ProcessObjectsForCalcs_KeepsOneRowPerCollectedObject()
         {
             var rollout = new RolloutBOM(true);

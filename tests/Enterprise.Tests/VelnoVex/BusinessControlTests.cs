@@ -14,8 +14,11 @@ namespace Enterprise.Tests.BusinessLayer
     [Collection("DataService")]
     public class BusinessControlTests
     {
+        private readonly DataServiceFixture _service;
+
         public BusinessControlTests(DataServiceFixture service)
         {
+            _service = service;
             service.Connect();
         }
 
@@ -76,6 +79,20 @@ namespace Enterprise.Tests.BusinessLayer
             bc.Delete(order);
             bc.SaveChanges();
             Assert.DoesNotContain(new VelnoVex.Core.OrdersBC().ReadAll(), o => o.OrderID == order.OrderID);
+        }
+
+        [Fact]
+        public void UserBC_GivesNoUserWhenTheNewUserIsNotStored()
+        {
+            DatabaseServiceWrapper.SetWebServiceServer("http://127.0.0.1:1/");
+            try
+            {
+                Assert.Null(new UserBC().CreateOrAttach("estimator"));
+            }
+            finally
+            {
+                _service.Connect();
+            }
         }
 
         [Fact]

@@ -65,13 +65,23 @@ namespace Enterprise.Tests.BusinessLayer
         [Fact]
         public void MasterData_LoadsChangedRowsSavedThroughSaveTable()
         {
+            // Loading the master data leaves the security data loaded before it.
+            Assert.True(MasterData.LoadSecurityData());
+            DataTable users = MasterData.SecurityDataSet.Tables["SecurityUsers"];
+            DataRow user = users.NewRow();
+            user["UserID"] = 1;
+            user["WindowsUserName"] = "estimator";
+            users.Rows.Add(user);
             Assert.True(MasterData.Load(true, true));
+            Assert.Equal(1, users.Rows.Count);
             DataTable category = MasterData.MasterBOMDataSet.Tables["Category"];
             Assert.Equal("Framing", category.Rows.Find(1)["Category"]);
             Assert.Equal("Frame", MasterData.GetDataTable("Activity").Rows.Find(1)["Activity"]);
 
             category.Rows.Find(2)["Description"] = "Nails and connectors";
             DataRow added = category.Rows.Add(null, "Sheathing", "Panels");
+            // Reloading another table of the set keeps these edits pending.
+            MasterData.LoadTable("Activity");
             MasterData.SaveTable("Category");
             MasterData.LoadTable("Category");
 
@@ -90,7 +100,8 @@ namespace Enterprise.Tests.BusinessLayer
             Directory.CreateDirectory(project);
             File.WriteAllText(Path.Combine(project, Definitions.FILENAME_MODELOPTIONS),
                 "<ModelOptionSet><ModelOptions><OptionName>GARAGE</OptionName></ModelOptions>" +
-                "<ModelOptions><OptionName>PATIO</OptionName></ModelOptions></ModelOptionSet>");
+                "<ModelOptions><OptionName>PATIO</OptionName></ModelOptions>" +
+                "<ModelOptions><OptionName>PORCH</OptionName></ModelOptions></ModelOptionSet>");
             try
             {
                 MasterData.ProjectRootDirectory = project;

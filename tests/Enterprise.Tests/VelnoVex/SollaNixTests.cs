@@ -86,10 +86,10 @@ namespace Enterprise.Tests.BusinessLayer
             var rollout = new DataTable("Rollout");
             foreach (var c in new[] { "ComponentID", "CollectedID", "UPMCode", "Description", "Notes", "Quantity", "Unit", "OptionString" })
                 rollout.Columns.Add(c);
-            rollout.Rows.Add(1, 1, "2X4-8", "2x4 stud 8 ft", "", 17, "EA", "");
+            rollout.Rows.Add(1, 1, "2X4-8", "2x4 stud 8 ft", "", 17, "EA", DBNull.Value);
             rollout.Rows.Add(2, 2, "2X6-10", "2x6 plate 10 ft", "Plates", 4, "EA", "GAR3");
-            SollaNixTools.UploadJobRollout(rollout);
-            SollaNixTools.UploadModelRollout(rollout);
+            Assert.True(SollaNixTools.UploadJobRollout(rollout));
+            Assert.True(SollaNixTools.UploadModelRollout(rollout));
 
             var client = new ClientManager(new HttpClient(), _server.RootUri);
             client.Logon(1, "estimator", "takeoff");
@@ -101,6 +101,9 @@ namespace Enterprise.Tests.BusinessLayer
             var takeoff = client.ModelTakeoffEstimatesClient.Get(1);
             Assert.Equal(new[] { 17.0, 4.0 }, takeoff.Assemblies.Select(a => a.AssemblyDetails.Single().OrderQty));
             Assert.True(takeoff.Assemblies[0].IsBaseHouse);
+            // The server refuses a takeoff without a model id.
+            MasterData.ActiveModel.Id = 0;
+            Assert.False(SollaNixTools.UploadModelRollout(rollout));
         }
 
         /// <summary>The settings' form of a password, which SollaNixTools.Login decrypts.</summary>

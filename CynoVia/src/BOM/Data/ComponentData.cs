@@ -66,8 +66,8 @@ namespace CynoVia.BOM.Data
         }
 
         /// <summary>
-        /// Disposes the transfer tables and also the component and sub-component tables taken from
-        /// MasterBOMDataSet, since those fields refer to the shared tables themselves.
+        /// Disposes the transfer tables. The component and sub-component fields refer to the shared
+        /// MasterBOMDataSet tables, which the grids still use, so those are only let go.
         /// </summary>
         public void Dispose()
         {
@@ -85,13 +85,11 @@ namespace CynoVia.BOM.Data
 
             if (_dtComponents != null)
             {
-                _dtComponents.Dispose();
                 _dtComponents = null;
             }
 
             if (_dtSubComponents != null)
             {
-                _dtSubComponents.Dispose();
                 _dtSubComponents = null;
             }
         }

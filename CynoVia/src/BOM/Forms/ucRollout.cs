@@ -350,7 +350,8 @@ namespace CynoVia.BOM.Forms
 
             var reportData = RollBOM.GenerateDataForReport();
             var fileName = UITools.GetFileName("ReportData", "XML | *.xml", "xml", RollBOM.CollectedObjects.ProjectRootDirectory);
-            
+            if (fileName.Length <= 0) return;
+
             reportData.WriteXml(fileName, XmlWriteMode.WriteSchema);
         }
 
